@@ -1,0 +1,76 @@
+#region
+
+using System.Net.Mail;
+using Bririvo.Common;
+using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
+using Bririvo.Services.Visitors.Abstractions;
+
+#endregion
+
+namespace Bririvo.Services.Data.Mobile.GALDEVAN;
+
+public partial class DataService : IDataService
+{
+    public partial class VisitorsImpl : IVisitors
+    {
+        /// <summary>
+        /// Forwards to the parent service with caching on, so a repeated query for the same address
+        /// may return a cached reply instead of asking the API again.
+        /// </summary>
+        public async Task<MethodResult<bool>> IsEmailConfirmed(MailAddress email, bool sendCode)
+        {
+            return await _dataService.GetDataAsync<Site.Api.Abstractions.Data.Visitors.IsEmailConfirmed.ClientRequest,
+                    MethodResult<bool>>(new Site.Api.Abstractions.Data.Visitors.IsEmailConfirmed.ClientRequest
+                    { Email = email, SendCode = sendCode }, useCache: true)
+                .ConfigureAwait(false);
+        }
+
+        /// <summary>
+        /// Same request shape as IsEmailConfirmed, with a phone number in place of the address.
+        /// </summary>
+        public async Task<MethodResult<bool>> IsPhoneConfirmed(PhoneNumber phone, bool sendCode)
+        {
+            return await _dataService.GetDataAsync<Site.Api.Abstractions.Data.Visitors.IsPhoneConfirmed.ClientRequest,
+                    MethodResult<bool>>(new Site.Api.Abstractions.Data.Visitors.IsPhoneConfirmed.ClientRequest
+                    { Phone = phone, SendCode = sendCode }, useCache: true)
+                .ConfigureAwait(false);
+        }
+
+        /// <summary>
+        /// Every request here passes useCache: true, including those that send codes or update
+        /// data, so caching behaviour lies entirely in GetDataAsync.
+        /// </summary>
+        public async Task<MethodResult<bool>> SendEmailCode(MailAddress email)
+        {
+            return await _dataService.GetDataAsync<Site.Api.Abstractions.Data.Visitors.SendEmailCode.ClientRequest,
+                    MethodResult<bool>>(new Site.Api.Abstractions.Data.Visitors.SendEmailCode.ClientRequest
+                    { Email = email }, useCache: true)
+                .ConfigureAwait(false);
+        }
+
+        /// <summary>
+        /// A null gateway is passed through unchanged in the request.
+        /// </summary>
+        public async Task<MethodResult<bool>> SendPhoneCode(PhoneNumber phone, string gateway = null)
+        {
+            return await _dataService.GetDataAsync<Site.Api.Abstractions.Data.Visitors.SendPhoneCode.ClientRequest,
+                    MethodResult<bool>>(new Site.Api.Abstractions.Data.Visitors.SendPhoneCode.ClientRequest
+                    { Phone = phone, Gateway = gateway }, useCache: true)
+                .ConfigureAwait(false);
+        }
+
+        /// <summary>
+        /// Form data is sent as a single request object and the reply is read as
+        /// MethodResult&lt;bool&gt;.
+        /// </summary>
+        public async Task<MethodResult<bool>> UpdateVisitorFormData(VisitorFormData formData)
+        {
+            return await _dataService
+                .GetDataAsync<Site.Api.Abstractions.Data.Visitors.UpdateVisitorFormData.ClientRequest,
+                    MethodResult<bool>>(
+                    new Site.Api.Abstractions.Data.Visitors.UpdateVisitorFormData.ClientRequest
+                        { FormData = formData }, useCache: true)
+                .ConfigureAwait(false);
+        }
+    }
+}
