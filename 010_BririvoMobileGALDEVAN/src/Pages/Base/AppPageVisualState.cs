@@ -7,5 +7,5 @@ public enum AppPageVisualState
 {
     Default,
     Loading,
-    Unauthorized
+    AccessDenied
 }
