@@ -1,5 +1,5 @@
 using Bririvo.Common;
-using Bririvo.Site.Api.Abstractions.Data.Articles;
+using static Bririvo.Site.Api.Abstractions.Data.Articles;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
 

@@ -1,5 +1,5 @@
 using Bririvo.Common;
-using Bririvo.Site.Api.Abstractions.Data.Auth;
+using static Bririvo.Site.Api.Abstractions.Data.Auth;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
 

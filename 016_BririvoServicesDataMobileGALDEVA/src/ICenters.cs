@@ -1,5 +1,5 @@
 using Bririvo.Common;
-using Bririvo.Site.Api.Abstractions.Data.Centers;
+using static Bririvo.Site.Api.Abstractions.Data.Centers;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
 

@@ -1,5 +1,5 @@
 using Bririvo.Common;
-using Bririvo.Site.Api.Abstractions.Data.CheckUps;
+using static Bririvo.Site.Api.Abstractions.Data.CheckUps;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
 

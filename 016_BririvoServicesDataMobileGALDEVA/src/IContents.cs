@@ -1,5 +1,5 @@
 using Bririvo.Common;
-using Bririvo.Site.Api.Abstractions.Data.Contents;
+using static Bririvo.Site.Api.Abstractions.Data.Contents;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
 

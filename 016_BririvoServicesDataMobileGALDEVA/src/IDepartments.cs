@@ -1,5 +1,5 @@
 using Bririvo.Common;
-using Bririvo.Site.Api.Abstractions.Data.Departments;
+using static Bririvo.Site.Api.Abstractions.Data.Departments;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
 

@@ -1,5 +1,5 @@
 using Bririvo.Common;
-using Bririvo.Site.Api.Abstractions.Data.Diagnostics;
+using static Bririvo.Site.Api.Abstractions.Data.Diagnostics;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
 

@@ -1,5 +1,5 @@
 using Bririvo.Common;
-using Bririvo.Site.Api.Abstractions.Data.Diseases;
+using static Bririvo.Site.Api.Abstractions.Data.Diseases;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
 

@@ -1,5 +1,5 @@
 using Bririvo.Common;
-using Bririvo.Site.Api.Abstractions.Data.Employees;
+using static Bririvo.Site.Api.Abstractions.Data.Employees;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
 

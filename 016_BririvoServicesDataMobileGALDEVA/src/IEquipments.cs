@@ -1,5 +1,5 @@
 using Bririvo.Common;
-using Bririvo.Site.Api.Abstractions.Data.Equipments;
+using static Bririvo.Site.Api.Abstractions.Data.Equipments;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
 

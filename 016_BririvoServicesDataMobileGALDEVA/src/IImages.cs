@@ -1,5 +1,5 @@
 using Bririvo.Common;
-using Bririvo.Site.Api.Abstractions.Data.Images;
+using static Bririvo.Site.Api.Abstractions.Data.Images;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
 

@@ -1,5 +1,5 @@
 using Bririvo.Common;
-using Bririvo.Site.Api.Abstractions.Data.Operations;
+using static Bririvo.Site.Api.Abstractions.Data.Operations;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions
 {

@@ -1,5 +1,5 @@
 using Bririvo.Common;
-using Bririvo.Site.Api.Abstractions.Data.Opinions;
+using static Bririvo.Site.Api.Abstractions.Data.Opinions;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions
 {

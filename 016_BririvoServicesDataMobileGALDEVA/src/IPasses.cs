@@ -1,6 +1,6 @@
 using Bririvo.Common;
 using Bririvo.Services.Passes.Abstractions;
-using Bririvo.Site.Api.Abstractions.Data.Passes;
+using static Bririvo.Site.Api.Abstractions.Data.Passes;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions
 {

@@ -1,6 +1,6 @@
 using Bririvo.Common;
 using Bririvo.Services.Patients.Abstractions;
-using Bririvo.Site.Api.Abstractions.Data.Patients;
+using static Bririvo.Site.Api.Abstractions.Data.Patients;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions
 {

@@ -1,5 +1,5 @@
 using Bririvo.Common;
-using Bririvo.Site.Api.Abstractions.Data.Prices;
+using static Bririvo.Site.Api.Abstractions.Data.Prices;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions
 {

@@ -1,5 +1,5 @@
 using Bririvo.Common;
-using Bririvo.Site.Api.Abstractions.Data.Push;
+using static Bririvo.Site.Api.Abstractions.Data.Push;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions
 {

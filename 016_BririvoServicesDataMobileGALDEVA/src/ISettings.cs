@@ -1,5 +1,5 @@
 using Bririvo.Common;
-using Bririvo.Site.Api.Abstractions.Data.Settings;
+using static Bririvo.Site.Api.Abstractions.Data.Settings;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions
 {

@@ -1,5 +1,5 @@
 using Bririvo.Common;
-using Bririvo.Site.Api.Abstractions.Data.Telegram;
+using static Bririvo.Site.Api.Abstractions.Data.Telegram;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions
 {

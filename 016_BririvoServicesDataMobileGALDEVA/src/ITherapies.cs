@@ -1,5 +1,5 @@
 using Bririvo.Common;
-using Bririvo.Site.Api.Abstractions.Data.Therapies;
+using static Bririvo.Site.Api.Abstractions.Data.Therapies;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions
 {

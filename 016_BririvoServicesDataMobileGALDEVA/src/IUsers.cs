@@ -1,5 +1,5 @@
 using Bririvo.Common;
-using Bririvo.Site.Api.Abstractions.Data.Users;
+using static Bririvo.Site.Api.Abstractions.Data.Users;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions
 {

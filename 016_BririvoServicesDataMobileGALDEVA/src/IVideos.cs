@@ -1,5 +1,5 @@
 using Bririvo.Common;
-using Bririvo.Site.Api.Abstractions.Data.Videos;
+using static Bririvo.Site.Api.Abstractions.Data.Videos;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions
 {

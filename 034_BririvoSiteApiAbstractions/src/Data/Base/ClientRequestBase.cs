@@ -12,11 +12,12 @@ namespace Bririvo.Site.Api.Abstractions.Data.Base
         /// <summary>
         /// The secret is required by default; only a subclass that passes false opts out.
         /// </summary>
-        public ClientRequestBase(string endpoint, HttpMethod method, bool apiSecretRequired = true)
+        public ClientRequestBase(string endpoint, HttpMethod method, bool apiSecretRequired = true, bool useResponseCaching = false)
         {
             EndPoint = endpoint;
             Method = method;
             ApiSecretRequired = apiSecretRequired;
+            UseResponseCaching = useResponseCaching;
         }
 
         [JsonIgnore] public string EndPoint { get; }
@@ -29,6 +30,9 @@ namespace Bririvo.Site.Api.Abstractions.Data.Base
 
         [JsonIgnore]
         public bool ApiSecretRequired { get; }
+
+        [JsonIgnore]
+        public bool UseResponseCaching { get; }
     }
 }
 
