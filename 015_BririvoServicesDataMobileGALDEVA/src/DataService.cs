@@ -13,7 +13,7 @@ using Bririvo.Common;
 using Bririvo.Common.Mobile.Messages;
 using Bririvo.Services.Data.Mobile.Abstractions;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
-using Bririvo.Mobile.Services.Net.Abstractions;
+using Bririvo.Services.Net.Mobile.Abstractions;
 using Bririvo.Site.Api.Abstractions.Data.Acquiring.CreateDepositOrder;
 using Bririvo.Site.Api.Abstractions.Data.Acquiring.CreateOrder;
 using Bririvo.Site.Api.Abstractions.Data.Acquiring.GetBankOrderStatus;

@@ -1,6 +1,6 @@
 using Microsoft.Extensions.DependencyInjection;
 using Bririvo.Common.Services;
-using Bririvo.Mobile.Services.Net.Abstractions;
+using Bririvo.Services.Net.Mobile.Abstractions;
 using Bririvo.Services.Net.Mobile;
 
 namespace Microsoft.Extensions.DependencyInjection

@@ -3,7 +3,7 @@ using System.Net.Http;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using Bririvo.Common.Extensions;
-using Bririvo.Mobile.Services.Net.Abstractions;
+using Bririvo.Services.Net.Mobile.Abstractions;
 using Xamarin.Android.Net;
 
 namespace Bririvo.Services.Net.Mobile;
