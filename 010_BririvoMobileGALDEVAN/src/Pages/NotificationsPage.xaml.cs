@@ -14,13 +14,13 @@ public partial class NotificationsPage : AppDetailsPage
 {
     #region Bindable Properties
 
-    [AutoBindableProperty(
-        DefaultBindingMode = BindingMode.OneWay
+    [AutoBindable(
+        DefaultBindingMode = nameof(BindingMode.OneWay)
         )]
     private string? _phoneString;
 
-    [AutoBindableProperty(
-        DefaultBindingMode = BindingMode.OneWay
+    [AutoBindable(
+        DefaultBindingMode = nameof(BindingMode.OneWay)
         )]
     private string? _phoneError;
 

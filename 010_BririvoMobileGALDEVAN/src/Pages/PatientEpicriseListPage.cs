@@ -64,9 +64,9 @@ public partial class PatientEpicriseListItem : BindableObject
 {
     public PatientEpicriseListItem(PatientEpicrise epicrise) => Epicrise = epicrise;
 
-    [AutoBindableProperty(BindingMode = BindingMode.OneWay)]
+    [AutoBindable(DefaultBindingMode = nameof(BindingMode.OneWay))]
     private PatientEpicrise _epicrise = null!;
 
-    [AutoBindableProperty(BindingMode = BindingMode.OneWay)]
+    [AutoBindable(DefaultBindingMode = nameof(BindingMode.OneWay))]
     private bool _isShareBusy;
 }

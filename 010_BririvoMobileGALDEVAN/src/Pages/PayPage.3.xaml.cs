@@ -28,18 +28,18 @@ public partial class PayPage : AppPayPageBase, IQueryAttributable
     /// reads the collection once, so later changes must happen inside the collection itself, not by
     /// assigning a new one.
     /// </summary>
-    [AutoBindableProperty(DefaultBindingMode = BindingMode.OneTime)]
+    [AutoBindable(DefaultBindingMode = nameof(BindingMode.OneTime))]
     ReadOnlyObservableCollection<PayOrderGroup> groups;
     /// <summary>
     /// TwoWay lets the page or a view model supply the command through binding.
     /// </summary>
-    [AutoBindableProperty(DefaultBindingMode = BindingMode.TwoWay)]
+    [AutoBindable(DefaultBindingMode = nameof(BindingMode.TwoWay))]
     ICommand selectGroupCommand;
-    [AutoBindableProperty(DefaultBindingMode = BindingMode.TwoWay)]
+    [AutoBindable(DefaultBindingMode = nameof(BindingMode.TwoWay))]
     string acquiringGroupsMessage;
     /// <summary>
     /// TwoWay so a selection made in the view writes back here.
     /// </summary>
-    [AutoBindableProperty(DefaultBindingMode = BindingMode.TwoWay)]
+    [AutoBindable(DefaultBindingMode = nameof(BindingMode.TwoWay))]
     PayOrderGroup selectedGroup;
 }

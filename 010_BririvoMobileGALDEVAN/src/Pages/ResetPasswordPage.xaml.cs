@@ -17,12 +17,12 @@ namespace Bririvo.Mobile.GALDEVAN.Pages;
 /// </summary>
 public partial class ResetPasswordPage : AppDetailsPage
 {
-    [AutoBindableProperty] private string? _phoneText;
-    [AutoBindableProperty] private string? _emailText;
-    [AutoBindableProperty] private string? _passwordText;
+    [AutoBindable] private string? _phoneText;
+    [AutoBindable] private string? _emailText;
+    [AutoBindable] private string? _passwordText;
 
-    [AutoBindableProperty] private string? _errorMessage;
-    [AutoBindableProperty] private IAsyncRelayCommand? _changePasswordCommand;
+    [AutoBindable] private string? _errorMessage;
+    [AutoBindable] private IAsyncRelayCommand? _changePasswordCommand;
 
     /// <summary>
     /// Инициализирует страницу.

@@ -26,43 +26,43 @@ public partial class AppDataPageBase
 	/// <summary>
 	/// Состояние обновления.
 	/// </summary>
-	[AutoBindableProperty(Default = false)]
+	[AutoBindable(DefaultValue = "false")]
 	private bool _isRefreshing;
 
 	/// <summary>
 	/// Признак каждый раз запускать обновление данных при появлении страницы.
 	/// </summary>
-	[AutoBindableProperty(Default = false)]
+	[AutoBindable(DefaultValue = "false")]
 	private bool _refreshEnabled;
 
 	/// <summary>
 	/// True - автоматически задать заголовок страницы из данных <see cref="IApiEntityWithTitle.Title"/>.
 	/// </summary>
-	[AutoBindableProperty(Default = false)]
+	[AutoBindable(DefaultValue = "false")]
 	private bool _autoSetPageTitle;
 
 	/// <summary>
 	/// Данные
 	/// </summary>
-	[AutoBindableProperty]
+	[AutoBindable]
 	private object _data;
 
 	/// <summary>
 	/// Состояние.
 	/// </summary>
-	[AutoBindableProperty(Default = LoadDataStatusName.None)]
+	[AutoBindable(DefaultValue = "LoadDataStatusName.None")]
 	private LoadDataStatusName _loadDataStatus;
 
 	/// <summary>
 	/// Команда для запуска загрузки данных.
 	/// </summary>
-	[AutoBindableProperty]
+	[AutoBindable]
 	private ICommand _loadDataCommand;
 
 	/// <summary>
 	/// Команда для запуска обновления данных.
 	/// </summary>
-	[AutoBindableProperty]
+	[AutoBindable]
 	private ICommand _refreshCommand;
 	#endregion
 }

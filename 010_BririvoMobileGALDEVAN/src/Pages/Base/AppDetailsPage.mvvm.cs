@@ -24,7 +24,7 @@ public partial class AppDetailsPage
 	/// <summary>
 	/// True - разрешить обрабатывать кнопку назад.
 	/// </summary>
-	[AutoBindableProperty(Default = false)]
+	[AutoBindable(DefaultValue = "false")]
 	private bool _backButtonEnabled;
 
 	#endregion

@@ -24,57 +24,57 @@ public partial class AppPageBase : ContentPage
 {
     #region Bindable properties
 
-    [AutoBindableProperty(IsNullable = false, Mode = BindingMode.OneWay)]
+    [AutoBindable(DefaultBindingMode = nameof(BindingMode.OneWay))]
     private EventName _pageEvent = EventName.Unknown;
 
-    [AutoBindableProperty(IsNullable = false, Mode = BindingMode.OneWay)]
+    [AutoBindable(DefaultBindingMode = nameof(BindingMode.OneWay))]
     private AppPageVisualState _visualState;
 
-    [AutoBindableProperty(IsNullable = false, Mode = BindingMode.OneWay,
-        PropertyChanged = nameof(AutoSetVisualState))]
+    [AutoBindable(DefaultBindingMode = nameof(BindingMode.OneWay),
+        OnChanged = nameof(AutoSetVisualState))]
     private bool _isLoading = false;
 
-    [AutoBindableProperty(IsNullable = true, Mode = BindingMode.OneWay)]
+    [AutoBindable(DefaultBindingMode = nameof(BindingMode.OneWay))]
     private string? _loadingMessage;
 
-    [AutoBindableProperty(IsNullable = false, DefaultValue = true, Mode = BindingMode.OneWay,
-        PropertyChanged = nameof(AutoSetVisualState))]
+    [AutoBindable(DefaultValue = "true", DefaultBindingMode = nameof(BindingMode.OneWay),
+        OnChanged = nameof(AutoSetVisualState))]
     private bool _isAccessGranted;
 
-    [AutoBindableProperty(IsNullable = false, Mode = BindingMode.OneWayToSource)]
+    [AutoBindable(DefaultBindingMode = nameof(BindingMode.OneWayToSource))]
     private ICommand? _initLoginCommand;
 
-    [AutoBindableProperty(Mode = BindingMode.OneWay)]
+    [AutoBindable(DefaultBindingMode = nameof(BindingMode.OneWay))]
     private SearchBoxVisibility _searchVisibility = SearchBoxVisibility.Hidden;
 
-    [AutoBindableProperty(Mode = BindingMode.OneWay)]
+    [AutoBindable(DefaultBindingMode = nameof(BindingMode.OneWay))]
     private SearchBehaviorName _searchBehavior = SearchBehaviorName.SearchExistingItems;
 
-    [AutoBindableProperty(IsNullable = true, Mode = BindingMode.OneWay)]
+    [AutoBindable(DefaultBindingMode = nameof(BindingMode.OneWay))]
     private string? _searchText;
 
-    [AutoBindableProperty(IsNullable = true, Mode = BindingMode.OneWay)]
+    [AutoBindable(DefaultBindingMode = nameof(BindingMode.OneWay))]
     private string? _searchPlaceholder;
 
-    [AutoBindableProperty(IsNullable = true, Mode = BindingMode.OneWay)]
+    [AutoBindable(DefaultBindingMode = nameof(BindingMode.OneWay))]
     private bool _backButtonEnabled;
 
-    [AutoBindableProperty(IsNullable = true, Mode = BindingMode.OneWay)]
+    [AutoBindable(DefaultBindingMode = nameof(BindingMode.OneWay))]
     private ICommand? _backCommand;
 
-    [AutoBindableProperty(IsNullable = true, Mode = BindingMode.OneWay)]
+    [AutoBindable(DefaultBindingMode = nameof(BindingMode.OneWay))]
     private ICommand? _navigateCommand;
 
-    [AutoBindableProperty(Mode = BindingMode.OneWay)]
+    [AutoBindable(DefaultBindingMode = nameof(BindingMode.OneWay))]
     private bool _bottomSheetEnabled;
 
-    [AutoBindableProperty(IsNullable = true, Mode = BindingMode.OneWay)]
+    [AutoBindable(DefaultBindingMode = nameof(BindingMode.OneWay))]
     private string? _bottomSheetTitle;
 
-    [AutoBindableProperty(IsNullable = true, Mode = BindingMode.OneWay)]
+    [AutoBindable(DefaultBindingMode = nameof(BindingMode.OneWay))]
     private ControlTemplate? _bottomSheetControlTemplate;
 
-    [AutoBindableProperty(IsNullable = true, Mode = BindingMode.OneWay)]
+    [AutoBindable(DefaultBindingMode = nameof(BindingMode.OneWay))]
     private ICommand? _showBottomSheetCommand;
 
     #endregion
