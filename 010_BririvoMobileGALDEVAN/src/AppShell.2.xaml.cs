@@ -1,5 +1,9 @@
+using CommunityToolkit.Mvvm.Messaging;
+using Maui.BindableProperty.Generator.Core;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
+using Bririvo.Common.Mobile.Controls;
+using Bririvo.Common.Mobile.Messages.Users;
 using Bririvo.Mobile.GALDEVAN.Pages;
 namespace Bririvo.Mobile.GALDEVAN;
 /// <summary>
@@ -7,6 +11,17 @@ namespace Bririvo.Mobile.GALDEVAN;
 /// </summary>
 public partial class AppShell : Shell
 {
+    private AppShell @this;
+    private AppFlyoutItem patientItem;
+
+    /// <summary>
+    /// Shows the badge of the notifications item while the user has unviewed push messages.
+    /// </summary>
+    [AutoBindable]
+    private bool _unviewedPushExists;
+
+    public string AppVersionText => AppInfo.Current.VersionString;
+
     public AppShell()
     {
         InitializeComponent();
@@ -14,8 +29,22 @@ public partial class AppShell : Shell
         // Assigned after InitializeComponent, so it replaces any menu item template set in XAML.
         MenuItemTemplate = CreateMenuItemTemplate();
 
-        Routing.RegisterRoute(nameof(PatientsPage),typeof(PatientsPage));
-        Routing.RegisterRoute(nameof(RecipesGuideListPage),typeof(RecipesGuideListPage));
+        WeakReferenceMessenger.Default.Register<UserEventMessage>(this, (r, m) =>
+        {
+            if (m.Value == UserEventMessageType.UnviewedPushExists || m.Value == UserEventMessageType.UnviewedPushNotExists)
+                UnviewedPushExists = m.Value == UserEventMessageType.UnviewedPushExists;
+        });
+    }
+
+    /// <summary>
+    /// The menu item template of InitializeComponent: the one of <see cref="CreateMenuItemTemplate"/>.
+    /// </summary>
+    private sealed class cc
+    {
+        internal AppShell root;
+        internal object[] parentValues;
+
+        internal object LoadDataTemplate() => root.CreateMenuItemTemplate().CreateContent();
     }
 
     /// <summary>

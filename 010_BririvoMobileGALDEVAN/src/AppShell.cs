@@ -11,7 +11,9 @@ namespace Bririvo.Mobile.GALDEVAN {
 	public partial class AppShell : global::Microsoft.Maui.Controls.Shell {
 		
 		private sealed partial class cb {
-			
+			internal AppShell root;
+			internal object[] parentValues;
+
 			internal object LoadDataTemplate() {
 				var icon = new Label();
 				var label = new Label();

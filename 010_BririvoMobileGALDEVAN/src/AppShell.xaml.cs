@@ -1,5 +1,6 @@
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Internals;
+using Bririvo.Common.Mobile.Controls;
 using Bririvo.Mobile.GALDEVAN.Controls;
 using Bririvo.Mobile.GALDEVAN.Pages;
 

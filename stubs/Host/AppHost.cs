@@ -1,0 +1,139 @@
+// Stands in for the phone that hosts the app: it installs the Essentials stand-ins, a dispatcher
+// and a main thread, starts the app as the platform would (MauiProgram, the window and its life
+// cycle), drives the Shell with steps and prints the current page as text.
+using System.Collections;
+using System.Reflection;
+using HarmonyLib;
+using Microsoft.Maui;
+using Microsoft.Maui.ApplicationModel;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Dispatching;
+using Microsoft.Maui.Hosting;
+
+namespace Bririvo.Host;
+
+public class AppHost
+{
+    private readonly MauiApp _mauiApp;
+
+    public AppHost(Func<MauiApp> createMauiApp, string? dataDirectory = null)
+    {
+        Essentials.Install(dataDirectory ?? Path.Combine(Path.GetTempPath(), "galdevan-host"));
+        DispatcherProvider.SetCurrent(new HostDispatcher());
+        var harmony = new Harmony("Bririvo.Host");
+        harmony.Patch(typeof(MainThread).GetProperty("PlatformIsMainThread", BindingFlags.Static | BindingFlags.NonPublic)!.GetMethod,
+            prefix: new HarmonyMethod(typeof(AppHost).GetMethod(nameof(IsMainThread), BindingFlags.Static | BindingFlags.NonPublic)));
+
+        _mauiApp = createMauiApp();
+        var context = new MauiContext(_mauiApp.Services);
+        var application = (Application)_mauiApp.Services.GetService(typeof(IApplication))!;
+        application.Handler = new HostHandler(context);
+        Window = (Window)((IApplication)application).CreateWindow(null);
+        Window.Handler = new HostHandler(context);
+        ((IWindow)Window).Created();
+        ((IWindow)Window).Activated();
+    }
+
+    public Window Window { get; }
+
+    public Shell Shell => (Shell)Window.Page!;
+
+    /// <summary>The page on top: a modal page, a pushed page or the shell's current content.</summary>
+    public Page? CurrentPage
+    {
+        get
+        {
+            var navigation = Shell.Navigation;
+            if (navigation.ModalStack.Count > 0)
+                return navigation.ModalStack[^1];
+            if (Shell.CurrentPage != null)
+                return Shell.CurrentPage;
+            var content = Shell.CurrentItem?.CurrentItem?.CurrentItem;
+            return content == null ? null : ((IShellContentController)content).GetOrCreateContent();
+        }
+    }
+
+    private static bool IsMainThread(ref bool __result)
+    {
+        __result = true;
+        return false;
+    }
+
+    /// <summary>Runs one step: a route, tap:TEXT, set:NAME=VALUE, scan:TEXT or push:KEY=VALUE.</summary>
+    public async Task RunAsync(string step)
+    {
+        var (verb, argument) = step.IndexOf(':') is var i and > 0 && !step.StartsWith("/") ? (step[..i], step[(i + 1)..]) : ("", step);
+        switch (verb)
+        {
+            case "tap":
+                PageDriver.Tap(CurrentPage!, argument);
+                break;
+            case "set":
+                var parts = argument.Split('=', 2);
+                PageDriver.Set(CurrentPage!, parts[0], parts[1]);
+                break;
+            case "scan":
+                PageDriver.Scan(CurrentPage!, argument);
+                break;
+            case "push":
+                var pair = argument.Split('=', 2);
+                Plugin.Firebase.CloudMessaging.CrossFirebaseCloudMessaging.HandIn(new Dictionary<string, string> { [pair[0]] = pair[1] }, tapped: true);
+                break;
+            default:
+                await Shell.GoToAsync(step);
+                break;
+        }
+        await SettleAsync();
+    }
+
+    /// <summary>Waits until the page has loaded: no page is loading and the text stays the same.</summary>
+    public async Task SettleAsync(int timeoutMilliseconds = 15000)
+    {
+        string? last = null;
+        var started = Environment.TickCount64;
+        while (Environment.TickCount64 - started < timeoutMilliseconds)
+        {
+            await Task.Delay(150);
+            var page = CurrentPage;
+            var loading = page?.GetType().GetProperty("VisualState")?.GetValue(page)?.ToString() == "Loading";
+            var text = Print();
+            if (!loading && text == last)
+                return;
+            last = text;
+        }
+    }
+
+    public string Print() => CurrentPage == null ? "(no page)" : PageDriver.Print(CurrentPage);
+
+    private class HostHandler(IMauiContext context) : IElementHandler
+    {
+        public object? PlatformView => null;
+        public IElement? VirtualView { get; private set; }
+        public IMauiContext? MauiContext { get; private set; } = context;
+        public void SetMauiContext(IMauiContext mauiContext) => MauiContext = mauiContext;
+        public void SetVirtualView(IElement view) => VirtualView = view;
+        public void UpdateValue(string property) { }
+        public void Invoke(string command, object? args = null) { }
+        public void DisconnectHandler() { }
+    }
+
+    private class HostDispatcher : IDispatcher, IDispatcherProvider
+    {
+        public bool IsDispatchRequired => false;
+        public bool Dispatch(Action action) { action(); return true; }
+        public bool DispatchDelayed(TimeSpan delay, Action action) { Task.Delay(delay).ContinueWith(_ => action()); return true; }
+        public IDispatcherTimer CreateTimer() => new HostTimer();
+        public IDispatcher? GetForCurrentThread() => this;
+    }
+
+    private class HostTimer : IDispatcherTimer
+    {
+        private Timer? _timer;
+        public TimeSpan Interval { get; set; }
+        public bool IsRepeating { get; set; } = true;
+        public bool IsRunning => _timer != null;
+        public event EventHandler? Tick;
+        public void Start() => _timer ??= new Timer(_ => { if (!IsRepeating) Stop(); Tick?.Invoke(this, EventArgs.Empty); }, null, Interval, IsRepeating ? Interval : Timeout.InfiniteTimeSpan);
+        public void Stop() { _timer?.Dispose(); _timer = null; }
+    }
+}

@@ -1,0 +1,166 @@
+// Stands in for the phone's screen and finger: prints what a page shows as text, in order, and
+// taps, fills in or scans on it, through the commands, events and values the page itself binds.
+using System.Collections;
+using System.Text;
+using System.Windows.Input;
+using Microsoft.Maui;
+using Microsoft.Maui.Controls;
+
+namespace Bririvo.Host;
+
+public static class PageDriver
+{
+    public static string Print(Page page)
+    {
+        var text = new StringBuilder();
+        text.AppendLine("== " + (page.Title ?? page.GetType().Name) + " ==");
+        foreach (var (element, line) in Walk(page))
+            if (line != null)
+                text.AppendLine(line);
+        return text.ToString();
+    }
+
+    /// <summary>The visible elements in order, each with the line that shows it (or null).</summary>
+    public static IEnumerable<(Element Element, string? Line)> Walk(Element root, string indent = "")
+    {
+        if (root is VisualElement { IsVisible: false })
+            yield break;
+        var line = Describe(root);
+        if (line != null)
+            yield return (root, indent + line);
+
+        if (root is ItemsView or ListView)
+        {
+            foreach (var (item, view) in Items(root))
+                foreach (var pair in view == null ? [(root, indent + "- " + item)] : Walk(view, indent + "- "))
+                    yield return pair;
+            yield break;
+        }
+
+        var children = root is IVisualTreeElement tree ? tree.GetVisualChildren().OfType<Element>() : [];
+        foreach (var child in children.ToList())
+            foreach (var pair in Walk(child, indent))
+                yield return pair;
+    }
+
+    private static string? Describe(Element element) => element switch
+    {
+        Label label => Text(label.FormattedText?.ToString() ?? label.Text),
+        Button button => Text(button.Text) is { } t ? $"[{t}]" : null,
+        Entry entry => $"{Name(entry)}: {entry.Text ?? "(" + entry.Placeholder + ")"}",
+        Editor editor => $"{Name(editor)}: {editor.Text ?? "(" + editor.Placeholder + ")"}",
+        CheckBox box => $"{Name(box)} [{(box.IsChecked ? "x" : " ")}]",
+        Switch toggle => $"{Name(toggle)} [{(toggle.IsToggled ? "on" : "off")}]",
+        DatePicker date => $"{Name(date)}: {date.Date:dd.MM.yyyy}",
+        SearchBar search => $"{Name(search)}: {search.Text ?? "(" + search.Placeholder + ")"}",
+        _ => null
+    };
+
+    private static string? Text(string? text) => string.IsNullOrWhiteSpace(text) ? null : text.Trim().Replace("\n", " ");
+
+    private static string Name(Element element) => element.StyleId ?? element.AutomationId ?? element.GetType().Name;
+
+    /// <summary>A list's items, each with the view its item template makes for it.</summary>
+    private static IEnumerable<(object Item, Element? View)> Items(Element list)
+    {
+        var (source, template, grouped) = list switch
+        {
+            ItemsView items => (items.ItemsSource, items.ItemTemplate, list is GroupableItemsView { IsGrouped: true }),
+            ListView view => (view.ItemsSource, view.ItemTemplate, view.IsGroupingEnabled),
+            _ => (null, null, false)
+        };
+        foreach (var entry in source?.Cast<object>() ?? [])
+            foreach (var item in grouped && entry is IEnumerable group and not string ? group.Cast<object>().Prepend(entry.ToString()!) : [entry])
+            {
+                var chosen = template is DataTemplateSelector selector ? selector.SelectTemplate(item, list) : template;
+                var view = chosen?.CreateContent() switch { ViewCell cell => cell.View, Element e => e, _ => null };
+                if (view != null)
+                {
+                    view.BindingContext = item;
+                    view.Parent = list;
+                    ItemOf.AddOrUpdate(view, item);
+                }
+                yield return (item, view);
+            }
+    }
+
+    private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Element, object> ItemOf = new();
+
+    /// <summary>Taps the first element showing the text: its command, click, tap gesture or list selection.</summary>
+    public static void Tap(Page page, string text)
+    {
+        var found = Walk(page).FirstOrDefault(p => p.Line?.Contains(text, StringComparison.OrdinalIgnoreCase) == true).Element
+            ?? throw new InvalidOperationException($"Nothing on the page shows \"{text}\"");
+        for (var element = found; element != null; element = element.Parent)
+        {
+            if (ItemOf.TryGetValue(element, out var item))
+            {
+                Select(element.Parent, item);
+                return;
+            }
+            if (element is Button button && button.IsEnabled)
+            {
+                ((IButtonController)button).SendClicked();
+                return;
+            }
+            if (element is View view && TryGesture(view))
+                return;
+        }
+        throw new InvalidOperationException($"\"{text}\" can't be tapped");
+    }
+
+    private static void Select(Element list, object item)
+    {
+        if (list is SelectableItemsView selectable)
+            selectable.SelectedItem = item;
+        else if (list is ListView view)
+            view.SelectedItem = item;
+    }
+
+    private static bool TryGesture(View view)
+    {
+        foreach (var gesture in view.GestureRecognizers.OfType<TapGestureRecognizer>())
+        {
+            var sendTapped = typeof(TapGestureRecognizer).GetMethod("SendTapped", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)!;
+            sendTapped.Invoke(gesture, sendTapped.GetParameters().Select((p, i) => i == 0 ? view : null).ToArray());
+            return true;
+        }
+        foreach (var behavior in view.Behaviors)
+            if (behavior.GetType().GetProperty("Command")?.GetValue(behavior) is ICommand command)
+            {
+                command.Execute(behavior.GetType().GetProperty("CommandParameter")?.GetValue(behavior));
+                return true;
+            }
+        return false;
+    }
+
+    /// <summary>Sets the main value of the element named name: text, check, toggle, date or selected date.</summary>
+    public static void Set(Page page, string name, string value)
+    {
+        var element = Walk(page).Select(p => p.Element).Prepend(page).Select(e => Find(e, name)).FirstOrDefault(e => e != null)
+            ?? throw new InvalidOperationException($"No element named {name}");
+        switch (element)
+        {
+            case InputView input: input.Text = value; break;
+            case SearchBar search: search.Text = value; break;
+            case CheckBox box: box.IsChecked = bool.Parse(value); break;
+            case Switch toggle: toggle.IsToggled = bool.Parse(value); break;
+            case DatePicker date: date.Date = DateTime.Parse(value); break;
+            default:
+                var property = element.GetType().GetProperty("SelectedDate") ?? throw new InvalidOperationException($"{name} takes no value");
+                property.SetValue(element, DateTime.Parse(value));
+                break;
+        }
+    }
+
+    private static Element? Find(Element element, string name)
+        => element.StyleId == name || element.AutomationId == name ? element : element.FindByName(name) as Element;
+
+    /// <summary>Hands a scanned text to the camera reader on the page.</summary>
+    public static void Scan(Page page, string text)
+    {
+        var reader = Walk(page).Select(p => p.Element).OfType<ZXing.Net.Maui.Controls.CameraBarcodeReaderView>().FirstOrDefault()
+            ?? throw new InvalidOperationException("No camera reader on the page");
+        reader.HandIn(text);
+    }
+}
