@@ -6,6 +6,7 @@ using Bririvo.Mobile.GALDEVAN.Pages.Base;
 
 namespace Bririvo.Mobile.GALDEVAN.Controls;
 
+[ContentProperty(nameof(Items))]
 public partial class IconButtonCollection : ContentView
 {
     [AutoBindable]

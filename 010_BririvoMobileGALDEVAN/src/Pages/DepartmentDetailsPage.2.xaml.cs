@@ -1,28 +1,12 @@
-using CommunityToolkit.Maui.Alerts;
 using System.Diagnostics.CodeAnalysis;
-using Bririvo.Common.Mobile.Messages;
-using Bririvo.Common.Mobile.Messages.Departments;
 using Bririvo.Mobile.GALDEVAN.Controls;
-using Bririvo.Mobile.GALDEVAN.Messages.Therapies;
-using Bririvo.Mobile.GALDEVAN.Messages.Therapies.Departments;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
-using Bririvo.Mobile.GALDEVAN.Services.Reporting;
-using Bririvo.Services.Device.Mobile.Abstractions;
-using Bririvo.Services.Settings.Mobile.Abstractions;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages;
 
-[QueryProperty(nameof(DepartmentId), nameof(DepartmentId))]
-public partial class DepartmentDetailsPage : AppDetailsPage
+public partial class DepartmentDetailsPage
 {
     DepartmentDetailsPage page;
-
-    public DepartmentDetailsPage()
-    {
-        InitializeComponent();
-    }
-
-    public string? DepartmentId { get; set; }
 
     [MemberNotNull(nameof(page))]
     void InitializeComponent()
@@ -138,59 +122,5 @@ public partial class DepartmentDetailsPage : AppDetailsPage
         // Throws if the key is absent or no application is running; every style and converter key
         // must exist in app resources.
         return Application.Current!.Resources[key];
-    }
-
-    protected override async void OnNavigatedTo(NavigatedToEventArgs args)
-    {
-        base.OnNavigatedTo(args);
-
-        await ShowPreloadAnimationAsync();
-        // Nothing sets BindingContext if the id, selected site or department is missing, so the
-        // page keeps its previous or empty state.
-        await RequestDepartmentAsync();
-
-        await HideContentAsync();
-        await HidePreloadAnimationAsync();
-        await ShowContentAsync();
-    }
-
-    async Task RequestDepartmentAsync()
-    {
-        try
-        {
-            if (DepartmentId == null)
-            {
-                return;
-            }
-
-            string? dcsId = App.Settings.GetValue(SettingKeys.SelectedDcsCite);
-
-            if (dcsId == null)
-            {
-                return;
-            }
-
-            DepartmentGetRequest request = new()
-            {
-                Id = DepartmentId,
-                SiteId = dcsId
-            };
-
-            DepartmentGetResult result = await App.Data.ExecuteGetAsync(request);
-            if (result.Department == null)
-            {
-                return;
-            }
-
-            // BindingContext is set only after a department is returned; bindings on the page
-            // reload from it.
-            page.BindingContext = result.Department;
-        }
-        catch (Exception exception)
-        {
-            // Failures are reported and swallowed so the navigation handler still hides the
-            // preloader and shows content.
-            App.Reporting.SendException(exception);
-        }
     }
 }

@@ -1,0 +1,9 @@
+namespace Bririvo.Mobile.GALDEVAN.Controls;
+
+public partial class DiseaseList : AppCollectionView
+{
+    public DiseaseList()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Bririvo.Mobile.GALDEVAN.Controls;
+
+public partial class MethodList : AppCollectionView
+{
+    public MethodList()
+    {
+        InitializeComponent();
+    }
+}
