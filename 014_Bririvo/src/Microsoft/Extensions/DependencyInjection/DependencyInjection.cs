@@ -7,7 +7,7 @@ using Bririvo.Services.Data.Mobile.Abstractions;
 
 namespace Microsoft.Extensions.DependencyInjection;
 
-public static class DependencyInjection
+public static partial class DependencyInjection
 {
     /// <summary>
     /// Binds the given options and registers the cache as a single shared instance; the returned
@@ -16,6 +16,7 @@ public static class DependencyInjection
     public static IServiceBuilder AddDataCacheService(this IServiceCollection services, Action<DataCacheServiceOptions> cacheServiceOptions)
     {
         services.Configure(cacheServiceOptions);
+        services.AddMemoryCache();
         services.AddSingleton<IDataCacheService, DataCacheService>();
         return new ServiceBuilder(services);
     }

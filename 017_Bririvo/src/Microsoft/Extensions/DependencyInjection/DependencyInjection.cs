@@ -3,7 +3,7 @@ using Bririvo.Services.Device.Mobile.Abstractions;
 
 namespace Microsoft.Extensions.DependencyInjection;
 
-public static class DependencyInjection
+public static partial class DependencyInjection
 {
     /// <summary>
     /// Зарегистрировать сервис работы с устройства

@@ -5,7 +5,7 @@ using Bririvo.Services.Net.Mobile;
 
 namespace Microsoft.Extensions.DependencyInjection
 {
-    public static class DependencyInjection
+    public static partial class DependencyInjection
     {
         /// <summary>
         /// Registers NetService as a singleton, so every caller shares one instance, and returns a

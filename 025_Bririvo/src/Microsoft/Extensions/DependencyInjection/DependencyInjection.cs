@@ -6,7 +6,7 @@ using Bririvo.Services.Settings.Mobile.Abstractions;
 
 namespace Microsoft.Extensions.DependencyInjection
 {
-    public static class DependencyInjection
+    public static partial class DependencyInjection
     {
         public static IServiceBuilder AddSettingService(this IServiceCollection services, Action<SettingServiceOptions> configureOptions)
         {

@@ -4,7 +4,7 @@ using Bririvo.Services.Settings.Mobile.GALDEVAN;
 
 namespace Microsoft.Extensions.DependencyInjection
 {
-    public static class DependencyInjection
+    public static partial class DependencyInjection
     {
         public static IServiceBuilder AddSettingService_GALDEVAN(this IServiceCollection services)
         {

@@ -52,7 +52,7 @@ public class DataCacheService : IDataCacheService
         // Logging out clears only the memory cache.
         WeakReferenceMessenger.Default.Register<UserEventMessage>(this, async (r, m) =>
         {
-            if (m.Value == UserEventMessageType.LoggedOut)
+            if (m.Value == UserEventMessageType.UserSignedOut)
             {
                 await DeleteSecureDataAsync();
             }

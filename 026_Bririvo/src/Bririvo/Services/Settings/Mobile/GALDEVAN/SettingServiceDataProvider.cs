@@ -6,7 +6,7 @@ using Bririvo.Common;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
 using Bririvo.Services.Settings.Abstractions;
 using Bririvo.Services.Settings.Abstractions.Model;
-using Bririvo.Site.Api.Abstractions.Data.Settings;
+using static Bririvo.Site.Api.Abstractions.Data.Settings;
 
 namespace Bririvo.Services.Settings.Mobile.GALDEVAN
 {
