@@ -11,7 +11,7 @@ public static class CookieExtensions
     /// Splits at the first '=' only, so the value part may itself contain '=' and attributes;
     /// returns null when there is no '=' or the name would be empty.
     /// </summary>
-    public static Cookie GetCookie(Uri uri, string raw)
+    public static Cookie GetCookie(this Uri uri, string raw)
     {
         var i = raw.IndexOf('=');
         if (i <= 0)

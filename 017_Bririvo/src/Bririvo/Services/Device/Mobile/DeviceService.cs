@@ -24,7 +24,7 @@ public class DeviceService : IDeviceService
     /// Fixed key, so the device id survives restarts and is shared by GetDeviceIdAsync and
     /// DeactivatePushDeviceAsync.
     /// </summary>
-    private const string SECURE_STORAGE_DEVICE_ID = nameof(DeviceService) + "." + nameof(DeviceId);
+    private const string SECURE_STORAGE_DEVICE_ID = nameof(DeviceService) + ".DeviceId";
 
     private readonly DeviceServiceOptions _options;
     private readonly IDeviceServiceDataProvider _pushProvider;
