@@ -14,14 +14,14 @@ public partial class DataService : IDataService
     public partial class VisitorsImpl : IVisitors
     {
         /// <summary>
-        /// Forwards to the parent service with caching on, so a repeated query for the same address
-        /// may return a cached reply instead of asking the API again.
+        /// Forwards to the parent service uncached, with the visitor's cookies, like the other
+        /// visitor calls.
         /// </summary>
         public async Task<MethodResult<bool>> IsEmailConfirmed(MailAddress email, bool sendCode)
         {
             return await _dataService.GetDataAsync<Site.Api.Abstractions.Data.Visitors.IsEmailConfirmed.ClientRequest,
                     MethodResult<bool>>(new Site.Api.Abstractions.Data.Visitors.IsEmailConfirmed.ClientRequest
-                    { Email = email, SendCode = sendCode }, useCache: true)
+                    { Email = email, SendCode = sendCode }, enableCookies: true)
                 .ConfigureAwait(false);
         }
 
@@ -32,19 +32,19 @@ public partial class DataService : IDataService
         {
             return await _dataService.GetDataAsync<Site.Api.Abstractions.Data.Visitors.IsPhoneConfirmed.ClientRequest,
                     MethodResult<bool>>(new Site.Api.Abstractions.Data.Visitors.IsPhoneConfirmed.ClientRequest
-                    { Phone = phone, SendCode = sendCode }, useCache: true)
+                    { Phone = phone, SendCode = sendCode }, enableCookies: true)
                 .ConfigureAwait(false);
         }
 
         /// <summary>
-        /// Every request here passes useCache: true, including those that send codes or update
-        /// data, so caching behaviour lies entirely in GetDataAsync.
+        /// Every request here passes enableCookies: true, including those that send codes or update
+        /// data.
         /// </summary>
         public async Task<MethodResult<bool>> SendEmailCode(MailAddress email)
         {
             return await _dataService.GetDataAsync<Site.Api.Abstractions.Data.Visitors.SendEmailCode.ClientRequest,
                     MethodResult<bool>>(new Site.Api.Abstractions.Data.Visitors.SendEmailCode.ClientRequest
-                    { Email = email }, useCache: true)
+                    { Email = email }, enableCookies: true)
                 .ConfigureAwait(false);
         }
 
@@ -55,7 +55,7 @@ public partial class DataService : IDataService
         {
             return await _dataService.GetDataAsync<Site.Api.Abstractions.Data.Visitors.SendPhoneCode.ClientRequest,
                     MethodResult<bool>>(new Site.Api.Abstractions.Data.Visitors.SendPhoneCode.ClientRequest
-                    { Phone = phone, Gateway = gateway }, useCache: true)
+                    { Phone = phone, Gateway = gateway }, enableCookies: true)
                 .ConfigureAwait(false);
         }
 
@@ -69,7 +69,7 @@ public partial class DataService : IDataService
                 .GetDataAsync<Site.Api.Abstractions.Data.Visitors.UpdateVisitorFormData.ClientRequest,
                     MethodResult<bool>>(
                     new Site.Api.Abstractions.Data.Visitors.UpdateVisitorFormData.ClientRequest
-                        { FormData = formData }, useCache: true)
+                        { FormData = formData }, enableCookies: true)
                 .ConfigureAwait(false);
         }
     }

@@ -12,7 +12,7 @@ using Bririvo.Common.Mobile.Messages;
 using Bririvo.Services.Data.Mobile.Abstractions;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
 using Bririvo.Services.Net.Mobile.Abstractions;
-using Bririvo.Site.Api.Abstractions.Data.Operations;
+using static Bririvo.Site.Api.Abstractions.Data.Operations;
 using GetOperations = Bririvo.Site.Api.Abstractions.Data.Operations.GetOperations;
 using GetOperationsByArticle = Bririvo.Site.Api.Abstractions.Data.Operations.GetOperationsByArticle;
 using GetOperationsByDepartmentSection = Bririvo.Site.Api.Abstractions.Data.Operations.GetOperationsByDepartmentSection;
@@ -90,15 +90,6 @@ public partial class DataService
 			GetOperationsByDepartment.ClientRequest clientRequest = new GetOperationsByDepartment.ClientRequest() {DepartmentId = departmentId};
 			// Cached under its own request per department, separate from the full list.
 			return await _dataService.GetDataAsync<GetOperationsByDepartment.ClientRequest, MethodResult<GetOperationsByDepartment.Result>>( clientRequest, cacheTimeSpan, false, refresh ).ConfigureAwait( false );
-		}
-
-		public async Task<MethodResult<GetOperationDetails.Result>> GetOperationDetails(int operationId, bool refresh)
-		{
-			// Details use a one-hour lifetime, while every list in this class uses one day.
-			TimeSpan cacheTimeSpan = TimeSpan.FromHours( 1 );
-
-			GetOperationDetails.ClientRequest clientRequest = new GetOperationDetails.ClientRequest() {OperationId = operationId};
-			return await _dataService.GetDataAsync<GetOperationDetails.ClientRequest, MethodResult<GetOperationDetails.Result>>( clientRequest, cacheTimeSpan, false, refresh ).ConfigureAwait( false );
 		}
 
 		public async Task<MethodResult<GetOperationsByDepartmentSection.Result>> GetOperationsByDepartmentSection(int sectionId, bool refresh)

@@ -4,94 +4,19 @@ using System.Text.Json;
 using System.Web;
 using Bririvo.Common;
 using Bririvo.Common.Services;
-using Bririvo.Common.Services.Events;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
-using Bririvo.Services.Net.Mobile.Abstractions.Rest;
 using Bririvo.Site.Api.Abstractions.Data;
-using Bririvo.Site.Api.Abstractions.Data.Clinics;
-using Bririvo.Site.Api.Abstractions.Data.Departments;
-using Bririvo.Site.Api.Abstractions.Data.Diagnoses;
-using Bririvo.Site.Api.Abstractions.Data.Diseases;
-using Bririvo.Site.Api.Abstractions.Data.Employees;
-using Bririvo.Site.Api.Abstractions.Data.Equipments;
-using Bririvo.Site.Api.Abstractions.Data.Messages;
-using Bririvo.Site.Api.Abstractions.Data.Operations;
-using Bririvo.Site.Api.Abstractions.Data.Opinions;
+using static Bririvo.Site.Api.Abstractions.Data.Departments;
+using static Bririvo.Site.Api.Abstractions.Data.Diseases;
+using static Bririvo.Site.Api.Abstractions.Data.Employees;
+using static Bririvo.Site.Api.Abstractions.Data.Equipments;
+using static Bririvo.Site.Api.Abstractions.Data.Operations;
+using static Bririvo.Site.Api.Abstractions.Data.Opinions;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN
 {
 	public partial class DataService : IDataService
 	{
-		/// <summary>
-		/// Wraps DataService.GetDataAsync for surgical operation lookups. Every call passes a
-		/// one-day span and forwards the caller's refresh flag, so all operation queries share the
-		/// same caching behaviour.
-		/// </summary>
-		public class OperationsImpl(DataService dataService) : IOperations
-		{
-			/// <summary>
-			/// Only DiseaseId goes into the request, so the result depends on diseaseId together
-			/// with the shared flags; refresh is never placed in the request object.
-			/// </summary>
-			public async Task<MethodResult<GetOperationsByDisease.Result>> GetOperationsByDisease(int diseaseId,
-				bool refresh)
-			{
-				// GetDataAsync takes three positional bools with refresh in the middle. Swapping
-				// their order compiles cleanly but changes behaviour, so keep the pattern of
-				// false, refresh, false used throughout this file.
-				return await dataService.GetDataAsync<GetOperationsByDisease.ClientRequest,
-						MethodResult<GetOperationsByDisease.Result>>(
-						new GetOperationsByDisease.ClientRequest { DiseaseId = diseaseId },
-						TimeSpan.FromDays(1), false,
-						refresh,
-						false)
-					.ConfigureAwait(false);
-			}
-
-
-			/// <summary>
-			/// Same shape as the disease lookup, with VideoId as the only request field.
-			/// </summary>
-			public async Task<MethodResult<GetOperationsByVideo.Result>> GetOperationsByVideo(int videoId,
-				bool refresh)
-			{
-				return await dataService.GetDataAsync<GetOperationsByVideo.ClientRequest,
-						MethodResult<GetOperationsByVideo.Result>>(
-						new GetOperationsByVideo.ClientRequest { VideoId = videoId }, TimeSpan.FromDays(1), false,
-						refresh,
-						false)
-					.ConfigureAwait(false);
-			}
-
-			/// <summary>
-			/// Same shape as the disease lookup, with EquipmentId as the only request field.
-			/// </summary>
-			public async Task<MethodResult<GetOperationsByEquipment.Result>> GetOperationsByEquipment(int equipmentId,
-				bool refresh)
-			{
-				return await dataService.GetDataAsync<GetOperationsByEquipment.ClientRequest,
-						MethodResult<GetOperationsByEquipment.Result>>(
-						new GetOperationsByEquipment.ClientRequest { EquipmentId = equipmentId },
-						TimeSpan.FromDays(1), false,
-						refresh, false)
-					.ConfigureAwait(false);
-			}
-
-			/// <summary>
-			/// The parameter is named employeeId, and it fills the request's EmployeeId field.
-			/// </summary>
-			public async Task<MethodResult<GetOperationsByEmployee.Result>> GetOperationsByEmployee(int employeeId,
-				bool refresh)
-			{
-				return await dataService.GetDataAsync<GetOperationsByEmployee.ClientRequest,
-						MethodResult<GetOperationsByEmployee.Result>>(
-						new GetOperationsByEmployee.ClientRequest { EmployeeId = employeeId },
-						TimeSpan.FromDays(1), false,
-						refresh, false)
-					.ConfigureAwait(false);
-			}
-		}
-
 		/// <summary>
 		/// Wraps GetDataAsync for patient reviews. Every call passes a three-hour span, shorter
 		/// than the one-day span used for operations, and the same false, refresh, false flag

@@ -6,23 +6,13 @@ using Microsoft.Extensions.Options;
 using Newtonsoft.Json;
 using Bririvo.Common;
 using Bririvo.Services.Acquiring.Abstractions;
-using Bririvo.Services.Acquiring.Abstractions.Data;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
-using Bririvo.Services.Net.Mobile.Abstractions.Options;
 using Bririvo.Services.Passes.Abstractions;
 using Bririvo.Services.Patients.Abstractions;
-using Bririvo.Services.Patients.Abstractions.Data;
 using Bririvo.Services.Visitors.Abstractions;
-using Bririvo.Services.Visitors.Abstractions.Data;
-using Bririvo.Site.Api.Abstractions.Data.Acquirings;
-using Bririvo.Site.Api.Abstractions.Data.Auth;
-using Bririvo.Site.Api.Abstractions.Data.Book;
-using Bririvo.Site.Api.Abstractions.Data.Passes;
-using Bririvo.Site.Api.Abstractions.Data.Patients;
-using Bririvo.Site.Api.Abstractions.Data.Staff;
-using Bririvo.Site.Api.Abstractions.Data.Timetable;
-using Bririvo.Site.Api.Abstractions.Data.Visits;
-using Bririvo.Common.ExceptionHelper;
+using static Bririvo.Site.Api.Abstractions.Data.Auth;
+using static Bririvo.Site.Api.Abstractions.Data.Passes;
+using static Bririvo.Site.Api.Abstractions.Data.Patients;
 using Bririvo.Services.Net.Mobile.Abstractions;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN

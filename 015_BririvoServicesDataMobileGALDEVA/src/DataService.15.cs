@@ -7,7 +7,6 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using System.Web;
 using Bririvo.Common;
-using Bririvo.Common.Helpers;
 using Bririvo.Common.Mobile.Messages;
 using Bririvo.Services.Acquiring.Abstractions;
 using Bririvo.Services.Data.Mobile.Abstractions;
@@ -17,13 +16,8 @@ using Bririvo.Services.Passes.Abstractions;
 using Bririvo.Services.Patients.Abstractions;
 using Bririvo.Services.Visitors.Abstractions;
 using Bririvo.Site.Api.Abstractions.Data;
-using Bririvo.Site.Api.Abstractions.Data.Mobile;
-using Bririvo.Site.Api.Abstractions.Data.Mobile.GALDEVAN;
-using Bririvo.Site.Api.Abstractions.Data.MobileApp;
-using Bririvo.Site.Api.Abstractions.Data.Patients;
-using Bririvo.Site.Api.Abstractions.Data.Payments;
-using Bririvo.Site.Api.Abstractions.Data.Visitors;
-using Bririvo.Site.Api.Abstractions.Model;
+using static Bririvo.Site.Api.Abstractions.Data.Patients;
+using static Bririvo.Site.Api.Abstractions.Data.Visitors;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN
 {

@@ -9,19 +9,13 @@ using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
 using Bririvo.Common;
 using Bririvo.Common.Services;
-using Bririvo.Services.Acquiring.Abstractions.Models;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
-using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions.Models;
-using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions.Models.Payment;
 using Bririvo.Services.Net.Mobile.Abstractions;
 using Bririvo.Services.Patients.Abstractions;
 using Bririvo.Services.Passes.Abstractions;
 using Bririvo.Services.Visitors.Abstractions;
 using Bririvo.Site.Api.Abstractions;
-using Bririvo.Site.Api.Abstractions.Data.Prices;
-using Bririvo.Site.Api.Abstractions.Harvest;
-using Bririvo.Site.Api.Abstractions.Mobile;
-using Patient = Bririvo.Site.Api.Abstractions.Data.Visitors.GetVisitorPatients.Patient;
+using static Bririvo.Site.Api.Abstractions.Data.Prices;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN
 {

@@ -3,50 +3,16 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Bririvo.Common;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
-using Bririvo.Site.Api.Abstractions.Data.Prices;
-using Bririvo.Site.Api.Abstractions.Data.Push;
-using Bririvo.Site.Api.Abstractions.Data.Settings;
-using Bririvo.Site.Api.Abstractions.Data.Telegram;
-using Bririvo.Site.Api.Abstractions.Data.Therapies;
+using static Bririvo.Site.Api.Abstractions.Data.Prices;
+using static Bririvo.Site.Api.Abstractions.Data.Push;
+using static Bririvo.Site.Api.Abstractions.Data.Settings;
+using static Bririvo.Site.Api.Abstractions.Data.Telegram;
+using static Bririvo.Site.Api.Abstractions.Data.Therapies;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN;
 
 public partial class DataService : IDataService
 {
-    public partial class PricesImpl : IPrices
-    {
-        public async Task<MethodResult<GetPricesByOperation.Result>> GetPricesByOperation(
-            int operationId,
-            bool refresh
-        )
-        {
-            // Prices are cached for one day per operation id. Pass refresh as true to skip a stale
-            // entry, for example after prices change during the day.
-            return await _dataService
-                .GetDataAsync<GetPricesByOperation.ClientRequest, MethodResult<GetPricesByOperation.Result>>(
-                    new GetPricesByOperation.ClientRequest() { OperationId = operationId },
-                    TimeSpan.FromDays(1),
-                    refresh: refresh
-                )
-                .ConfigureAwait(false);
-        }
-
-        public async Task<MethodResult<GetPricesByTherapy.Result>> GetPricesByTherapy(
-            int therapyId,
-            bool refresh
-        )
-        {
-            // This is cached per therapy id with the same one-day lifetime as operation prices.
-            // Keep the two lifetimes in step so both screens show prices of the same age.
-            return await _dataService
-                .GetDataAsync<GetPricesByTherapy.ClientRequest, MethodResult<GetPricesByTherapy.Result>>(
-                    new GetPricesByTherapy.ClientRequest() { TherapyId = therapyId },
-                    TimeSpan.FromDays(1),
-                    refresh: refresh
-                )
-                .ConfigureAwait(false);
-        }
-    }
 
     /// <summary>
     /// Wraps push registration and message queries, sending each call through the shared
@@ -63,12 +29,12 @@ public partial class DataService : IDataService
 
         public async Task<MethodResult<bool>> AddTestPushMessageAsync(string appName)
         {
-            // A test push has a side effect on the server. Keep it on memCache rather than a
-            // long-lived lifetime so a repeated tap still reaches the server.
+            // A test push has a side effect on the server. It is not cached, so a repeated tap
+            // still reaches the server.
             return await _dataService
                 .GetDataAsync<AddTestPushMessage.ClientRequest, MethodResult<bool>>(
                     new AddTestPushMessage.ClientRequest() { AppName = appName },
-                    memCache: true
+                    enableCookies: true
                 )
                 .ConfigureAwait(false);
         }
@@ -94,20 +60,18 @@ public partial class DataService : IDataService
                         AppName = appName,
                         Token = token,
                     },
-                    memCache: true
+                    enableCookies: true
                 )
                 .ConfigureAwait(false);
         }
 
         public async Task<MethodResult<bool>> DeactivatePushDeviceAsync(Guid deviceId)
         {
-            // Deactivation uses only the in-memory cache. If the same device is deactivated again
-            // while that entry is alive, the earlier result may come back without a new server
-            // call.
+            // Deactivation is not cached, so each call reaches the server.
             return await _dataService
                 .GetDataAsync<DeactivatePushDevice.ClientRequest, MethodResult<bool>>(
                     new DeactivatePushDevice.ClientRequest() { DeviceId = deviceId },
-                    memCache: true
+                    enableCookies: true
                 )
                 .ConfigureAwait(false);
         }
@@ -197,11 +161,9 @@ public partial class DataService : IDataService
 
         public async Task<MethodResult<bool>> CheckTelegramByPhone(PhoneNumber phone)
         {
-            // A phone lookup is kept only in memory, so it does not outlive the process.
             return await _dataService
                 .GetDataAsync<CheckTelegramByPhone.ClientRequest, MethodResult<bool>>(
-                    new CheckTelegramByPhone.ClientRequest() { Phone = phone },
-                    memCache: true
+                    new CheckTelegramByPhone.ClientRequest() { Phone = phone }
                 )
                 .ConfigureAwait(false);
         }
@@ -210,8 +172,7 @@ public partial class DataService : IDataService
         {
             return await _dataService
                 .GetDataAsync<GetTelegramUrlByPhone.ClientRequest, MethodResult<GetTelegramUrlByPhone.Result>>(
-                    new GetTelegramUrlByPhone.ClientRequest() { Phone = phone },
-                    memCache: true
+                    new GetTelegramUrlByPhone.ClientRequest() { Phone = phone }
                 )
                 .ConfigureAwait(false);
         }
@@ -228,12 +189,10 @@ public partial class DataService : IDataService
 
         public async Task<MethodResult<GetTherapies.Result>> GetTherapies(bool refresh)
         {
-            // No lifetime is given, so the default applies. Callers pass refresh to reload the
-            // list.
+            // No lifetime is given, so the list is fetched uncached on each call.
             return await _dataService
                 .GetDataAsync<GetTherapies.ClientRequest, MethodResult<GetTherapies.Result>>(
-                    new GetTherapies.ClientRequest(),
-                    refresh: refresh
+                    new GetTherapies.ClientRequest()
                 )
                 .ConfigureAwait(false);
         }
@@ -242,8 +201,7 @@ public partial class DataService : IDataService
         {
             return await _dataService
                 .GetDataAsync<GetTherapyDetails.ClientRequest, MethodResult<GetTherapyDetails.Result>>(
-                    new GetTherapyDetails.ClientRequest() { TherapyId = therapyId },
-                    refresh: refresh
+                    new GetTherapyDetails.ClientRequest() { TherapyId = therapyId }
                 )
                 .ConfigureAwait(false);
         }

@@ -3,7 +3,7 @@ using System;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Bririvo.Common;
-using Bririvo.Site.Api.Abstractions.Data.Therapies;
+using static Bririvo.Site.Api.Abstractions.Data.Therapies;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN
@@ -48,7 +48,7 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                 var result2 = await this._dataService.GetDataAsync<GetTherapiesByDepartment.ClientRequest, MethodResult<GetTherapiesByDepartment.Result>>(new GetTherapiesByDepartment.ClientRequest()
                 {
                     DepartmentId = departmentId,
-                }, cacheDuration, mustUpdate: false, refresh: refresh).ConfigureAwait(false);
+                }, cacheDuration, false, refresh).ConfigureAwait(false);
                 return result2;
             }
 
@@ -61,7 +61,7 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                 var result = await this._dataService.GetDataAsync<GetTherapiesByDepartmentSection.ClientRequest, MethodResult<GetTherapiesByDepartmentSection.Result>>(new GetTherapiesByDepartmentSection.ClientRequest()
                 {
                     SectionId = sectionId,
-                }, TimeSpan.FromDays(1), mustUpdate: false, refresh: refresh).ConfigureAwait(false);
+                }, TimeSpan.FromDays(1), false, refresh).ConfigureAwait(false);
                 return result;
             }
 
@@ -70,7 +70,7 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                 var result = await this._dataService.GetDataAsync<GetTherapiesByDisease.ClientRequest, MethodResult<GetTherapiesByDisease.Result>>(new GetTherapiesByDisease.ClientRequest()
                 {
                     DiseaseId = diseaseId,
-                }, TimeSpan.FromDays(1), mustUpdate: false, refresh: refresh).ConfigureAwait(false);
+                }, TimeSpan.FromDays(1), false, refresh).ConfigureAwait(false);
                 return result;
             }
 
@@ -79,7 +79,7 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                 var result = await this._dataService.GetDataAsync<GetTherapiesByEquipment.ClientRequest, MethodResult<GetTherapiesByEquipment.Result>>(new GetTherapiesByEquipment.ClientRequest()
                 {
                     EquipmentId = equipmentId,
-                }, TimeSpan.FromDays(1), mustUpdate: false, refresh: refresh).ConfigureAwait(false);
+                }, TimeSpan.FromDays(1), false, refresh).ConfigureAwait(false);
                 return result;
             }
 
@@ -88,7 +88,7 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                 var result = await this._dataService.GetDataAsync<GetTherapiesByVideo.ClientRequest, MethodResult<GetTherapiesByVideo.Result>>(new GetTherapiesByVideo.ClientRequest()
                 {
                     VideoId = videoId,
-                }, TimeSpan.FromDays(1), mustUpdate: false, refresh: refresh).ConfigureAwait(false);
+                }, TimeSpan.FromDays(1), false, refresh).ConfigureAwait(false);
                 return result;
             }
 
@@ -97,7 +97,7 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                 var result = await this._dataService.GetDataAsync<GetTherapiesByArticle.ClientRequest, MethodResult<GetTherapiesByArticle.Result>>(new GetTherapiesByArticle.ClientRequest()
                 {
                     ArticleId = articleId,
-                }, TimeSpan.FromDays(1), mustUpdate: false, refresh: refresh).ConfigureAwait(false);
+                }, TimeSpan.FromDays(1), false, refresh).ConfigureAwait(false);
                 return result;
             }
 

@@ -13,39 +13,9 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN;
 
 public partial class DataService : IDataService
 {
-  public partial class TherapiesImpl : ITherapies
-  {
-    /// <summary>
-    /// Therapy lists for a video are cached for one day, the longest lifetime in this file; pass
-    /// refresh to bypass the cached copy before it expires.
-    /// </summary>
-    public async Task<MethodResult<Site.Api.Abstractions.Data.Therapies.GetTherapiesByVideo.Result>> GetTherapiesByVideo(int videoId, bool refresh)
-    {
-      return
-        await _dataService.GetDataAsync<Site.Api.Abstractions.Data.Therapies.GetTherapiesByVideo.ClientRequest, MethodResult<Site.Api.Abstractions.Data.Therapies.GetTherapiesByVideo.Result>>
-          (new Site.Api.Abstractions.Data.Therapies.GetTherapiesByVideo.ClientRequest
-          {
-            VideoId = videoId
-          }, TimeSpan.FromDays(1), refresh: refresh).ConfigureAwait(false);
-    }
-
-    public async Task<MethodResult<Site.Api.Abstractions.Data.Therapies.GetTherapyDetails.Result>> GetTherapyDetails(
-      int therapyId, bool refresh)
-    {
-      // Therapy details are cached for one hour, shorter than the per-video therapy list, so a
-      // details screen can show newer data than the list that led to it.
-      return
-        await _dataService.GetDataAsync<Site.Api.Abstractions.Data.Therapies.GetTherapyDetails.ClientRequest, MethodResult<Site.Api.Abstractions.Data.Therapies.GetTherapyDetails.Result>>
-          (new Site.Api.Abstractions.Data.Therapies.GetTherapyDetails.ClientRequest
-          {
-            TherapyId = therapyId
-          }, TimeSpan.FromHours(1), refresh: refresh).ConfigureAwait(false);
-    }
-  }
-
   /// <summary>
-  /// Sign-in, sign-out and password operations; every method passes refresh: true and no lifetime,
-  /// unlike the cached therapy and video lookups.
+  /// Sign-in, sign-out and password operations; every method takes the uncached overload with the
+  /// user's cookies, unlike the cached therapy and video lookups.
   /// </summary>
   public class UsersImpl: IUsers
   {
@@ -58,7 +28,7 @@ public partial class DataService : IDataService
 
     public async Task<MethodResult<Site.Api.Abstractions.Data.Users.SignInWithPassword.Result>> SignIn(string login, string password, bool remember)
     {
-      // refresh is always true here so a sign-in attempt is never answered from a cached result;
+      // Never cached, so a sign-in attempt is never answered from a cached result;
       // with caching, a second attempt with a changed password could return the first outcome.
       return await _dataService.GetDataAsync<Site.Api.Abstractions.Data.Users.SignInWithPassword.ClientRequest, MethodResult<Site.Api.Abstractions.Data.Users.SignInWithPassword.Result>>
         (new Site.Api.Abstractions.Data.Users.SignInWithPassword.ClientRequest
@@ -66,12 +36,12 @@ public partial class DataService : IDataService
           Login = login,
           Password = password,
           Remember = remember
-        }, refresh: true).ConfigureAwait(false);
+        }, enableCookies: true).ConfigureAwait(false);
     }
 
     public async Task<MethodResult<Site.Api.Abstractions.Data.Users.SignInWithSecurityStamp.Result>> SignInWithSecurityStamp(string userName, string securityStamp ,bool remember)
     {
-      // Forced refresh, as in SignIn, so every security-stamp sign-in goes to the server instead
+      // Uncached, as in SignIn, so every security-stamp sign-in goes to the server instead
       // of reusing a cached result.
       return await _dataService.GetDataAsync<Site.Api.Abstractions.Data.Users.SignInWithSecurityStamp.ClientRequest, MethodResult<Site.Api.Abstractions.Data.Users.SignInWithSecurityStamp.Result>>
         (new Site.Api.Abstractions.Data.Users.SignInWithSecurityStamp.ClientRequest
@@ -79,18 +49,18 @@ public partial class DataService : IDataService
           UserName = userName,
           SecurityStamp = securityStamp,
           Remember = remember
-        }, refresh: true).ConfigureAwait(false);
+        }, enableCookies: true).ConfigureAwait(false);
     }
 
     public async Task<MethodResult<Site.Api.Abstractions.Data.Users.GetSignInMobileCredentials.Result>> GetSignInMobileCredentials(string tokenParam, string tokenValue)
     {
-      // Token-based requests are sent with refresh forced and no cache lifetime, since a token
+      // Token-based requests are sent uncached, since a token
       // result should never be reused by a later call.
       return
         await _dataService
           .GetDataAsync<Site.Api.Abstractions.Data.Users.GetSignInMobileCredentials.ClientRequest, 
             MethodResult<Site.Api.Abstractions.Data.Users.GetSignInMobileCredentials.Result>>
-          (new Site.Api.Abstractions.Data.Users.GetSignInMobileCredentials.ClientRequest(tokenParam, tokenValue), refresh: true).ConfigureAwait(false);
+          (new Site.Api.Abstractions.Data.Users.GetSignInMobileCredentials.ClientRequest(tokenParam, tokenValue), enableCookies: true).ConfigureAwait(false);
     }
 
     public async Task<MethodResult<bool>> SetSignInDesktopUser(string tokenParam, string tokenValue)
@@ -101,11 +71,11 @@ public partial class DataService : IDataService
         await _dataService
           .GetDataAsync<Site.Api.Abstractions.Data.Users.SetSignInDesktopUser.ClientRequest,
             MethodResult<bool>>
-          (new Site.Api.Abstractions.Data.Users.SetSignInDesktopUser.ClientRequest(tokenParam, tokenValue), refresh: true).ConfigureAwait(false);
+          (new Site.Api.Abstractions.Data.Users.SetSignInDesktopUser.ClientRequest(tokenParam, tokenValue), enableCookies: true).ConfigureAwait(false);
     }
 
     /// <summary>
-    /// The two flags are passed through unchanged; refresh is forced so sign-out is always sent to
+    /// The two flags are passed through unchanged; uncached so sign-out is always sent to
     /// the server rather than satisfied from cache.
     /// </summary>
     public async Task<MethodResult<bool>> SignOut(bool clearConfirmedEmails, bool clearConfirmedPhones)
@@ -118,11 +88,11 @@ public partial class DataService : IDataService
             {
               ClearConfirmedEmails = clearConfirmedEmails,
               ClearConfirmedPhones = clearConfirmedPhones
-            }, refresh: true).ConfigureAwait(false);
+            }, enableCookies: true).ConfigureAwait(false);
     }
 
     /// <summary>
-    /// Forced refresh keeps a password change from being answered by a cached result of an earlier
+    /// Uncached, so a password change is never answered by a cached result of an earlier
     /// identical request.
     /// </summary>
     public async Task<MethodResult<bool>> ChangePassword(string login, string newPassword)
@@ -134,7 +104,7 @@ public partial class DataService : IDataService
           {
             Login = login, 
             NewPassword = newPassword
-          }, refresh: true).ConfigureAwait(false);
+          }, enableCookies: true).ConfigureAwait(false);
     }
   }
 
@@ -157,7 +127,7 @@ public partial class DataService : IDataService
           (new Site.Api.Abstractions.Data.Videos.GetVideoDetails.ClientRequest
           {
             VideoId = videoId
-          }, TimeSpan.FromHours(6), refresh: refresh).ConfigureAwait(false);
+          }, TimeSpan.FromHours(6), false, refresh).ConfigureAwait(false);
     }
 
     /// <summary>
@@ -172,7 +142,7 @@ public partial class DataService : IDataService
           {
             Skip = skip,
             Take = take
-          }, TimeSpan.FromHours(3), refresh: refresh).ConfigureAwait(false);
+          }, TimeSpan.FromHours(3), false, refresh).ConfigureAwait(false);
     }
 
     /// <summary>
@@ -189,7 +159,7 @@ public partial class DataService : IDataService
             CategoryId = categoryId,
             Skip = skip,
             Take = take
-          }, TimeSpan.FromHours(3), refresh: refresh).ConfigureAwait(false);
+          }, TimeSpan.FromHours(3), false, refresh).ConfigureAwait(false);
     }
 
     /// <summary>
@@ -205,7 +175,7 @@ public partial class DataService : IDataService
             DepartmentId = departmentId,
             Skip = skip,
             Take = take
-          }, TimeSpan.FromHours(3), refresh: refresh).ConfigureAwait(false);
+          }, TimeSpan.FromHours(3), false, refresh).ConfigureAwait(false);
     }
 
     /// <summary>
@@ -221,7 +191,7 @@ public partial class DataService : IDataService
             DiagnosticId = diagnosticId,
             Skip = skip,
             Take = take
-          }, TimeSpan.FromHours(3), refresh: refresh).ConfigureAwait(false);
+          }, TimeSpan.FromHours(3), false, refresh).ConfigureAwait(false);
     }
 
     /// <summary>
@@ -237,7 +207,7 @@ public partial class DataService : IDataService
             EmployeeId = employeeId,
             Skip = skip,
             Take = take
-          }, TimeSpan.FromHours(3), refresh: refresh).ConfigureAwait(false);
+          }, TimeSpan.FromHours(3), false, refresh).ConfigureAwait(false);
     }
 
     /// <summary>
@@ -253,7 +223,7 @@ public partial class DataService : IDataService
             OperationId = operationId,
             Skip = skip,
             Take = take
-          }, TimeSpan.FromHours(3), refresh: refresh).ConfigureAwait(false);
+          }, TimeSpan.FromHours(3), false, refresh).ConfigureAwait(false);
     }
 
     /// <summary>
@@ -270,7 +240,7 @@ public partial class DataService : IDataService
             TherapyId = therapyId,
             Skip = skip,
             Take = take
-          }, TimeSpan.FromHours(3), refresh: refresh).ConfigureAwait(false);
+          }, TimeSpan.FromHours(3), false, refresh).ConfigureAwait(false);
     }
 
     /// <summary>
@@ -281,7 +251,7 @@ public partial class DataService : IDataService
     {
       return
         await _dataService.GetDataAsync<Site.Api.Abstractions.Data.Videos.GetVideoCategories.ClientRequest, MethodResult<Site.Api.Abstractions.Data.Videos.GetVideoCategories.Result>>
-          (new Site.Api.Abstractions.Data.Videos.GetVideoCategories.ClientRequest(), TimeSpan.FromHours(3), refresh: refresh).ConfigureAwait(false);
+          (new Site.Api.Abstractions.Data.Videos.GetVideoCategories.ClientRequest(), TimeSpan.FromHours(3), false, refresh).ConfigureAwait(false);
     }
   }
 }

@@ -24,7 +24,7 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                     new Site.Api.Abstractions.Data.Articles.GetArticleCategories.ClientRequest
                     {
                     },
-                    TimeSpan.FromHours(3), refresh: refresh).ConfigureAwait(false);
+                    TimeSpan.FromHours(3), false, refresh).ConfigureAwait(false);
             }
 
             /// <summary>
@@ -43,7 +43,7 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                     {
                         ArticleId = articleId
                     },
-                    TimeSpan.FromHours(3), refresh: refresh).ConfigureAwait(false);
+                    TimeSpan.FromHours(3), false, refresh).ConfigureAwait(false);
             }
 
             /// <summary>
@@ -67,7 +67,7 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                         Skip = skip,
                         Take = take
                     },
-                    TimeSpan.FromHours(3), refresh: refresh).ConfigureAwait(false);
+                    TimeSpan.FromHours(3), false, refresh).ConfigureAwait(false);
             }
 
             /// <summary>
@@ -86,7 +86,7 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                         Skip = skip,
                         Take = take
                     },
-                    TimeSpan.FromHours(3), refresh: refresh).ConfigureAwait(false);
+                    TimeSpan.FromHours(3), false, refresh).ConfigureAwait(false);
             }
 
             /// <summary>
@@ -109,7 +109,7 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                         Skip = skip,
                         Take = take
                     },
-                    TimeSpan.FromHours(3), refresh: refresh);
+                    TimeSpan.FromHours(3), false, refresh);
             }
 
             /// <summary>
@@ -129,7 +129,7 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                         Skip = skip,
                         Take = take
                     },
-                    TimeSpan.FromHours(3), refresh: refresh).ConfigureAwait(false);
+                    TimeSpan.FromHours(3), false, refresh).ConfigureAwait(false);
             }
 
             /// <summary>
@@ -149,7 +149,7 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                         Skip = skip,
                         Take = take
                     },
-                    TimeSpan.FromHours(3), refresh: refresh).ConfigureAwait(false);
+                    TimeSpan.FromHours(3), false, refresh).ConfigureAwait(false);
             }
 
             /// <summary>
@@ -169,7 +169,7 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                         Skip = skip,
                         Take = take
                     },
-                    TimeSpan.FromHours(3), refresh: refresh).ConfigureAwait(false);
+                    TimeSpan.FromHours(3), false, refresh).ConfigureAwait(false);
             }
 
             /// <summary>
@@ -190,7 +190,7 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                         Skip = skip,
                         Take = take
                     },
-                    TimeSpan.FromHours(3), refresh: refresh).ConfigureAwait(false);
+                    TimeSpan.FromHours(3), false, refresh).ConfigureAwait(false);
             }
         }
     }

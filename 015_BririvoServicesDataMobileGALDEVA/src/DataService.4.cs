@@ -2,8 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Bririvo.Common;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
-using Bririvo.Site.Api.Abstractions.Data.Departments;
-using Bririvo.Site.Api.Abstractions.Data.Doctors;
+using static Bririvo.Site.Api.Abstractions.Data.Departments;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN;
 

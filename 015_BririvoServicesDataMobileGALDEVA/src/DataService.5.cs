@@ -7,15 +7,9 @@ using Bririvo.Services.Data.Mobile.Abstractions;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
 using Bririvo.Services.Net.Mobile.Abstractions;
 using Bririvo.Services.Passes.Abstractions;
-using Bririvo.Services.Passes.Abstractions.Data;
 using Bririvo.Services.Patients.Abstractions;
-using Bririvo.Services.Patients.Abstractions.Data;
 using Bririvo.Services.Visitors.Abstractions;
-using Bririvo.Services.Visitors.Abstractions.Exceptions;
-using Bririvo.Site.Api.Abstractions.Data.Cashier;
-using Bririvo.Site.Api.Abstractions.Data.Common;
-using Bririvo.Site.Api.Abstractions.Data.Diagnostics;
-using Bririvo.Site.Api.Abstractions.Data.IdentityEvents;
+using static Bririvo.Site.Api.Abstractions.Data.Diagnostics;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN;
 
@@ -39,7 +33,7 @@ public partial class DataService : IDataService
                     OpinionId = opinionId
                 },
                 TimeSpan.FromHours(1),
-                forceFromServer: refresh).ConfigureAwait(continueOnCapturedContext: false);
+                false, refresh).ConfigureAwait(continueOnCapturedContext: false);
 
             return result;
         }
@@ -55,7 +49,7 @@ public partial class DataService : IDataService
                     VideoId = videoId
                 },
                 TimeSpan.FromHours(1),
-                forceFromServer: refresh).ConfigureAwait(continueOnCapturedContext: false);
+                false, refresh).ConfigureAwait(continueOnCapturedContext: false);
 
             return result;
         }
@@ -87,7 +81,7 @@ public partial class DataService : IDataService
                     DiagnosticId = diagnosticId
                 },
                 TimeSpan.FromHours(1),
-                forceFromServer: refresh).ConfigureAwait(continueOnCapturedContext: false);
+                false, refresh).ConfigureAwait(continueOnCapturedContext: false);
 
             return result;
         }
@@ -101,7 +95,7 @@ public partial class DataService : IDataService
             var result = await _dataService.GetDataAsync<Site.Api.Abstractions.Data.Diagnostics.GetDiagnostics.ClientRequest, MethodResult<Site.Api.Abstractions.Data.Diagnostics.GetDiagnostics.Result>>(
                 new Site.Api.Abstractions.Data.Diagnostics.GetDiagnostics.ClientRequest(),
                 TimeSpan.FromDays(1),
-                forceFromServer: refresh).ConfigureAwait(continueOnCapturedContext: false);
+                false, refresh).ConfigureAwait(continueOnCapturedContext: false);
 
             return result;
         }
@@ -114,7 +108,7 @@ public partial class DataService : IDataService
                     ArticleId = articleId
                 },
                 TimeSpan.FromDays(1),
-                forceFromServer: refresh).ConfigureAwait(continueOnCapturedContext: false);
+                false, refresh).ConfigureAwait(continueOnCapturedContext: false);
 
             return result;
         }
@@ -128,7 +122,7 @@ public partial class DataService : IDataService
         public async Task<MethodResult<Site.Api.Abstractions.Data.Diagnostics.GetDiagnosticsByDepartment.Result>> GetDiagnosticsByDepartment(int departmentId, bool refresh, bool allowCachedDiagnosticList = false)
         {
             MethodResult<Site.Api.Abstractions.Data.Diagnostics.GetDiagnostics.Result> allDiagnosticsResult = await GetDiagnostics(refresh);
-            if (allDiagnosticsResult is not { IsSuccess: true, Data.Diagnostics: not null })
+            if (allDiagnosticsResult?.Data is null)
             {
                 return MethodResult<Site.Api.Abstractions.Data.Diagnostics.GetDiagnosticsByDepartment.Result>.FromMethodResult(allDiagnosticsResult, data: null);
             }
@@ -139,7 +133,7 @@ public partial class DataService : IDataService
                     DepartmentId = departmentId
                 },
                 TimeSpan.FromDays(1),
-                forceFromServer: refresh && !allowCachedDiagnosticList).ConfigureAwait(continueOnCapturedContext: false);
+                false, refresh && !allowCachedDiagnosticList).ConfigureAwait(continueOnCapturedContext: false);
         }
 
         public async Task<MethodResult<Site.Api.Abstractions.Data.Diagnostics.GetDiagnosticsByDepartmentSection.Result>> GetDiagnosticsByDepartmentSection(int sectionId, bool refresh)
@@ -150,7 +144,7 @@ public partial class DataService : IDataService
                     SectionId = sectionId
                 },
                 TimeSpan.FromDays(1),
-                forceFromServer: refresh).ConfigureAwait(continueOnCapturedContext: false);
+                false, refresh).ConfigureAwait(continueOnCapturedContext: false);
 
             return result;
         }
@@ -163,7 +157,7 @@ public partial class DataService : IDataService
                     DiseaseId = diseaseId
                 },
                 TimeSpan.FromDays(1),
-                forceFromServer: refresh).ConfigureAwait(continueOnCapturedContext: false);
+                false, refresh).ConfigureAwait(continueOnCapturedContext: false);
 
             return result;
         }
@@ -176,7 +170,7 @@ public partial class DataService : IDataService
                     EquipmentId = equipmentId
                 },
                 TimeSpan.FromDays(1),
-                forceFromServer: refresh).ConfigureAwait(continueOnCapturedContext: false);
+                false, refresh).ConfigureAwait(continueOnCapturedContext: false);
 
             return result;
         }
@@ -189,7 +183,7 @@ public partial class DataService : IDataService
                     VideoId = videoId
                 },
                 TimeSpan.FromDays(1),
-                forceFromServer: refresh).ConfigureAwait(continueOnCapturedContext: false);
+                false, refresh).ConfigureAwait(continueOnCapturedContext: false);
 
             return result;
         }
@@ -206,7 +200,7 @@ public partial class DataService : IDataService
                     DiagnosticIds = diagnosticIds
                 },
                 TimeSpan.FromMinutes(5),
-                forceFromServer: refresh).ConfigureAwait(continueOnCapturedContext: false);
+                false, refresh).ConfigureAwait(continueOnCapturedContext: false);
 
             // A null from GetDataAsync gives a null here too, not a failed MethodResult, so
             // callers must check for null. When the call succeeded but Data is null, the status is
@@ -223,7 +217,7 @@ public partial class DataService : IDataService
             var result = await _dataService.GetDataAsync<Site.Api.Abstractions.Data.Diagnostics.GetDiagnosticsWithAppointment.ClientRequest, MethodResult<Site.Api.Abstractions.Data.Diagnostics.GetDiagnosticsWithAppointment.Result>>(
                 new Site.Api.Abstractions.Data.Diagnostics.GetDiagnosticsWithAppointment.ClientRequest(),
                 TimeSpan.FromDays(1),
-                forceFromServer: refresh).ConfigureAwait(continueOnCapturedContext: false);
+                false, refresh).ConfigureAwait(continueOnCapturedContext: false);
 
             return result;
         }

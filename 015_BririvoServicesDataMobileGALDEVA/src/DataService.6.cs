@@ -10,6 +10,10 @@ public partial class DataService : IDataService
 {
 	public partial class DiseasesImpl : IDiseases
 	{
+		private DataService _dataService;
+
+		public DiseasesImpl(DataService dataService) => _dataService = dataService;
+
 		/// <summary>
 		/// Fetches the whole disease catalogue. The request carries no fields, so every call asks
 		/// for the same data.

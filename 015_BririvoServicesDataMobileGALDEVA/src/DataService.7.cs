@@ -8,8 +8,8 @@ using Bririvo.Services.Data.Mobile.Abstractions;
 using Bririvo.Services.Net.Mobile.Abstractions;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
 using Bririvo.Site.Api.Abstractions.Data;
-using Bririvo.Site.Api.Abstractions.Data.Diseases;
-using Bririvo.Site.Api.Abstractions.Data.Employees;
+using static Bririvo.Site.Api.Abstractions.Data.Diseases;
+using static Bririvo.Site.Api.Abstractions.Data.Employees;
 using IDataService = Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions.IDataService;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN
@@ -40,26 +40,26 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                 return await _dataService.GetDataAsync<GetEmployees.ClientRequest, MethodResult<GetEmployees.Result>>(
                     new GetEmployees.ClientRequest(),
                     TimeSpan.FromMilliseconds(1),
-                    refresh: refresh).ConfigureAwait(false);
+                    false, refresh).ConfigureAwait(false);
             }
 
             /// <summary>
             /// When allowCachedEmployeeList is true and the list is not empty, the full unfiltered
             /// list is returned and employeeIds is ignored. A failed fetch is also returned as is,
-            /// so callers must check IsSuccess before reading Value.
+            /// so callers must check Data before reading it.
             /// </summary>
             public async Task<MethodResult<GetEmployees.Result>> GetEmployees(IEnumerable<int> employeeIds, bool refresh, bool allowCachedEmployeeList = false)
             {
                 var result = await GetEmployees(refresh);
-                if (!result.IsSuccess ||
-                    (result.Value.Entries.Any() && allowCachedEmployeeList))
+                if (result?.Data == null ||
+                    (result.Data.Any() && allowCachedEmployeeList))
                 {
                     return result;
                 }
 
                 var webResult = new GetEmployees.Result();
                 var entries = new List<EmployeeItem>();
-                foreach (var item in result.Value.Entries)
+                foreach (var item in result.Data)
                 {
                     // A null employeeIds keeps every entry, while an empty collection keeps none.
                     // Entries keep the order of the fetched list, not the order of employeeIds,
@@ -70,10 +70,10 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                     }
                 }
 
-                // The result is a new array built from the filtered list, so changing it does not
+                // The result is a new list built from the filtered list, so changing it does not
                 // touch the cached employee list.
-                webResult.Entries = entries.ToArray();
-                return MethodResult<GetEmployees.Result>.Succeed(webResult);
+                webResult.AddRange(entries);
+                return MethodResult<GetEmployees.Result>.FromMethodResult(result, webResult);
             }
 
             /// <summary>
@@ -86,25 +86,25 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                 var result = await GetEmployees(refresh);
                 // The error is re-wrapped because the result type differs from the one
                 // GetEmployees returns.
-                if (!result.IsSuccess)
+                if (result?.Data == null)
                 {
-                    return MethodResult<GetEmployeesByDepartment.Result>.Fail(result.Error);
+                    return result is null ? null : MethodResult<GetEmployeesByDepartment.Result>.FromMethodResult(result, null);
                 }
 
                 var webResult = new GetEmployeesByDepartment.Result();
                 var entries = new List<EmployeeItem>();
-                foreach (var item in result.Value.Entries)
+                foreach (var item in result.Data)
                 {
-                    // An unknown departmentId gives a successful result with an empty Entries
-                    // array, not a failure.
+                    // An unknown departmentId gives a successful result with an empty list, not
+                    // a failure.
                     if (item.DepartmentId == departmentId)
                     {
                         entries.Add(item);
                     }
                 }
 
-                webResult.Entries = entries.ToArray();
-                return MethodResult<GetEmployeesByDepartment.Result>.Succeed(webResult);
+                webResult.AddRange(entries);
+                return MethodResult<GetEmployeesByDepartment.Result>.FromMethodResult(result, webResult);
             }
 
             public async Task<MethodResult<GetEmployeesBoundToDepartment.Result>> GetEmployeesBoundToDepartment(int departmentId, bool refresh)
@@ -115,7 +115,7 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                         DepartmentId = departmentId
                     },
                     TimeSpan.FromMilliseconds(1),
-                    refresh: refresh).ConfigureAwait(false);
+                    false, refresh).ConfigureAwait(false);
             }
 
             public async Task<MethodResult<GetEmployeesByDepartmentSection.Result>> GetEmployeesByDepartmentSection(int sectionId, bool refresh)
@@ -126,7 +126,7 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                         SectionId = sectionId
                     },
                     TimeSpan.FromMilliseconds(1),
-                    refresh: refresh).ConfigureAwait(false);
+                    false, refresh).ConfigureAwait(false);
             }
 
             public async Task<MethodResult<GetEmployeesByOperation.Result>> GetEmployeesByOperation(int operationId, bool refresh)
@@ -137,7 +137,7 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                         OperationId = operationId
                     },
                     TimeSpan.FromMilliseconds(1),
-                    refresh: refresh).ConfigureAwait(false);
+                    false, refresh).ConfigureAwait(false);
             }
 
             public async Task<MethodResult<GetEmployeesByOpinion.Result>> GetEmployeesByOpinion(int opinionId, bool refresh)
@@ -148,7 +148,7 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                         OpinionId = opinionId
                     },
                     TimeSpan.FromMilliseconds(1),
-                    refresh: refresh).ConfigureAwait(false);
+                    false, refresh).ConfigureAwait(false);
             }
 
             public async Task<MethodResult<GetEmployeesBySpecializationForCheckUp.Result>> GetEmployeesBySpecializationForCheckUp(int specializationId, bool refresh)
@@ -159,7 +159,7 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                         SpecializationId = specializationId,
                     },
                     TimeSpan.FromMilliseconds(1),
-                    refresh: refresh).ConfigureAwait(false);
+                    false, refresh).ConfigureAwait(false);
             }
 
             public async Task<MethodResult<GetEmployeesByVideo.Result>> GetEmployeesByVideo(int videoId, bool refresh)
@@ -170,7 +170,7 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                         VideoId = videoId
                     },
                     TimeSpan.FromMilliseconds(1),
-                    refresh: refresh).ConfigureAwait(false);
+                    false, refresh).ConfigureAwait(false);
             }
 
             /// <summary>
@@ -185,7 +185,7 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                         ArticleId = articleId
                     },
                     TimeSpan.FromDays(1),
-                    refresh: refresh).ConfigureAwait(false);
+                    false, refresh).ConfigureAwait(false);
             }
 
             /// <summary>
@@ -202,7 +202,7 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                         IsTele = isTele
                     },
                     TimeSpan.FromMinutes(5),
-                    refresh: refresh).ConfigureAwait(false);
+                    false, refresh).ConfigureAwait(false);
             }
 
             /// <summary>
@@ -217,12 +217,12 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                         EmployeeId = employeeId
                     },
                     TimeSpan.FromHours(1),
-                    refresh: refresh).ConfigureAwait(false);
+                    false, refresh).ConfigureAwait(false);
             }
 
             /// <summary>
             /// Image links are cached for one minute. The int and Guid overloads below build the
-            /// same request type, each setting EmployeeId from its own id kind.
+            /// same request type, setting EmployeeId or EmployeeUid by id kind.
             /// </summary>
             public async Task<MethodResult<GetEmployeeImageUrl.Result>> GetEmployeeImageUrl(int employeeId, bool refresh)
             {
@@ -232,7 +232,7 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                             EmployeeId = employeeId,
                         },
                         TimeSpan.FromMinutes(1),
-                        refresh: refresh)
+                        false, refresh)
                     .ConfigureAwait(false);
             }
 
@@ -241,37 +241,40 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                 return await _dataService.GetDataAsync<GetEmployeeImageUrl.ClientRequest, MethodResult<GetEmployeeImageUrl.Result>>(
                         new GetEmployeeImageUrl.ClientRequest()
                         {
-                            EmployeeId = employeeId,
+                            EmployeeUid = employeeId,
                         },
                         TimeSpan.FromMinutes(1),
-                        refresh: refresh)
+                        false, refresh)
                     .ConfigureAwait(false);
             }
 
             /// <summary>
             /// The ids array is handed to the request as is. With a one-millisecond lifetime,
-            /// schedules are in practice fetched fresh on each call.
+            /// schedules are in practice fetched fresh on each call. They arrive in the compressed
+            /// form and are expanded here.
             /// </summary>
             public async Task<MethodResult<GetEmployeeSchedules.Result>> GetEmployeeSchedules(int[] employeeIds, bool refresh)
             {
-                return await _dataService.GetDataAsync<GetEmployeeSchedules.ClientRequest, MethodResult<GetEmployeeSchedules.Result>>(
+                var result = await _dataService.GetDataAsync<GetEmployeeSchedules.ClientRequest, MethodResult<GetEmployeeSchedules.CompressedResult>>(
                     new GetEmployeeSchedules.ClientRequest()
                     {
                         EmployeeIds = employeeIds
                     },
                     TimeSpan.FromMilliseconds(1),
-                    refresh: refresh).ConfigureAwait(false);
+                    false, refresh).ConfigureAwait(false);
+                return result is null ? null : MethodResult<GetEmployeeSchedules.Result>.FromMethodResult(result, result.Data is not null ? Site.Api.Abstractions.Data.Employees.GetEmployeeSchedules.ConvertResult(result.Data) : null);
             }
 
             public async Task<MethodResult<GetEmployeeSchedulesForCheckUp.Result>> GetEmployeeSchedulesForCheckUp(int[] employeeIds, bool refresh)
             {
-                return await _dataService.GetDataAsync<GetEmployeeSchedulesForCheckUp.ClientRequest, MethodResult<GetEmployeeSchedulesForCheckUp.Result>>(
+                var result = await _dataService.GetDataAsync<GetEmployeeSchedulesForCheckUp.ClientRequest, MethodResult<GetEmployeeSchedulesForCheckUp.CompressedResult>>(
                     new GetEmployeeSchedulesForCheckUp.ClientRequest()
                     {
                         EmployeeIds = employeeIds,
                     },
                     TimeSpan.FromMilliseconds(1),
-                    refresh: refresh).ConfigureAwait(false);
+                    false, refresh).ConfigureAwait(false);
+                return result is null ? null : MethodResult<GetEmployeeSchedulesForCheckUp.Result>.FromMethodResult(result, result.Data is not null ? Site.Api.Abstractions.Data.Employees.GetEmployeeSchedulesForCheckUp.ConvertResult(result.Data) : null);
             }
 
             public async Task<MethodResult<GetEmployeesWithAppointmentByDepartmentSection.Result>> GetEmployeesWithAppointmentByDepartmentSection(int sectionId, bool refresh)
@@ -282,38 +285,7 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
                         SectionId = sectionId,
                     },
                     TimeSpan.FromMilliseconds(1),
-                    refresh: refresh).ConfigureAwait(false);
-            }
-        }
-
-        public partial class DiseasesImpl : IDiseases
-        {
-            /// <summary>
-            /// Disease lookups by therapy or video are cached for a day. Pass refresh to bypass the
-            /// cache when fresher data is needed.
-            /// </summary>
-            public async Task<MethodResult<GetDiseasesByTherapy.Result>> GetDiseasesByTherapy(int therapyId, bool refresh)
-            {
-                return await _dataService.GetDataAsync<GetDiseasesByTherapy.ClientRequest, MethodResult<GetDiseasesByTherapy.Result>>(
-                        new GetDiseasesByTherapy.ClientRequest()
-                        {
-                            TherapyId = therapyId
-                        },
-                        TimeSpan.FromDays(1),
-                        refresh: refresh)
-                    .ConfigureAwait(false);
-            }
-
-            public async Task<MethodResult<GetDiseasesByVideo.Result>> GetDiseasesByVideo(int videoId, bool refresh)
-            {
-                return await _dataService.GetDataAsync<GetDiseasesByVideo.ClientRequest, MethodResult<GetDiseasesByVideo.Result>>(
-                        new GetDiseasesByVideo.ClientRequest()
-                        {
-                            VideoId = videoId
-                        },
-                        TimeSpan.FromDays(1),
-                        refresh: refresh)
-                    .ConfigureAwait(false);
+                    false, refresh).ConfigureAwait(false);
             }
         }
     }

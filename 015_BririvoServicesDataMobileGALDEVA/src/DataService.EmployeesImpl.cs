@@ -1,13 +1,22 @@
 using Bririvo.Common;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
 using Bririvo.Services.Data.Mobile.Abstractions;
-using Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeeIdsHavingSchedules;
-using Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeeImageUrl;
-using Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployees;
-using Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeesBoundToDepartment;
-using Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeesByDepartment;
-using Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeeSchedules;
-using Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeeSchedulesForCheckUp;
+using GetEmployeeIdsHavingSchedulesClientRequest = Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeeIdsHavingSchedules.ClientRequest;
+using GetEmployeeIdsHavingSchedulesResult = Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeeIdsHavingSchedules.Result;
+using GetEmployeeImageUrlClientRequest = Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeeImageUrl.ClientRequest;
+using GetEmployeeImageUrlResult = Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeeImageUrl.Result;
+using GetEmployeesClientRequest = Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployees.ClientRequest;
+using GetEmployeesResult = Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployees.Result;
+using GetEmployeesBoundToDepartmentClientRequest = Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeesBoundToDepartment.ClientRequest;
+using GetEmployeesBoundToDepartmentResult = Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeesBoundToDepartment.Result;
+using GetEmployeesByDepartmentClientRequest = Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeesByDepartment.ClientRequest;
+using GetEmployeesByDepartmentResult = Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeesByDepartment.Result;
+using GetEmployeeSchedulesClientRequest = Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeeSchedules.ClientRequest;
+using GetEmployeeSchedulesResult = Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeeSchedules.Result;
+using GetEmployeeSchedulesCompressedResult = Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeeSchedules.CompressedResult;
+using GetEmployeeSchedulesForCheckUpClientRequest = Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeeSchedulesForCheckUp.ClientRequest;
+using GetEmployeeSchedulesForCheckUpResult = Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeeSchedulesForCheckUp.Result;
+using GetEmployeeSchedulesForCheckUpCompressedResult = Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeeSchedulesForCheckUp.CompressedResult;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN;
 
@@ -16,13 +25,13 @@ public partial class DataService
     public partial class EmployeesImpl : IEmployees
     {
         /// <summary>
-        /// Cached for four hours per location and contract set.
+        /// Cached for four hours per availability and tele filter.
         /// </summary>
         public async Task<MethodResult<GetEmployeeIdsHavingSchedulesResult>> GetEmployeeIdsHavingSchedulesAsync(
-            int locationId, int[] contractIds, bool refresh = false) => await _dataService
+            bool isAvailable, bool? isTele, bool refresh = false) => await _dataService
             .GetDataAsync<GetEmployeeIdsHavingSchedulesClientRequest, MethodResult<GetEmployeeIdsHavingSchedulesResult>>(
-                new GetEmployeeIdsHavingSchedulesClientRequest { LocationId = locationId, ContractIds = contractIds },
-                TimeSpan.FromHours(4), refresh: refresh).ConfigureAwait(false);
+                new GetEmployeeIdsHavingSchedulesClientRequest { IsAvailable = isAvailable, IsTele = isTele },
+                TimeSpan.FromHours(4), false, refresh).ConfigureAwait(false);
 
         public async Task<MethodResult<GetEmployeeImageUrlResult>> GetEmployeeImageUrlAsync(int employeeId, bool refresh = false) => await _dataService
             .GetDataAsync<GetEmployeeImageUrlClientRequest, MethodResult<GetEmployeeImageUrlResult>>(
@@ -30,7 +39,7 @@ public partial class DataService
                 {
                     EmployeeId = employeeId
                 },
-                TimeSpan.FromMinutes(5), refresh: refresh).ConfigureAwait(false);
+                TimeSpan.FromMinutes(5), false, refresh).ConfigureAwait(false);
 
         public async Task<MethodResult<GetEmployeeImageUrlResult>> GetEmployeeImageUrlAsync(Guid employeeId, bool refresh = false) => await _dataService
             .GetDataAsync<GetEmployeeImageUrlClientRequest, MethodResult<GetEmployeeImageUrlResult>>(
@@ -38,7 +47,7 @@ public partial class DataService
                 {
                     EmployeeUid = employeeId
                 },
-                TimeSpan.FromMinutes(5), refresh: refresh).ConfigureAwait(false);
+                TimeSpan.FromMinutes(5), false, refresh).ConfigureAwait(false);
 
         public async Task<MethodResult<GetEmployeeSchedulesResult>> GetEmployeeSchedulesAsync(int[] employeeIds, bool refresh = false)
         {
@@ -48,10 +57,10 @@ public partial class DataService
                     {
                         EmployeeIds = employeeIds,
                     },
-                    TimeSpan.FromMinutes(5), refresh: refresh).ConfigureAwait(false);
+                    TimeSpan.FromMinutes(5), false, refresh).ConfigureAwait(false);
             // A null result stays null; a result without data keeps its status with null data, and
             // only present data is expanded from the compressed form.
-            return result is null ? null : MethodResult<GetEmployeeSchedulesResult>.FromMethodResult(result, result.Data is not null ? GetEmployeeSchedulesResult.ConvertResult(result.Data) : null);
+            return result is null ? null : MethodResult<GetEmployeeSchedulesResult>.FromMethodResult(result, result.Data is not null ? Site.Api.Abstractions.Data.Employees.GetEmployeeSchedules.ConvertResult(result.Data) : null);
         }
 
         public async Task<MethodResult<GetEmployeeSchedulesForCheckUpResult>> GetEmployeeSchedulesForCheckUpAsync(int[] employeeIds, bool refresh = false)
@@ -61,9 +70,9 @@ public partial class DataService
                     {
                         EmployeeIds = employeeIds,
                     },
-                    TimeSpan.FromMinutes(5), refresh: refresh).ConfigureAwait(false);
+                    TimeSpan.FromMinutes(5), false, refresh).ConfigureAwait(false);
             // Same null handling and expansion as for work schedules.
-            return result is null ? null : MethodResult<GetEmployeeSchedulesForCheckUpResult>.FromMethodResult(result, result.Data is not null ? GetEmployeeSchedulesForCheckUpResult.ConvertResult(result.Data) : null);
+            return result is null ? null : MethodResult<GetEmployeeSchedulesForCheckUpResult>.FromMethodResult(result, result.Data is not null ? Site.Api.Abstractions.Data.Employees.GetEmployeeSchedulesForCheckUp.ConvertResult(result.Data) : null);
         }
 
         public async Task<MethodResult<GetEmployeesResult>> GetEmployeesAsync(bool refresh = false) => await GetEmployeesAsync((IEnumerable<int>?)null, refresh).ConfigureAwait(false);
@@ -99,14 +108,14 @@ public partial class DataService
             return await _dataService.GetDataAsync<GetEmployeesClientRequest, MethodResult<GetEmployeesResult>>(new GetEmployeesClientRequest
             {
                 EmployeeIds = employeeIds?.ToArray()
-            }, TimeSpan.FromDays(1), refresh: refresh).ConfigureAwait(false);
+            }, TimeSpan.FromDays(1), false, refresh).ConfigureAwait(false);
         }
 
         public async Task<MethodResult<GetEmployeesBoundToDepartmentResult>> GetEmployeesBoundToDepartmentAsync(int departmentId, bool refresh = false) => await _dataService
             .GetDataAsync<GetEmployeesBoundToDepartmentClientRequest, MethodResult<GetEmployeesBoundToDepartmentResult>>(new GetEmployeesBoundToDepartmentClientRequest
             {
                 DepartmentId = departmentId
-            }, TimeSpan.FromDays(1), refresh: refresh).ConfigureAwait(false);
+            }, TimeSpan.FromDays(1), false, refresh).ConfigureAwait(false);
 
         public async Task<MethodResult<GetEmployeesByDepartmentResult>> GetEmployeesByDepartmentAsync(int departmentId, bool allowCachedEmployeeList = false, bool refresh = false)
         {
@@ -129,7 +138,7 @@ public partial class DataService
             return await _dataService.GetDataAsync<GetEmployeesByDepartmentClientRequest, MethodResult<GetEmployeesByDepartmentResult>>(new GetEmployeesByDepartmentClientRequest
             {
                 DepartmentId = departmentId
-            }, expiration, refresh: refresh).ConfigureAwait(false);
+            }, expiration, false, refresh).ConfigureAwait(false);
         }
     }
 }

@@ -3,7 +3,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using Bririvo.Common;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
-using Bririvo.Site.Api.Abstractions.Data.Equipments;
+using static Bririvo.Site.Api.Abstractions.Data.Equipments;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN;
 
@@ -19,13 +19,12 @@ public partial class DataService
         /// </summary>
         public async Task<MethodResult<GetEquipments.Result>> GetEquipments(bool refresh)
         {
-            // Every call goes through the shared GetDataAsync with useSiteApi set to false and the
-            // same trailing false, so all equipment data comes from the same source with the same
+            // Every call goes through the shared GetDataAsync with false, refresh, false, so all equipment data comes from the same source with the same
             // flags.
             return await _dataService.GetDataAsync<GetEquipments.ClientRequest, MethodResult<GetEquipments.Result>>(
                 new GetEquipments.ClientRequest(),
                 TimeSpan.FromDays(1),
-                useSiteApi: false,
+                false,
                 refresh,
                 false).ConfigureAwait(false);
         }
@@ -43,7 +42,7 @@ public partial class DataService
                 MethodResult<GetEquipmentDetails.Result>>(
                 new GetEquipmentDetails.ClientRequest { EquipmentId = equipmentId },
                 TimeSpan.FromHours(1),
-                useSiteApi: false,
+                false,
                 refresh,
                 false).ConfigureAwait(false);
         }
@@ -59,7 +58,7 @@ public partial class DataService
                 MethodResult<GetEquipmentsByDepartment.Result>>(
                 new GetEquipmentsByDepartment.ClientRequest { DepartmentId = departmentId },
                 TimeSpan.FromDays(1),
-                useSiteApi: false,
+                false,
                 refresh,
                 false).ConfigureAwait(false);
         }
@@ -75,7 +74,7 @@ public partial class DataService
                 MethodResult<GetEquipmentSectionsByDepartment.Result>>(
                 new GetEquipmentSectionsByDepartment.ClientRequest { DepartmentId = departmentId },
                 TimeSpan.FromDays(1),
-                useSiteApi: false,
+                false,
                 refresh,
                 false).ConfigureAwait(false);
         }
@@ -87,7 +86,7 @@ public partial class DataService
                 MethodResult<GetEquipmentsByDiagnostic.Result>>(
                 new GetEquipmentsByDiagnostic.ClientRequest { DiagnosticId = diagnosticId },
                 TimeSpan.FromDays(1),
-                useSiteApi: false,
+                false,
                 refresh,
                 false).ConfigureAwait(false);
         }
@@ -99,7 +98,7 @@ public partial class DataService
                 MethodResult<GetEquipmentsByOperation.Result>>(
                 new GetEquipmentsByOperation.ClientRequest { OperationId = operationId },
                 TimeSpan.FromDays(1),
-                useSiteApi: false,
+                false,
                 refresh,
                 false).ConfigureAwait(false);
         }
@@ -111,7 +110,7 @@ public partial class DataService
                 MethodResult<GetEquipmentsByTherapy.Result>>(
                 new GetEquipmentsByTherapy.ClientRequest { TherapyId = therapyId },
                 TimeSpan.FromDays(1),
-                useSiteApi: false,
+                false,
                 refresh,
                 false).ConfigureAwait(false);
         }

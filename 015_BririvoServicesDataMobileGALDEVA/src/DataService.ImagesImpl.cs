@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Bririvo.Common;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
-using Bririvo.Site.Api.Abstractions.Data.Images;
+using static Bririvo.Site.Api.Abstractions.Data.Images;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN;
 
@@ -25,7 +25,7 @@ public partial class DataService
                 MethodResult<GetImagesByGallery.Result>>(
                 new GetImagesByGallery.ClientRequest { GalleryId = galleryId },
                 TimeSpan.FromHours(3),
-                useSiteApi: false,
+                false,
                 refresh,
                 false).ConfigureAwait(false);
         }

@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Bririvo.Common;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
-using Bririvo.Site.Api.Abstractions.Data.Operations;
+using static Bririvo.Site.Api.Abstractions.Data.Operations;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN;
 
@@ -25,7 +25,7 @@ public partial class DataService
                 MethodResult<GetOperationDetails.Result>>(
                 new GetOperationDetails.ClientRequest { OperationId = operationId },
                 TimeSpan.FromDays(1),
-                useSiteApi: false,
+                false,
                 refresh,
                 false).ConfigureAwait(false);
         }

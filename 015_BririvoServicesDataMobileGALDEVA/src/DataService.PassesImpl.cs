@@ -1,6 +1,6 @@
 using Bririvo.Common;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
-using Bririvo.Site.Api.Abstractions.Data.Passes.CreateOrUpdateCarPass;
+using static Bririvo.Site.Api.Abstractions.Data.Passes.CreateOrUpdateCarPass;
 using Bririvo.Services.Passes.Abstractions;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN

@@ -2,44 +2,44 @@ using Bririvo.Common;
 using Bririvo.Services.Data.Mobile.Abstractions;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
 using Bririvo.Services.Patients.Abstractions;
-using Bririvo.Site.Api.Abstractions.Data.Patients;
-using Bririvo.Site.Api.Abstractions.Data.Patients.CancelPatientAppointment;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetAvailableContracts;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientAcquirings;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientAppointments;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientConsultations;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientContract;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientEndoscopyStudies;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientEpicrises;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientFunctionalStudies;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientHistologyStudies;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientLabStudies;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientManipulations;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientOrders;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientPayments;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientPrescriptions;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientQrPassImage;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientRayStudies;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientAcquirings;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientAppointments;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientConsultationPdf;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientEndoscopyStudyPdf;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientEpicrisePdf;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientFunctionalStudies;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientFunctionalStudyPdf;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientHistologyStudies;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientHistologyStudyPdf;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientLabStudies;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientLabStudyPdf;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientManipulations;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientManipulationPdf;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientOrders;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientPayments;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientPrescriptions;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientQrPassImage;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientRayStudies;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientRayStudyPdf;
-using Bririvo.Site.Api.Abstractions.Data.Patients.SwitchCard;
+using static Bririvo.Site.Api.Abstractions.Data.Patients;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.CancelPatientAppointment;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetAvailableContracts;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientAcquirings;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientAppointments;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientConsultations;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientContract;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientEndoscopyStudies;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientEpicrises;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientFunctionalStudies;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientHistologyStudies;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientLabStudies;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientManipulations;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientOrders;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientPayments;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientPrescriptions;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientQrPassImage;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetDemoPatientRayStudies;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientAcquirings;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientAppointments;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientConsultationPdf;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientEndoscopyStudyPdf;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientEpicrisePdf;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientFunctionalStudies;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientFunctionalStudyPdf;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientHistologyStudies;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientHistologyStudyPdf;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientLabStudies;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientLabStudyPdf;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientManipulations;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientManipulationPdf;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientOrders;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientPayments;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientPrescriptions;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientQrPassImage;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientRayStudies;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientRayStudyPdf;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.SwitchCard;
 
 namespace Bririvo.Services.Data.Mobile.GALDEVAN;
 
@@ -57,197 +57,198 @@ public partial class DataService //.Patients
             await _dataService.GetDataAsync<GetAvailableContracts.ClientRequest, MethodResult<GetAvailableContracts.Result>>(
                 new(),
                 TimeSpan.FromMinutes(10.0),
-                storeToLocalCache: true,
+                true,
                 refresh,
-                requestForAuthorizableUser: true)
+                true)
             .ConfigureAwait(false);
 
         /// <summary>
         /// This changes state on the server, yet it goes through GetDataAsync like a read. It
-        /// passes storeToLocalCache: true and no lifetime or refresh argument, so those come from
-        /// GetDataAsync's defaults.
+        /// takes the uncached overload and sends the user's cookies.
         /// </summary>
         public async Task<MethodResult<bool>> SwitchCard(PatientCard card) =>
             await _dataService.GetDataAsync<SwitchCard.ClientRequest, MethodResult<bool>>(
-                new() { Card = card }, storeToLocalCache: true)
+                new() { Card = card }, enableCookies: true)
             .ConfigureAwait(false);
 
         /// <summary>
-        /// Cancelling also goes through GetDataAsync with storeToLocalCache: true and no lifetime
-        /// or refresh argument. The request carries both ids, and the result is a
+        /// Cancelling also goes through the uncached GetDataAsync with the user's cookies. The request carries both ids, and the result is a
         /// MethodResult&lt;bool&gt;, not a data payload.
         /// </summary>
         public async Task<MethodResult<bool>> CancelPatientAppointment(Guid patientId, Guid scheduleId) =>
             await _dataService.GetDataAsync<CancelPatientAppointment.ClientRequest, MethodResult<bool>>(
-                new() { PatientId = patientId, ScheduleId = scheduleId }, storeToLocalCache: true)
+                new() { PatientId = patientId, ScheduleId = scheduleId }, enableCookies: true)
             .ConfigureAwait(false);
 
         /// <summary>
         /// All demo fetches below share one shape: an empty request, a 30 day lifetime,
-        /// storeToLocalCache: false and requestForAuthorizableUser: false. A new demo endpoint
+        /// not user-dependent and no cookies. A new demo endpoint
         /// should pass the same four values unless it deliberately differs.
         /// </summary>
         public async Task<MethodResult<PatientContract>> GetDemoPatientContract(bool refresh) =>
             await _dataService.GetDataAsync<GetDemoPatientContract.ClientRequest, MethodResult<PatientContract>>(
                 new(),
                 TimeSpan.FromDays(30),
-                storeToLocalCache: false,
+                false,
                 refresh,
-                requestForAuthorizableUser: false)
+                false)
             .ConfigureAwait(false);
 
         public async Task<MethodResult<GetDemoPatientAcquirings.Result>> GetDemoPatientAcquirings(bool refresh) =>
             await _dataService.GetDataAsync<GetDemoPatientAcquirings.ClientRequest, MethodResult<GetDemoPatientAcquirings.Result>>(
                 new(),
                 TimeSpan.FromDays(30),
-                storeToLocalCache: false,
+                false,
                 refresh,
-                requestForAuthorizableUser: false)
+                false)
             .ConfigureAwait(false);
 
         public async Task<MethodResult<GetDemoPatientAppointments.Result>> GetDemoPatientAppointments(bool refresh) =>
             await _dataService.GetDataAsync<GetDemoPatientAppointments.ClientRequest, MethodResult<GetDemoPatientAppointments.Result>>(
                 new(),
                 TimeSpan.FromDays(30),
-                storeToLocalCache: false,
+                false,
                 refresh,
-                requestForAuthorizableUser: false)
+                false)
             .ConfigureAwait(false);
 
         public async Task<MethodResult<GetDemoPatientConsultations.Result>> GetDemoPatientConsultations(bool refresh) =>
             await _dataService.GetDataAsync<GetDemoPatientConsultations.ClientRequest, MethodResult<GetDemoPatientConsultations.Result>>(
                 new(),
                 TimeSpan.FromDays(30),
-                storeToLocalCache: false,
+                false,
                 refresh,
-                requestForAuthorizableUser: false)
+                false)
             .ConfigureAwait(false);
 
         public async Task<MethodResult<GetDemoPatientEndoscopyStudies.Result>> GetDemoPatientEndoscopyStudies(bool refresh) =>
             await _dataService.GetDataAsync<GetDemoPatientEndoscopyStudies.ClientRequest, MethodResult<GetDemoPatientEndoscopyStudies.Result>>(
                 new(),
                 TimeSpan.FromDays(30),
-                storeToLocalCache: false,
+                false,
                 refresh,
-                requestForAuthorizableUser: false)
+                false)
             .ConfigureAwait(false);
 
         public async Task<MethodResult<GetDemoPatientEpicrises.Result>> GetDemoPatientEpicrises(bool refresh) =>
             await _dataService.GetDataAsync<GetDemoPatientEpicrises.ClientRequest, MethodResult<GetDemoPatientEpicrises.Result>>(
                 new(),
                 TimeSpan.FromDays(30),
-                storeToLocalCache: false,
+                false,
                 refresh,
-                requestForAuthorizableUser: false)
+                false)
             .ConfigureAwait(false);
 
         public async Task<MethodResult<GetDemoPatientFunctionalStudies.Result>> GetDemoPatientFunctionalStudies(bool refresh) =>
             await _dataService.GetDataAsync<GetDemoPatientFunctionalStudies.ClientRequest, MethodResult<GetDemoPatientFunctionalStudies.Result>>(
                 new(),
                 TimeSpan.FromDays(30),
-                storeToLocalCache: false,
+                false,
                 refresh,
-                requestForAuthorizableUser: false)
+                false)
             .ConfigureAwait(false);
 
         public async Task<MethodResult<GetDemoPatientHistologyStudies.Result>> GetDemoPatientHistologyStudies(bool refresh) =>
             await _dataService.GetDataAsync<GetDemoPatientHistologyStudies.ClientRequest, MethodResult<GetDemoPatientHistologyStudies.Result>>(
                 new(),
                 TimeSpan.FromDays(30),
-                storeToLocalCache: false,
+                false,
                 refresh,
-                requestForAuthorizableUser: false)
+                false)
             .ConfigureAwait(false);
 
         public async Task<MethodResult<GetDemoPatientLabStudies.Result>> GetDemoPatientLabStudies(bool refresh) =>
             await _dataService.GetDataAsync<GetDemoPatientLabStudies.ClientRequest, MethodResult<GetDemoPatientLabStudies.Result>>(
                 new(),
                 TimeSpan.FromDays(30),
-                storeToLocalCache: false,
+                false,
                 refresh,
-                requestForAuthorizableUser: false)
+                false)
             .ConfigureAwait(false);
 
         public async Task<MethodResult<GetDemoPatientManipulations.Result>> GetDemoPatientManipulations(bool refresh) =>
             await _dataService.GetDataAsync<GetDemoPatientManipulations.ClientRequest, MethodResult<GetDemoPatientManipulations.Result>>(
                 new(),
                 TimeSpan.FromDays(30),
-                storeToLocalCache: false,
+                false,
                 refresh,
-                requestForAuthorizableUser: false)
+                false)
             .ConfigureAwait(false);
 
         public async Task<MethodResult<GetDemoPatientOrders.Result>> GetDemoPatientOrders(bool refresh) =>
             await _dataService.GetDataAsync<GetDemoPatientOrders.ClientRequest, MethodResult<GetDemoPatientOrders.Result>>(
                 new(),
                 TimeSpan.FromDays(30),
-                storeToLocalCache: false,
+                false,
                 refresh,
-                requestForAuthorizableUser: false)
+                false)
             .ConfigureAwait(false);
 
         public async Task<MethodResult<GetDemoPatientPayments.Result>> GetDemoPatientPayments(bool refresh) =>
             await _dataService.GetDataAsync<GetDemoPatientPayments.ClientRequest, MethodResult<GetDemoPatientPayments.Result>>(
                 new(),
                 TimeSpan.FromDays(30),
-                storeToLocalCache: false,
+                false,
                 refresh,
-                requestForAuthorizableUser: false)
+                false)
             .ConfigureAwait(false);
 
         public async Task<MethodResult<GetDemoPatientPrescriptions.Result>> GetDemoPatientPrescriptions(bool refresh) =>
             await _dataService.GetDataAsync<GetDemoPatientPrescriptions.ClientRequest, MethodResult<GetDemoPatientPrescriptions.Result>>(
                 new(),
                 TimeSpan.FromDays(30),
-                storeToLocalCache: false,
+                false,
                 refresh,
-                requestForAuthorizableUser: false)
+                false)
             .ConfigureAwait(false);
 
         public async Task<MethodResult<GetDemoPatientRayStudies.Result>> GetDemoPatientRayStudies(bool refresh) =>
             await _dataService.GetDataAsync<GetDemoPatientRayStudies.ClientRequest, MethodResult<GetDemoPatientRayStudies.Result>>(
                 new(),
                 TimeSpan.FromDays(30),
-                storeToLocalCache: false,
+                false,
                 refresh,
-                requestForAuthorizableUser: false)
+                false)
             .ConfigureAwait(false);
 
         /// <summary>
-        /// Per-patient fetches use a 7 day lifetime with storeToLocalCache: false. They omit
-        /// requestForAuthorizableUser, so GetDataAsync's default applies, unlike the demo calls,
-        /// which pass false explicitly.
+        /// Per-patient fetches use a 7 day lifetime, are user-dependent and send the user's
+        /// cookies, unlike the demo calls.
         /// </summary>
         public async Task<MethodResult<GetPatientFunctionalStudies.Result>> GetPatientFunctionalStudies(Guid patientId, bool refresh) =>
             await _dataService.GetDataAsync<GetPatientFunctionalStudies.ClientRequest, MethodResult<GetPatientFunctionalStudies.Result>>(
                 new() { PatientId = patientId },
                 TimeSpan.FromDays(7),
-                storeToLocalCache: false,
-                refresh)
+                true,
+                refresh,
+                true)
             .ConfigureAwait(false);
 
         public async Task<MethodResult<GetPatientHistologyStudies.Result>> GetPatientHistologyStudies(Guid patientId, bool refresh) =>
             await _dataService.GetDataAsync<GetPatientHistologyStudies.ClientRequest, MethodResult<GetPatientHistologyStudies.Result>>(
                 new() { PatientId = patientId },
                 TimeSpan.FromDays(7),
-                storeToLocalCache: false,
-                refresh)
+                true,
+                refresh,
+                true)
             .ConfigureAwait(false);
 
         public async Task<MethodResult<GetPatientLabStudies.Result>> GetPatientLabStudies(Guid patientId, bool refresh) =>
             await _dataService.GetDataAsync<GetPatientLabStudies.ClientRequest, MethodResult<GetPatientLabStudies.Result>>(
                 new() { PatientId = patientId },
                 TimeSpan.FromDays(7),
-                storeToLocalCache: false,
-                refresh)
+                true,
+                refresh,
+                true)
             .ConfigureAwait(false);
 
         public async Task<MethodResult<GetPatientManipulations.Result>> GetPatientManipulations(Guid patientId, bool refresh) =>
             await _dataService.GetDataAsync<GetPatientManipulations.ClientRequest, MethodResult<GetPatientManipulations.Result>>(
                 new() { PatientId = patientId },
                 TimeSpan.FromDays(7),
-                storeToLocalCache: false,
-                refresh)
+                true,
+                refresh,
+                true)
             .ConfigureAwait(false);
 
         /// <summary>
@@ -258,37 +259,40 @@ public partial class DataService //.Patients
             await _dataService.GetDataAsync<GetPatientOrders.ClientRequest, MethodResult<GetPatientOrders.Result>>(
                 new() { PatientId = patientId, PayToken = payToken },
                 TimeSpan.FromDays(7),
-                storeToLocalCache: false,
-                refresh)
+                true,
+                refresh,
+                true)
             .ConfigureAwait(false);
 
         /// <summary>
-        /// Unlike the other per-patient study and order fetches, this one passes storeToLocalCache:
-        /// true. DeletePatientPaymentsFromCache clears it with the same request shape, so keep the
+        /// DeletePatientPaymentsFromCache clears it with the same request shape, so keep the
         /// PatientId field in step between the two.
         /// </summary>
         public async Task<MethodResult<GetPatientPayments.Result>> GetPatientPayments(Guid patientId, bool refresh) =>
             await _dataService.GetDataAsync<GetPatientPayments.ClientRequest, MethodResult<GetPatientPayments.Result>>(
                 new() { PatientId = patientId },
                 TimeSpan.FromDays(7),
-                storeToLocalCache: true,
-                refresh)
+                true,
+                refresh,
+                true)
             .ConfigureAwait(false);
 
         public async Task<MethodResult<GetPatientPrescriptions.Result>> GetPatientPrescriptions(Guid patientId, bool refresh) =>
             await _dataService.GetDataAsync<GetPatientPrescriptions.ClientRequest, MethodResult<GetPatientPrescriptions.Result>>(
                 new() { PatientId = patientId },
                 TimeSpan.FromDays(7),
-                storeToLocalCache: false,
-                refresh)
+                true,
+                refresh,
+                true)
             .ConfigureAwait(false);
 
         public async Task<MethodResult<GetPatientRayStudies.Result>> GetPatientRayStudies(Guid patientId, bool refresh) =>
             await _dataService.GetDataAsync<GetPatientRayStudies.ClientRequest, MethodResult<GetPatientRayStudies.Result>>(
                 new() { PatientId = patientId },
                 TimeSpan.FromDays(7),
-                storeToLocalCache: false,
-                refresh)
+                true,
+                refresh,
+                true)
             .ConfigureAwait(false);
 
         /// <summary>
@@ -333,7 +337,7 @@ public partial class DataService //.Patients
             .ConfigureAwait(false);
 
         /// <summary>
-        /// The patient QR pass needs only the patient id. It leaves requestForAuthorizableUser at
+        /// The patient QR pass needs only the patient id. It leaves enableCookies at
         /// DownloadBytesAsync's default.
         /// </summary>
         public async Task<byte[]?> GetPatientQrPassImage(Guid patientId) =>
@@ -341,12 +345,12 @@ public partial class DataService //.Patients
             .ConfigureAwait(false);
 
         /// <summary>
-        /// The demo QR pass is requested with requestForAuthorizableUser: false, matching the demo
+        /// The demo QR pass is requested with enableCookies: false, matching the demo
         /// data fetches. GetPatientQrPassImage leaves that argument at its default and needs a
         /// patient id.
         /// </summary>
         public async Task<byte[]?> GetDemoPatientQrPassImage() =>
-            await _dataService.DownloadBytesAsync<GetDemoPatientQrPassImage.ClientRequest>(new(), requestForAuthorizableUser: false)
+            await _dataService.DownloadBytesAsync<GetDemoPatientQrPassImage.ClientRequest>(new(), enableCookies: false)
             .ConfigureAwait(false);
 
         /// <summary>
@@ -375,8 +379,7 @@ public partial class DataService //.Patients
             .ConfigureAwait(false);
 
         /// <summary>
-        /// Uses the same request type and PatientId that GetPatientPayments sends. Payments is the
-        /// only per-patient fetch in this file that passes storeToLocalCache: true, so this is the
+        /// Uses the same request type and PatientId that GetPatientPayments sends, so this is the
         /// matching way to drop that stored entry for one patient.
         /// </summary>
         public async Task DeletePatientPaymentsFromCache(Guid patientId) =>

@@ -1,6 +1,6 @@
 using Bririvo.Common;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientDataCategories;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientDataCategories;
 using Result = Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientDataCategories.Result;
 using GetAvailableContractsRequest = Bririvo.Site.Api.Abstractions.Data.Patients.GetAvailableContracts.ClientRequest;
 using GetAvailableContractsResult = Bririvo.Site.Api.Abstractions.Data.Patients.GetAvailableContracts.Result;
@@ -25,17 +25,6 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
             public PatientsImpl(DataService dataService)
             {
                 _dataService = dataService;
-            }
-
-            /// <summary>
-            /// The request has no fields, so there is one cache entry for this call. It is kept for
-            /// 24 hours, the longest period in this class.
-            /// </summary>
-            public async Task<MethodResult<GetAvailableContractsResult>> GetAvailableContracts(bool refresh)
-            {
-                return await _dataService.GetDataAsync<GetAvailableContractsRequest, MethodResult<GetAvailableContractsResult>>(new GetAvailableContractsRequest
-                {
-                }, TimeSpan.FromHours(24), true, refresh, true).ConfigureAwait(false);
             }
 
             /// <summary>

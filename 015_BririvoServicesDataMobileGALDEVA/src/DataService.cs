@@ -14,93 +14,55 @@ using Bririvo.Common.Mobile.Messages;
 using Bririvo.Services.Data.Mobile.Abstractions;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
 using Bririvo.Services.Net.Mobile.Abstractions;
-using Bririvo.Site.Api.Abstractions.Data.Acquiring.CreateDepositOrder;
-using Bririvo.Site.Api.Abstractions.Data.Acquiring.CreateOrder;
-using Bririvo.Site.Api.Abstractions.Data.Acquiring.GetBankOrderStatus;
-using Bririvo.Site.Api.Abstractions.Data.Acquiring.GetDemoPayOrders;
-using Bririvo.Site.Api.Abstractions.Data.Acquiring.GetIsReadyForPay;
-using Bririvo.Site.Api.Abstractions.Data.Acquiring.GetPayOrdersByPatient;
-using Bririvo.Site.Api.Abstractions.Data.Acquiring.GetPayOrdersByPayToken;
-using Bririvo.Site.Api.Abstractions.Data.Appointments.AddAnonymousAppointment;
-using Bririvo.Site.Api.Abstractions.Data.Appointments.AddAnonymousCheckUpAppointment;
-using Bririvo.Site.Api.Abstractions.Data.Appointments.AddAnonymousManualAppointment;
-using Bririvo.Site.Api.Abstractions.Data.Appointments.AddPatientAppointment;
-using Bririvo.Site.Api.Abstractions.Data.Appointments.AddPatientCheckUpAppointment;
-using Bririvo.Site.Api.Abstractions.Data.Appointments.AddPatientManualAppointment;
-using Bririvo.Site.Api.Abstractions.Data.Articles.GetArticleCategories;
-using Bririvo.Site.Api.Abstractions.Data.Articles.GetArticleDetails;
-using Bririvo.Site.Api.Abstractions.Data.Articles.GetArticlesByCategory;
-using Bririvo.Site.Api.Abstractions.Data.Articles.GetArticlesByDepartment;
-using Bririvo.Site.Api.Abstractions.Data.Articles.GetArticlesByDepartmentSection;
-using Bririvo.Site.Api.Abstractions.Data.Articles.GetArticlesByDiagnostic;
-using Bririvo.Site.Api.Abstractions.Data.Articles.GetArticlesByDisease;
-using Bririvo.Site.Api.Abstractions.Data.Articles.GetArticlesByEmployee;
-using Bririvo.Site.Api.Abstractions.Data.Articles.GetArticlesByOperation;
-using Bririvo.Site.Api.Abstractions.Data.Articles.GetArticlesByTherapy;
+using static Bririvo.Site.Api.Abstractions.Data.Acquiring.CreateDepositOrder;
+using static Bririvo.Site.Api.Abstractions.Data.Acquiring.CreateOrder;
+using static Bririvo.Site.Api.Abstractions.Data.Acquiring.GetBankOrderStatus;
+using static Bririvo.Site.Api.Abstractions.Data.Acquiring.GetDemoPayOrders;
+using static Bririvo.Site.Api.Abstractions.Data.Acquiring.GetIsReadyForPay;
+using static Bririvo.Site.Api.Abstractions.Data.Acquiring.GetPayOrdersByPatient;
+using static Bririvo.Site.Api.Abstractions.Data.Acquiring.GetPayOrdersByPayToken;
+using static Bririvo.Site.Api.Abstractions.Data.Appointments.AddAnonymousAppointment;
+using static Bririvo.Site.Api.Abstractions.Data.Appointments.AddAnonymousCheckUpAppointment;
+using static Bririvo.Site.Api.Abstractions.Data.Appointments.AddAnonymousManualAppointment;
+using static Bririvo.Site.Api.Abstractions.Data.Appointments.AddPatientAppointment;
+using static Bririvo.Site.Api.Abstractions.Data.Appointments.AddPatientCheckUpAppointment;
+using static Bririvo.Site.Api.Abstractions.Data.Appointments.AddPatientManualAppointment;
+using static Bririvo.Site.Api.Abstractions.Data.Articles.GetArticleCategories;
+using static Bririvo.Site.Api.Abstractions.Data.Articles.GetArticleDetails;
+using static Bririvo.Site.Api.Abstractions.Data.Articles.GetArticlesByCategory;
+using static Bririvo.Site.Api.Abstractions.Data.Articles.GetArticlesByDepartment;
+using static Bririvo.Site.Api.Abstractions.Data.Articles.GetArticlesByDepartmentSection;
+using static Bririvo.Site.Api.Abstractions.Data.Articles.GetArticlesByDiagnostic;
+using static Bririvo.Site.Api.Abstractions.Data.Articles.GetArticlesByDisease;
+using static Bririvo.Site.Api.Abstractions.Data.Articles.GetArticlesByEmployee;
+using static Bririvo.Site.Api.Abstractions.Data.Articles.GetArticlesByOperation;
+using static Bririvo.Site.Api.Abstractions.Data.Articles.GetArticlesByTherapy;
 using Bririvo.Services.Acquiring.Abstractions;
 using Bririvo.Site.Api.Abstractions.Data.Base;
 using System.Net;
 using Bririvo.Site.Api.Abstractions;
-using Bririvo.Site.Api.Abstractions.Data.CheckUps.GetCheckUpDetails;
-using Bririvo.Site.Api.Abstractions.Data.CheckUps.GetCheckUpsByDepartment;
-using Bririvo.Site.Api.Abstractions.Data.CheckUps.GetCheckUpsByEmployee;
-using Bririvo.Site.Api.Abstractions.Data.CheckUps.GetCheckUpsByGender;
-using Bririvo.Site.Api.Abstractions.Data.CheckUps.GetCheckUpsByTherapy;
-using Bririvo.Site.Api.Abstractions.Data.Contents.GetContentsByDepartment;
-using Bririvo.Site.Api.Abstractions.Data.Contents.GetContentsByEmployee;
-using Bririvo.Site.Api.Abstractions.Data.Contents.GetContentsByMainPage;
-using Bririvo.Site.Api.Abstractions.Data.Departments.GetDepartmentSections;
-using Bririvo.Site.Api.Abstractions.Data.Departments.GetDepartments;
-using Bririvo.Site.Api.Abstractions.Data.Departments.GetDepartmentsByCategory;
-using Bririvo.Site.Api.Abstractions.Data.Diagnostics.GetDiagnostics;
-using Bririvo.Site.Api.Abstractions.Data.Diagnostics.GetDiagnosticsByDepartment;
-using Bririvo.Site.Api.Abstractions.Data.Diseases.GetDiseases;
-using Bririvo.Site.Api.Abstractions.Data.Diseases.GetDiseasesByEmployee;
-using Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeeDetails;
-using Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeesByDepartment;
-using Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeesByDepartmentSection;
-using Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeesByDiagnostic;
-using Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeesByDisease;
-using Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeesByOperation;
-using Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeesByPosition;
-using Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeesByTherapy;
-using Bririvo.Site.Api.Abstractions.Data.Equipments.GetEquipments;
-using Bririvo.Site.Api.Abstractions.Data.Equipments.GetEquipmentsByDepartment;
-using Bririvo.Site.Api.Abstractions.Data.Images.GetImages;
-using Bririvo.Site.Api.Abstractions.Data.Operations.GetOperations;
-using Bririvo.Site.Api.Abstractions.Data.Operations.GetOperationsByDepartment;
-using Bririvo.Site.Api.Abstractions.Data.Operations.GetOperationsByTherapy;
-using Bririvo.Site.Api.Abstractions.Data.Opinions.AddOpinion;
-using Bririvo.Site.Api.Abstractions.Data.Opinions.GetOpinionsByDepartment;
-using Bririvo.Site.Api.Abstractions.Data.Opinions.GetOpinionsByEmployee;
-using Bririvo.Site.Api.Abstractions.Data.Opinions.GetOpinionsByOperation;
-using Bririvo.Site.Api.Abstractions.Data.Opinions.GetOpinionsByTherapy;
-using Bririvo.Site.Api.Abstractions.Data.Passes.GetPassByPatient;
-using Bririvo.Site.Api.Abstractions.Data.Passes.GetPassByQrCode;
-using Bririvo.Site.Api.Abstractions.Data.Passes.GetPassByToken;
-using Bririvo.Site.Api.Abstractions.Data.Patients.AddPatient;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientByPayToken;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientByToken;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetPatients;
-using Bririvo.Site.Api.Abstractions.Data.Patients.SetCurrentPatient;
-using Bririvo.Site.Api.Abstractions.Data.Prices.GetPrices;
-using Bririvo.Site.Api.Abstractions.Data.Push.Subscribe;
-using Bririvo.Site.Api.Abstractions.Data.Push.Unsubscribe;
-using Bririvo.Site.Api.Abstractions.Data.Settings.GetSettings;
-using Bririvo.Site.Api.Abstractions.Data.Telegram.GetTelegram;
-using Bririvo.Site.Api.Abstractions.Data.Therapies.GetTherapies;
-using Bririvo.Site.Api.Abstractions.Data.Therapies.GetTherapiesByEmployee;
-using Bririvo.Site.Api.Abstractions.Data.Therapies.GetTherapiesByPriceGroup;
-using Bririvo.Site.Api.Abstractions.Data.Users.EditProfile;
-using Bririvo.Site.Api.Abstractions.Data.Users.GetProfile;
-using Bririvo.Site.Api.Abstractions.Data.Users.LoginByEmail;
-using Bririvo.Site.Api.Abstractions.Data.Users.LoginByToken;
-using Bririvo.Site.Api.Abstractions.Data.Users.Logout;
-using Bririvo.Site.Api.Abstractions.Data.Users.RegisterByEmail;
-using Bririvo.Site.Api.Abstractions.Data.Users.RegisterByGoogleToken;
-using Bririvo.Site.Api.Abstractions.Data.Users.RestoreByEmail;
-using Bririvo.Site.Api.Abstractions.Data.Users.SetPassword;
-using Bririvo.Site.Api.Abstractions.Data.Videos.GetVideos;
+using static Bririvo.Site.Api.Abstractions.Data.CheckUps.GetCheckUpDetails;
+using static Bririvo.Site.Api.Abstractions.Data.Departments.GetDepartmentSections;
+using static Bririvo.Site.Api.Abstractions.Data.Departments.GetDepartments;
+using static Bririvo.Site.Api.Abstractions.Data.Diagnostics.GetDiagnostics;
+using static Bririvo.Site.Api.Abstractions.Data.Diagnostics.GetDiagnosticsByDepartment;
+using static Bririvo.Site.Api.Abstractions.Data.Diseases.GetDiseases;
+using static Bririvo.Site.Api.Abstractions.Data.Diseases.GetDiseasesByEmployee;
+using static Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeeDetails;
+using static Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeesByDepartment;
+using static Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeesByDepartmentSection;
+using static Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeesByOperation;
+using static Bririvo.Site.Api.Abstractions.Data.Equipments.GetEquipments;
+using static Bririvo.Site.Api.Abstractions.Data.Equipments.GetEquipmentsByDepartment;
+using static Bririvo.Site.Api.Abstractions.Data.Operations.GetOperations;
+using static Bririvo.Site.Api.Abstractions.Data.Operations.GetOperationsByDepartment;
+using static Bririvo.Site.Api.Abstractions.Data.Opinions.GetOpinionsByDepartment;
+using static Bririvo.Site.Api.Abstractions.Data.Opinions.GetOpinionsByEmployee;
+using static Bririvo.Site.Api.Abstractions.Data.Opinions.GetOpinionsByOperation;
+using static Bririvo.Site.Api.Abstractions.Data.Opinions.GetOpinionsByTherapy;
+using static Bririvo.Site.Api.Abstractions.Data.Settings.GetSettings;
+using static Bririvo.Site.Api.Abstractions.Data.Therapies.GetTherapies;
+using static Bririvo.Site.Api.Abstractions.Data.Videos.GetVideos;
 using Bririvo.Services.Passes.Abstractions;
 using Bririvo.Services.Patients.Abstractions;
 using Bririvo.Services.Visitors.Abstractions;
@@ -283,7 +245,7 @@ public partial class DataService : IDataService
     /// <summary>
     /// Builds a GET or JSON POST for the request and returns the raw response body. On any failure,
     /// including a non-success status, it logs the error with the URL and the serialized request,
-    /// sends an UnknownError message carrying the status code if one was received, and returns
+    /// sends a RequestBytesFailure message carrying the status code if one was received, and returns
     /// null. It never throws to the caller, so every caller must handle null.
     /// </summary>
     public async Task<byte[]?> DownloadBytesAsync<TRequest>(TRequest request, bool enableCookies = false)
@@ -292,7 +254,7 @@ public partial class DataService : IDataService
         // The context is set before the request is serialized below, so it is part of both the
         // POST body and the GET query. It is also set before GetCacheKey is called by the cached
         // overload's factory. This mutates the caller's request object.
-        request.Context = ClientRequestContext.Json;
+        request.Context = ClientRequestContext.MobileApp;
 
         // The endpoint is appended to ApiBaseUrl by plain string concatenation. The slash between
         // them has to come from one of the two values.
@@ -347,10 +309,10 @@ public partial class DataService : IDataService
             try {e.Data.Add("Request", JsonConvert.SerializeObject(request));} catch {/*ignored*/}
             _logger.LogError(e, "DownloadDataAsync");
             
-            // Every failure, including a timeout or a bad status, is reported as UnknownError. The
+            // Every failure, including a timeout or a bad status, is reported as RequestBytesFailure. The
             // status code is null when no response arrived.
             WeakReferenceMessenger.Default.Send(new DataEventMessage(
-                DataEventMessageType.UnknownError,
+                DataEventMessageType.RequestBytesFailure,
                 response?.StatusCode));
         }
 
