@@ -47,7 +47,7 @@ namespace Bririvo.Services.Users.Mobile
             // stop, resuming never signs out.
             WeakReferenceMessenger.Default.Register<AppEventMessage>(this, async (_, m) =>
             {
-                if (m.Value == AppEventMessageType.OnAppResumed)
+                if (m.Value == AppEventMessageType.Resumed)
                 {
                     if (_stopped.HasValue && User?.Claims.GetActivityTimeout() is TimeSpan ac)
                     {
@@ -57,7 +57,7 @@ namespace Bririvo.Services.Users.Mobile
                             await ResetAuthorizationAsync();
                     }
                 }
-                else if (m.Value == AppEventMessageType.OnAppStopped)
+                else if (m.Value == AppEventMessageType.Stopped)
                 {
                     _stopped = DateTime.Now;
                 }
@@ -122,7 +122,7 @@ namespace Bririvo.Services.Users.Mobile
                 if (remember)
                     await SaveSecurityStampAsync(_user.SecurityStamp).ConfigureAwait(false);
 
-                WeakReferenceMessenger.Default.Send(new UserEventMessage(UserEventMessageType.OnSignIn));
+                WeakReferenceMessenger.Default.Send(new UserEventMessage(UserEventMessageType.UserSignedIn));
 
                 // креейтим или апдейтим девайс для того, чтобы он мог получать пуши
                 var deviceServiceResult = await _deviceService.CreateOrUpdatePushDeviceAsync().ConfigureAwait(false);
@@ -151,7 +151,7 @@ namespace Bririvo.Services.Users.Mobile
             {
                 _user = null;
 
-                WeakReferenceMessenger.Default.Send(new UserEventMessage(UserEventMessageType.OnUserAutomaticSignOut));
+                WeakReferenceMessenger.Default.Send(new UserEventMessage(UserEventMessageType.UserResetAuthorization));
             }
 
             return Task.CompletedTask;
@@ -182,7 +182,7 @@ namespace Bririvo.Services.Users.Mobile
                     // Tells listeners the unread badge should be cleared.
                     await NotifyUnviewedPushAsync(false).ConfigureAwait(false);
 
-                    WeakReferenceMessenger.Default.Send(new UserEventMessage(UserEventMessageType.OnSignOut));
+                    WeakReferenceMessenger.Default.Send(new UserEventMessage(UserEventMessageType.UserSignedOut));
                 }
             }
             else
@@ -265,7 +265,7 @@ namespace Bririvo.Services.Users.Mobile
         public Task NotifyUnviewedPushAsync(bool exists)
         {
             WeakReferenceMessenger.Default.Send(new UserEventMessage(exists ?
-                UserEventMessageType.OnUnviewedPushReceived : UserEventMessageType.OnUnviewedPushViewed));
+                UserEventMessageType.UnviewedPushExists : UserEventMessageType.UnviewedPushNotExists));
             
             return Task.CompletedTask;
         }

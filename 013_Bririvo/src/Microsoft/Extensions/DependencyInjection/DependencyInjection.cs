@@ -4,7 +4,7 @@ using Bririvo.Services.Acquiring.Mobile.GALDEVAN;
 
 namespace Microsoft.Extensions.DependencyInjection
 {
-    public static class DependencyInjection
+    public static partial class DependencyInjection
     {
         public static IServiceBuilder AddAcquiringService_GALDEVAN(this IServiceCollection services)
         {

@@ -8,7 +8,7 @@ using Bririvo.Services.Visitors.Mobile.Abstractions;
 
 namespace Microsoft.Extensions.DependencyInjection
 {
-    public static class DependencyInjection
+    public static partial class DependencyInjection
     {
         public static IServiceBuilder AddPassService_GALDEVAN(this IServiceCollection services)
         {

@@ -9,7 +9,7 @@ namespace Microsoft.Extensions.DependencyInjection
     /// <summary>
     /// Placed in the container's namespace so the call is found without an extra using.
     /// </summary>
-    public static class DependencyInjection
+    public static partial class DependencyInjection
     {
         public static IServiceBuilder AddPatientService_GALDEVAN(this IServiceCollection services)
         {

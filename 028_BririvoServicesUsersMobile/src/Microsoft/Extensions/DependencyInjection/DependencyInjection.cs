@@ -10,7 +10,7 @@ namespace Microsoft.Extensions.DependencyInjection;
 /// Extension methods sit in the Microsoft.Extensions.DependencyInjection namespace so they appear
 /// on IServiceCollection without an extra using.
 /// </summary>
-public static class DependencyInjection {
+public static partial class DependencyInjection {
     public static IServiceBuilder AddUserService(this IServiceCollection services) {
         // Singleton: one instance is shared for the app's lifetime.
         services.AddSingleton<IUserService, UserService>();
@@ -23,6 +23,7 @@ public static class DependencyInjection {
         // Options must be registered through Configure so the service can receive them via
         // IOptions; omitting this leaves defaults only.
         services.Configure(options);
+        services.AddLogging();
         services.AddSingleton<IUserPreferencesService, UserPreferencesService>();
 
         return new ServiceBuilder(services);
@@ -31,6 +32,7 @@ public static class DependencyInjection {
     public static IServiceBuilder AddUserBehaviorService
         (this IServiceCollection services, Action<UserBehaviorServiceOptions> options) {
         services.Configure(options);
+        services.AddLogging();
         services.AddSingleton<IUserBehaviorService, UserBehaviorService>();
 
         return new ServiceBuilder(services);

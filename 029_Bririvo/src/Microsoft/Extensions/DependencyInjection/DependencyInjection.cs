@@ -8,7 +8,7 @@ namespace Microsoft.Extensions.DependencyInjection
 	/// <summary>
 	/// Регистрация служб.
 	/// </summary>
-	public static class DependencyInjection
+	public static partial class DependencyInjection
 	{
 		/// <summary>
 		/// Добавление в контейнер зависимостей данного сервиса.

@@ -4,7 +4,7 @@ using Bririvo.Services.Visitors.Mobile.GALDEVAN;
 
 namespace Microsoft.Extensions.DependencyInjection;
 
-public static class DependencyInjection
+public static partial class DependencyInjection
 {
     /// <summary>
     /// Registers the provider as a singleton, so one instance and its IDataService live for the

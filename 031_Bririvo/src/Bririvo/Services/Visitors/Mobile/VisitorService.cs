@@ -38,7 +38,7 @@ namespace Bririvo.Services.Visitors.Mobile
             _userService = userService;
             WeakReferenceMessenger.Default.Register<UserEventMessage>(this, (r, m) =>
             {
-                if (m.Value == UserEventMessageType.SignedOut || m.Value == UserEventMessageType.Deleted)
+                if (m.Value == UserEventMessageType.UserSignedOut || m.Value == UserEventMessageType.UserResetAuthorization)
                 {
                     // Dropping the cache makes the next GetVisitorAsync reload for whoever signs
                     // in next.

@@ -12,8 +12,8 @@ using Bririvo.Services.Patients.Abstractions;
 using Bririvo.Services.Patients.Mobile.Abstractions;
 using Bririvo.Services.Users.Mobile.Abstractions;
 using Bririvo.Services.Visitors.Mobile.Abstractions;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetAvailableContracts;
-using Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientDataCategories;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetAvailableContracts;
+using static Bririvo.Site.Api.Abstractions.Data.Patients.GetPatientDataCategories;
 
 namespace Bririvo.Services.Patients.Mobile.GALDEVAN
 {
@@ -56,8 +56,8 @@ namespace Bririvo.Services.Patients.Mobile.GALDEVAN
                 this,
                 (r, m) =>
                 {
-                    if (m.Value == UserEventMessageType.Authenticated ||
-                        m.Value == UserEventMessageType.ConfirmedPhoneUpdated)
+                    if (m.Value == UserEventMessageType.UserSignedIn ||
+                        m.Value == UserEventMessageType.UserDataUpdated)
                     {
                         // A real sign-in always leaves demo mode before the cached contracts are
                         // dropped.

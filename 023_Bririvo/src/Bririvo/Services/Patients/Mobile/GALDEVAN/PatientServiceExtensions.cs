@@ -26,8 +26,8 @@ namespace Bririvo.Services.Patients.Mobile.GALDEVAN
             {
                 _isDemoMode = isEnabled;
                 WeakReferenceMessenger.Default.Send(new PatientEventMessage(isEnabled ? 
-                    PatientEventMessageType.DemoModeActivated : 
-                    PatientEventMessageType.DemoModeDeactivated));
+                    PatientEventMessageType.PatientDemoModeEnabled : 
+                    PatientEventMessageType.PatientDemoModeDisabled));
             }
         }
     }

@@ -32,15 +32,14 @@ public class VisitorServiceDataProvider : IVisitorServiceDataProvider
 
     public async Task<bool> GetIsEmailConfirmed(MailAddress email)
     {
-        // fromCache false asks for a fresh confirmation state, since a cached value could lag
-        // behind a just-entered code.
-        return (await _dataService.Visitors.IsEmailConfirmed(email, fromCache: false).ConfigureAwait(false))?.Data ?? false;
+        // sendCode false only asks for the confirmation state; no code is sent to the address.
+        return (await _dataService.Visitors.IsEmailConfirmed(email, sendCode: false).ConfigureAwait(false))?.Data ?? false;
     }
 
 
     public async Task<bool> GetIsPhoneConfirmed(PhoneNumber phone)
     {
-        return (await _dataService.Visitors.IsPhoneConfirmed(phone, fromCache: false).ConfigureAwait(false))?.Data ?? false;
+        return (await _dataService.Visitors.IsPhoneConfirmed(phone, sendCode: false).ConfigureAwait(false))?.Data ?? false;
     }
 
 
