@@ -107,16 +107,16 @@ namespace Bririvo.Common.Mobile.Controls
             }
         }
 
-        [AutoBindableProperty(DefaultValue = false, BindingMode = BindingMode.OneWay)]
+        [AutoBindable(DefaultValue = "false", DefaultBindingMode = nameof(BindingMode.OneWay))]
         private bool _pinchToZoomEnabled;
 
-        [AutoBindableProperty(DefaultValue = false, BindingMode = BindingMode.OneWay)]
+        [AutoBindable(DefaultValue = "false", DefaultBindingMode = nameof(BindingMode.OneWay))]
         private bool _panToMoveEnabled;
 
         /// <summary>
         /// OneWayToSource hands this command out to the bound source.
         /// </summary>
-        [AutoBindableProperty(BindingMode = BindingMode.OneWayToSource)]
+        [AutoBindable(DefaultBindingMode = nameof(BindingMode.OneWayToSource))]
         private ICommand? _resetCommand;
     }
 }

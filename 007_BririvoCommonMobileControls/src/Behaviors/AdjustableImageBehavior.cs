@@ -9,6 +9,7 @@ using Microsoft.Maui.Controls.Compatibility.Platform.Android;
 
 using Exception = System.Exception;
 using Math = System.Math;
+using Paint = Android.Graphics.Paint;
 
 namespace Bririvo.Common.Mobile.Controls.Behaviors;
 

@@ -2,8 +2,6 @@ using CommunityToolkit.Mvvm.Input;
 
 using Microsoft.Maui.Controls;
 
-using Bririvo.Common.Core.Enums;
-
 namespace Bririvo.Common.Mobile.Controls.Behaviors;
 
 public partial class PhoneNumberValidationBehavior : Behavior<Entry>
