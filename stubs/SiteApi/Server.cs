@@ -54,7 +54,7 @@ public static class Server
         ("/Acquiring/CreateDepositOrder", true, (s, m) => s.CreateOrder),
         ("/Acquiring/GetBankOrderStatus", false, (s, m) => s.BankOrderStatus),
         ("/Acquiring/OperationCallback", false, (s, m) => s.BankCallback),
-        ("/Acquiring/Get(Demo)?PayOrders(ByPatient)?", false, (s, m) => c => s.PayOrders(c, m.Groups[1].Success)),
+        ("/Acquiring/Get(Demo)?PayOrders(ByPatient|ByPayToken)?", false, (s, m) => c => s.PayOrders(c, m.Groups[1].Success)),
         ("/Patients/GetAvailableContracts", true, (s, m) => c => s.Find("Contracts", new JObject { ["UserId"] = c.User }, c.Op.Result)),
         ("/Patients/GetDemoPatientContract", false, (s, m) => c => s.Find("Contracts", new JObject { ["Id"] = s.DemoPatientId }, typeof(object))),
         ("/Patients/SwitchCard", true, (s, m) => c => s.Find("Contracts", new JObject { ["UserId"] = c.User, ["Card"] = c.Req["Card"] }, typeof(object)) is JObject),
@@ -62,7 +62,8 @@ public static class Server
         ("/Patients/GetPatientDataCategories", true, (s, m) => s.DataCategories),
         ("/Patients/CancelPatientAppointment", true, (s, m) => s.CancelAppointment),
         ("/Patients/Get(Demo)?PatientQrPassImage", false, (s, m) => s.QrPass),
-        ("/Patients/GetPatient(\\w+)Pdf", true, (s, m) => c => s.Pdf(c, m.Groups[1].Value)),
+        // The app downloads PDFs and the pass image without its cookies: the patient's id is all they carry.
+        ("/Patients/GetPatient(\\w+)Pdf", false, (s, m) => c => s.Pdf(c, m.Groups[1].Value)),
         ("/Patients/GetDemoPatient(\\w+)", false, (s, m) => c => s.Find(m.Groups[1].Value, new JObject { ["PatientId"] = s.DemoPatientId }, c.Op.Result)),
         ("/Patients/GetPatient(\\w+)", true, (s, m) => c => s.Find(m.Groups[1].Value, c.Req, c.Op.Result)),
         ("/Appointments/AddPatient(CheckUp)?Appointment", true, (s, m) => s.Book),

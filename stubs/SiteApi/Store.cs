@@ -302,7 +302,7 @@ public class Store
     /// <summary>One appointment per chosen employee or diagnostic time (or the check-up's); the slot is taken.</summary>
     public object Book(Call c)
     {
-        var times = new[] { "Employee", "Diagnostic" }.SelectMany(t => ((JObject?)c.Req[t + "Times"])?.Properties()
+        var times = new[] { "Employee", "Diagnostic" }.SelectMany(t => (c.Req[t + "Times"] as JObject)?.Properties()
             .Select(p => (Type: t, Id: int.Parse(p.Name), Time: (DateTime)p.Value, Title: (JToken?)null)) ?? []).ToList();
         if (c.Req["CheckUpId"] is { } checkUp)
             times.Add(("Employee", (int)c.Req["EmployeeId"]!, (DateTime)c.Req["Time"]!, Items("CheckUps").FirstOrDefault(x => Eq(x["Id"], checkUp))?["Name"]));
@@ -332,8 +332,7 @@ public class Store
     }
 
     public object QrPass(Call c) =>
-        (c.Op.Path.Contains("Demo") ? (JToken)DemoPatientId : c.User != null && Owns(c.User, c.Req["PatientId"]!) ? c.Req["PatientId"] : null) is { } id
-        && Items("Contracts").FirstOrDefault(x => Eq(x["Id"], id)) is { } contract
+        Items("Contracts").FirstOrDefault(x => Eq(x["Id"], c.Op.Path.Contains("Demo") ? DemoPatientId : c.Req["PatientId"])) is { } contract
             ? Encoding.UTF8.GetBytes($"{contract["QrPassCode"]}")
             : new Fail("Нет пропуска", "NotFound");
 
@@ -363,7 +362,7 @@ public class Store
 
     public object CreateOrder(Call c)
     {
-        var o = (JObject?)c.Req["Optional"] ?? new JObject();
+        var o = c.Req["Optional"] as JObject ?? new JObject();
         var id = Guid.NewGuid().ToString("N");
         var patient = c.Req["PatientId"] ?? o["PatientId"];
         Add("BankOrders", new JObject
