@@ -27,7 +27,7 @@ namespace Bririvo.Services.Data.Mobile.GALDEVAN
             }
             /// <summary>
             /// These calls use the GetDataAsync overload that takes the request and a single true
-            /// flag, not the lifetime, token and ETag arguments the video calls pass.
+            /// flag (enableCookies), with no lifetime.
             /// </summary>
             public async Task<MethodResult<Bririvo.Services.Visitors.Abstractions.Visitor>> GetVisitor()
             {
