@@ -71,6 +71,7 @@ public static class Server
         ("/Pdf/From(Html|Url)", false, (s, m) => c => Store.PdfBytes($"{c.Req["FileName"]}")),
         ("/Prices/SearchPrices", false, (s, m) => c => new JArray(s.Items("Prices").Where(x => $"{x["Name"]} {x["Code"]}".Contains($"{c.Req["Text"]}", StringComparison.OrdinalIgnoreCase)))),
         ("/Employees/GetEmployeeIdsHavingSchedules", false, (s, m) => c => new JArray(s.Filter("EmployeeSchedules", c.Req).Select(x => (int)x["EmployeeId"]!).Distinct())),
+        ("/Employees/GetEmployeeSchedulesForCheckUp", false, (s, m) => c => s.Find("EmployeeSchedules", new JObject(c.Req.Properties()) { ["IsAvailable"] = true }, c.Op.Result)),
         ("/Telegram/GetTelegramUrlByPhone", false, (s, m) => c => new JObject { ["Url"] = $"{c.Base}/telegram/{c.Req["Phone"]}" }),
         ("/Telegram/CheckTelegramByPhone", false, (s, m) => c => s.Filter("Telegram", c.Req).Any()),
         ("/(\\w+)/Get(\\w+?)(By\\w+|Details|ForCheckUp|BoundTo\\w+|WithAppointment\\w*)?", false, (s, m) => c => s.Find(s.KindOf(m.Groups[2].Value) ?? m.Groups[1].Value, c.Req, c.Op.Result)),
@@ -108,7 +109,9 @@ public static class Server
     /// <summary>The app with its endpoints; the seed is data.json beside the program unless another file is given.</summary>
     public static WebApplication Build(string[] args, string? dataFile = null)
     {
-        var app = WebApplication.CreateBuilder(new WebApplicationOptions { Args = args, ContentRootPath = AppContext.BaseDirectory }).Build();
+        var builder = WebApplication.CreateBuilder(new WebApplicationOptions { Args = args, ContentRootPath = AppContext.BaseDirectory });
+        builder.Logging.AddFilter("Microsoft.AspNetCore", LogLevel.Warning);
+        var app = builder.Build();
         var store = new Store(File.ReadAllText(dataFile ?? Path.Combine(AppContext.BaseDirectory, "data.json")));
         var ops = Ops(store);
         app.Logger.LogInformation("{Count} endpoints of the site API", ops.Count);

@@ -197,9 +197,9 @@ public class Store
 
     public object CheckDesktopUser(Call c)
     {
-        var q = Items("QrTokens").FirstOrDefault(q => Eq(q["Token"], c.Http.Request.Cookies["desktop"]) && q["UserId"]?.Type == JTokenType.String);
-        if (q != null) StartSession(c, User((string)q["UserId"]!)!);
-        return q != null;
+        var user = User((string?)Items("QrTokens").FirstOrDefault(q => Eq(q["Token"], c.Http.Request.Cookies["desktop"]))?["UserId"]);
+        if (user != null) StartSession(c, user);
+        return user != null;
     }
 
     #endregion
