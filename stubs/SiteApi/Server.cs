@@ -25,7 +25,7 @@ public record Fail(string Error, string Code, object? Data = null);
 
 public static class Server
 {
-    /// <summary>Endpoint pattern → handler, first match wins; U marks calls that need the signed-in user's token.</summary>
+    /// <summary>Endpoint pattern → handler, first match wins; User marks calls that need the signed-in user's token.</summary>
     static (string Pattern, bool User, Func<Store, Match, Func<Call, object?>> Make)[] Rules =>
     [
         ("/Users/SignInWithPassword", false, (s, m) => s.SignIn),
@@ -74,8 +74,10 @@ public static class Server
         ("/Employees/GetEmployeeSchedulesForCheckUp", false, (s, m) => c => s.Find("EmployeeSchedules", new JObject(c.Req.Properties()) { ["IsAvailable"] = true }, c.Op.Result)),
         ("/Telegram/GetTelegramUrlByPhone", false, (s, m) => c => new JObject { ["Url"] = $"{c.Base}/telegram/{c.Req["Phone"]}" }),
         ("/Telegram/CheckTelegramByPhone", false, (s, m) => c => s.Filter("Telegram", c.Req).Any()),
+        // Catalogue lists and details: the kind the operation names ("GetEmployeesByDepartment" → Employees), else the area's.
         ("/(\\w+)/Get(\\w+?)(By\\w+|Details|ForCheckUp|BoundTo\\w+|WithAppointment\\w*)?", false, (s, m) => c => s.Find(s.KindOf(m.Groups[2].Value) ?? m.Groups[1].Value, c.Req, c.Op.Result)),
-        ("/\\w+/(\\w+)", false, (s, m) => c => s.Add(m.Groups[1].Value, c.Req) is { } && c.Op.Result is { } ? c.Req : true),
+        // Any other call is a write: the request is kept in a kind of the operation's name.
+        ("/\\w+/(\\w+)", false, (s, m) => c => s.Add(m.Groups[1].Value, c.Req) && c.Op.Result == null ? true : c.Req),
     ];
 
     /// <summary>Every ClientRequest of 034 with its endpoint, method, Result type and handler.</summary>
@@ -134,32 +136,33 @@ public static class Server
         var json = op.Method == "GET"
             ? new JObject(http.Request.Query.Select(q => new JProperty(q.Key, q.Value.ToString())))
             : JObject.Parse(await new StreamReader(http.Request.Body).ReadToEndAsync() is { Length: > 0 } b ? b : "{}");
-        var typed = json.ToObject(op.Request);
-        var req = JObject.FromObject(typed!, Clr);
+        var (status, type, body) = Handle(store, op, json, http);
+        http.Response.StatusCode = status;
+        http.Response.ContentType = type;
+        await http.Response.Body.WriteAsync(body);
+    }
+
+    static (int Status, string Type, byte[] Body) Handle(Store store, Op op, JObject json, HttpContext http)
+    {
+        var req = JObject.FromObject(json.ToObject(op.Request)!, Clr);
         foreach (var p in json.Properties().Where(p => req[p.Name] == null)) req[p.Name] = p.Value;
-        var user = http.Request.Cookies.TryGetValue(Store.TokenCookie, out var token) ? store.UserOf(token) : null;
-        object? data;
-        if (op.Secret && http.Request.Headers[store.SecretParam] != store.SecretValue)
-            (http.Response.StatusCode, data) = (401, new Fail("Неверный ключ API", "Unauthorized"));
-        else if (op.User && user == null)
-            data = new Fail("Требуется вход в учетную запись", "Unauthorized");
-        else if (op.User && req["PatientId"] is { } pid && !store.Owns(user!, pid))
-            data = new Fail("Нет доступа к данным пациента", "Forbidden");
-        else
-            lock (store) data = op.Handle(new Call(op, req, user, http));
-        if (data is byte[] bytes)
+        lock (store)
         {
-            http.Response.ContentType = bytes.AsSpan().StartsWith("%PDF"u8) ? "application/pdf" : "text/plain";
-            await http.Response.Body.WriteAsync(bytes);
-            return;
+            var user = http.Request.Cookies.TryGetValue(Store.TokenCookie, out var token) ? store.UserOf(token) : null;
+            var status = op.Secret && http.Request.Headers[store.SecretParam] != store.SecretValue ? 401 : 200;
+            var data = status == 401 ? new Fail("Неверный ключ API", "Unauthorized")
+                : op.User && user == null ? new Fail("Требуется вход в учетную запись", "Unauthorized")
+                : op.User && req["PatientId"] is { } pid && !store.Owns(user!, pid) ? new Fail("Нет доступа к данным пациента", "Forbidden")
+                : op.Handle(new Call(op, req, user, http));
+            if (data is byte[] bytes)
+                return (status, bytes.AsSpan().StartsWith("%PDF"u8) ? "application/pdf" : "text/plain", bytes);
+            // Schedules travel packed: the operation's ConvertResult(Result) gives the CompressedResult the client reads.
+            var pack = op.Result == null ? null : op.Request.DeclaringType!.GetMethod("ConvertResult", [op.Result]);
+            var result = (MethodResult)Activator.CreateInstance(typeof(MethodResult<>).MakeGenericType(pack?.ReturnType ?? op.Result ?? typeof(JToken)))!;
+            if (data is Fail f) (result.UserErrorMessage, result.ErrorCode, data) = (f.Error, f.Code, f.Data);
+            var value = data == null ? null : JToken.FromObject(data).ToObject(op.Result ?? typeof(JToken), Clr);
+            if (value != null) result.GetType().GetProperty("Data")!.SetValue(result, pack == null ? value : pack.Invoke(null, [value]));
+            return (status, "application/json; charset=utf-8", System.Text.Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(result)));
         }
-        // Schedules travel packed: the operation's ConvertResult(Result) gives the CompressedResult the client reads.
-        var pack = op.Result == null ? null : op.Request.DeclaringType!.GetMethod("ConvertResult", [op.Result]);
-        var result = (MethodResult)Activator.CreateInstance(typeof(MethodResult<>).MakeGenericType(pack?.ReturnType ?? op.Result ?? typeof(JToken)))!;
-        if (data is Fail f) (result.UserErrorMessage, result.ErrorCode, data) = (f.Error, f.Code, f.Data);
-        var value = data == null ? null : JToken.FromObject(data).ToObject(op.Result ?? typeof(JToken), Clr);
-        if (value != null) result.GetType().GetProperty("Data")!.SetValue(result, pack == null ? value : pack.Invoke(null, [value]));
-        http.Response.ContentType = "application/json; charset=utf-8";
-        await http.Response.WriteAsync(JsonConvert.SerializeObject(result));
     }
 }
