@@ -181,7 +181,7 @@ public partial class App : Application
         MainPage = new AppShell();
 
         // Внутрецнний пуш события
-        Current.RequestedThemeChanged += (s, a) => WeakReferenceMessenger.Default.Send(new AppEventMessage(AppEventMessageType.RequestedThemeChanged));
+        Current.RequestedThemeChanged += (s, a) => WeakReferenceMessenger.Default.Send(new AppEventMessage(AppEventMessageType.ThemeChanged));
 
         WeakReferenceMessenger.Default.Register<AppEventMessage>(this, (r, m) =>
         {

@@ -3,7 +3,7 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Graphics;
 
-using Bririvo.Site.Api.Abstractions.Data.Articles;
+using static Bririvo.Site.Api.Abstractions.Data.Articles;
 
 using Bririvo.Common.Mobile.Converters;
 

@@ -1,7 +1,6 @@
 using Microsoft.Maui.Controls;
 
 using Bririvo.Common.Mobile.Converters;
-using Bririvo.Mobile.GALDEVAN.Styles;
 
 namespace Bririvo.Mobile.GALDEVAN.Controls;
 

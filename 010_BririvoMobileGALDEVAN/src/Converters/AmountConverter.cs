@@ -2,7 +2,7 @@ using Microsoft.Maui.Controls;
 using System;
 using System.Globalization;
 using Bririvo.Common.Extensions;
-using Bririvo.Site.Api.Abstractions.Data.Prices;
+using static Bririvo.Site.Api.Abstractions.Data.Prices;
 
 namespace Bririvo.Mobile.GALDEVAN.Converters
 {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Bririvo.Common.Extensions;
-using Bririvo.Site.Api.Abstractions.Data.Prices;
+using static Bririvo.Site.Api.Abstractions.Data.Prices;
 
 namespace Bririvo.Mobile.GALDEVAN.Converters
 {

@@ -37,7 +37,7 @@ public partial class WebViewSourceConverter : BindableObject, IValueConverter
             { "AppPackageName", AppInfo.Current.PackageName },
             { "AppVersion", AppInfo.Current.VersionString },
             { "DeviceIdiom", DeviceInfo.Current.Idiom == DeviceIdiom.Tablet ? MobileDeviceIdiom.Tablet : MobileDeviceIdiom.Phone },
-            { "DeviceOs", DeviceInfo.Current.Platform == DevicePlatform.iOS ? MobileDeviceOs.Ios : MobileDeviceOs.Android },
+            { "DeviceOs", DeviceInfo.Current.Platform == DevicePlatform.iOS ? MobileDeviceOs.iOS : MobileDeviceOs.Android },
             { "DeviceTheme", AppInfo.Current.RequestedTheme == AppTheme.Dark ? MobileDeviceTheme.Dark : MobileDeviceTheme.Light },
             { "DeviceScreenWidth", DeviceDisplay.Current.MainDisplayInfo.Width },
             { "DeviceScreenHeight", DeviceDisplay.Current.MainDisplayInfo.Height },

@@ -6,9 +6,9 @@ using Bririvo.Common.Mobile.Abstractions.Routing;
 using Bririvo.Mobile.GALDEVAN.Abstractions;
 using Bririvo.Mobile.GALDEVAN.Controls;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
-using Bririvo.Site.Api.Abstractions.Data.Articles;
-using Bririvo.Site.Api.Abstractions.Data.Articles.GetArticleCategories;
-using Bririvo.Site.Api.Abstractions.Data.Articles.GetArticlesByCategory;
+using static Bririvo.Site.Api.Abstractions.Data.Articles;
+using static Bririvo.Site.Api.Abstractions.Data.Articles.GetArticleCategories;
+using static Bririvo.Site.Api.Abstractions.Data.Articles.GetArticlesByCategory;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages;

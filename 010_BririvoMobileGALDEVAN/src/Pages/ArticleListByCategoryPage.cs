@@ -1,4 +1,4 @@
-using Bririvo.Site.Api.Abstractions.Data.Articles;
+using static Bririvo.Site.Api.Abstractions.Data.Articles;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages;
 

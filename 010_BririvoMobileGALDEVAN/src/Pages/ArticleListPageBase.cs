@@ -1,7 +1,7 @@
 using Bririvo.Mobile.GALDEVAN.Abstractions;
 using Bririvo.Mobile.GALDEVAN.Controls;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
-using Bririvo.Site.Api.Abstractions.Data.Articles;
+using static Bririvo.Site.Api.Abstractions.Data.Articles;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages;
 

@@ -1,6 +1,6 @@
 using Bririvo.Mobile.GALDEVAN.Abstractions;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
-using Bririvo.Site.Api.Abstractions.Data.Centers;
+using static Bririvo.Site.Api.Abstractions.Data.Centers;
 using Bririvo.Mobile.GALDEVAN.Controls;
 using Bririvo.Common.Mobile.Abstractions.Routing;
 

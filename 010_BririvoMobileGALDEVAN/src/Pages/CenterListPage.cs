@@ -2,7 +2,7 @@ using Microsoft.Extensions.Logging;
 using Bririvo.Mobile.GALDEVAN.Abstractions;
 using Bririvo.Mobile.GALDEVAN.Controls;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
-using Bririvo.Site.Api.Abstractions.Data.Centers;
+using static Bririvo.Site.Api.Abstractions.Data.Centers;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages
 {

@@ -8,7 +8,7 @@ using Bririvo.Mobile.GALDEVAN.Services.PatientDetailsPageModelServices;
 using Bririvo.Mobile.GALDEVAN.views.PageModels;
 using Bririvo.Services.Patients.Abstractions;
 using Bririvo.Services.Visitors.Abstractions;
-using Bririvo.Site.Api.Abstractions.Data.CheckUps;
+using static Bririvo.Site.Api.Abstractions.Data.CheckUps;
 using CheckUpDetailsPageModel = Bririvo.Mobile.GALDEVAN.Pages.PageModels.CheckUpDetailsPageModel;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages;

@@ -4,7 +4,7 @@ using Microsoft.Maui.Graphics;
 using Bririvo.Common.Mobile.Messages;
 using Bririvo.Common.Mobile.Messages.Patients;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
-using Bririvo.Site.Api.Abstractions.Data.CheckUps;
+using static Bririvo.Site.Api.Abstractions.Data.CheckUps;
 using GetEmployeesBySpecializationForCheckUpResult = Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeesBySpecializationForCheckUp.Result;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
 using GetEmployeeSchedulesForCheckUpResult = Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeeSchedulesForCheckUp.Result;

@@ -2,7 +2,7 @@ using Bririvo.Common.Mobile.Abstractions.Routing;
 using Bririvo.Mobile.GALDEVAN.Abstractions;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
-using Bririvo.Site.Api.Abstractions.Data.CheckUps;
+using static Bririvo.Site.Api.Abstractions.Data.CheckUps;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages;
 

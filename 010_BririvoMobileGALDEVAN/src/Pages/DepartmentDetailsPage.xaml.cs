@@ -4,7 +4,7 @@ using Bririvo.Common.Mobile.Abstractions.Routing;
 using Bririvo.Mobile.GALDEVAN.Abstractions;
 using Bririvo.Mobile.GALDEVAN.Controls;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
-using Bririvo.Site.Api.Abstractions.Data.Departments;
+using static Bririvo.Site.Api.Abstractions.Data.Departments;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages
 {

@@ -1,6 +1,6 @@
 #nullable enable
 
-using Bririvo.Site.Api.Abstractions.Data.Departments;
+using static Bririvo.Site.Api.Abstractions.Data.Departments;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages;
 

@@ -1,6 +1,6 @@
 #nullable enable
 
-using Bririvo.Site.Api.Abstractions.Data.Opinions;
+using static Bririvo.Site.Api.Abstractions.Data.Opinions;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages;
 

@@ -1,6 +1,6 @@
 #nullable enable
 
-using Bririvo.Site.Api.Abstractions.Data.Video;
+using static Bririvo.Site.Api.Abstractions.Data.Videos;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages;
 

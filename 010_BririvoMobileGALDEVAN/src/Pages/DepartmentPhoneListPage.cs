@@ -5,7 +5,7 @@ using Bririvo.Mobile.GALDEVAN.Controls;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions.Model;
 using Bririvo.Services.Settings.Mobile.GALDEVAN;
-using Bririvo.Site.Api.Abstractions.Data.Departments;
+using static Bririvo.Site.Api.Abstractions.Data.Departments;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages;
 

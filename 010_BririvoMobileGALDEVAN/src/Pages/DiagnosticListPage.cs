@@ -8,8 +8,8 @@ using Bririvo.Mobile.GALDEVAN.Controls;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions.Model;
-using Bririvo.Site.Api.Abstractions.Data.Diagnostics;
-using Bririvo.Site.Api.Abstractions.Data.Departments;
+using static Bririvo.Site.Api.Abstractions.Data.Diagnostics;
+using static Bririvo.Site.Api.Abstractions.Data.Departments;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages
 {
@@ -290,7 +290,7 @@ namespace Bririvo.Mobile.GALDEVAN.Pages
                     var data = AppConstants.Routing.GetPoly(true);
                     // Marks the booking route as relative to the current route, so the booking
                     // step opens on top of this page in the navigation stack.
-                    data.Relative = RouteDataRelative.Route;
+                    data.Relative = RouteDataRelative.Default;
 
                     await Shell.Current.GoToAsync(data.Url, data.Parameters);
                 }

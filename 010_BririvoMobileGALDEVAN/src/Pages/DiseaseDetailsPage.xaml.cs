@@ -1,4 +1,4 @@
-using Bririvo.Site.Api.Abstractions.Data.Diseases;
+using static Bririvo.Site.Api.Abstractions.Data.Diseases;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages;
 

@@ -1,6 +1,6 @@
 using Microsoft.Maui.Controls;
 using System.Threading.Tasks;
-using Bririvo.Site.Api.Abstractions.Data.Diseases;
+using static Bririvo.Site.Api.Abstractions.Data.Diseases;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages
 {

@@ -1,5 +1,5 @@
 using Microsoft.Maui.Controls;
-using Bririvo.Site.Api.Abstractions.Data.Diseases;
+using static Bririvo.Site.Api.Abstractions.Data.Diseases;
 using System.Threading.Tasks;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages

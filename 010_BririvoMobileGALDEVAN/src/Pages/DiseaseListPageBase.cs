@@ -1,6 +1,6 @@
 using Microsoft.Maui.Controls;
 using System;
-using Bririvo.Site.Api.Abstractions.Data.Diseases;
+using static Bririvo.Site.Api.Abstractions.Data.Diseases;
 using Bririvo.Mobile.GALDEVAN.Abstractions;
 using Bririvo.Mobile.GALDEVAN.Controls;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;

@@ -1,7 +1,7 @@
 using Bririvo.Common;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
 using Bririvo.Mobile.GALDEVAN.Abstractions;
-using Bririvo.Site.Api.Abstractions.Data.Employees;
+using static Bririvo.Site.Api.Abstractions.Data.Employees;
 using Bririvo.Common.Mobile.Abstractions.Routing;
 using Bririvo.Mobile.GALDEVAN.Converters;
 using Bririvo.Mobile.GALDEVAN.Controls;
@@ -100,7 +100,7 @@ public partial class
 			if (hasSchedule is true)
 			{
 				var idResponse = await DataService.Employees
-					.GetEmployeeSchedules(new[] { employee.Id });
+					.GetEmployeeSchedules(new[] { employee.Id }, refresh);
 
 				var nearest = idResponse?.Data;
 
@@ -195,7 +195,7 @@ public partial class
 				await VisitorService.SaveVisitorAsync();
 
 				route = AppConstants.Routing.GetPoly(true);
-				route.Relative = RouteDataRelative.Relative;
+				route.Relative = RouteDataRelative.Default;
 				break;
 		}
 

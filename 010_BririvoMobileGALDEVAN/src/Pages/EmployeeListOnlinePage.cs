@@ -12,8 +12,8 @@ using Bririvo.Mobile.GALDEVAN.Controls;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions.Model;
-using Bririvo.Site.Api.Abstractions.Data.Departments;
-using Bririvo.Site.Api.Abstractions.Data.Employees;
+using static Bririvo.Site.Api.Abstractions.Data.Departments;
+using static Bririvo.Site.Api.Abstractions.Data.Employees;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages
 {
@@ -71,9 +71,9 @@ namespace Bririvo.Mobile.GALDEVAN.Pages
         {
             // The administration department id comes from a setting that is always refreshed,
             // whatever the refresh argument, before its staff are fetched.
-            var administrationId = await SettingService.GetSettingAsync<int>(DataConstants.Settings.Departments_AdministrationId, refresh: true);
+            var administrationId = await SettingService.GetSettingAsync<int>(DataConstants.Settings.Departments_AdministrationId, allowCache: false);
 
-            var result = await DataService.Employees.GetEmployeesByDepartment(administrationId, refresh, isClinic: false);
+            var result = await DataService.Employees.GetEmployeesByDepartment(administrationId, refresh);
 
             return result?.Data;
         }
@@ -97,7 +97,7 @@ namespace Bririvo.Mobile.GALDEVAN.Pages
 
         protected async override Task<object> RetrieveEmployeesAsync(bool refresh)
         {
-            var result = await DataService.Employees.GetEmployeesByDepartment(DepartmentId, refresh, isClinic: false);
+            var result = await DataService.Employees.GetEmployeesByDepartment(DepartmentId, refresh);
 
             return result?.Data;
         }
@@ -179,7 +179,7 @@ namespace Bririvo.Mobile.GALDEVAN.Pages
                     // Навигация
 
                     var route = AppConstants.Routing.GetPoly(true);
-                    route.Relative = RouteDataRelative.FromRoot;
+                    route.Relative = RouteDataRelative.TwoSlashes;
 
                     // Shell navigation is posted to the main thread because ConfigureAwait(false)
                     // above may resume on a background thread. The navigation is not awaited, so
@@ -208,7 +208,7 @@ namespace Bririvo.Mobile.GALDEVAN.Pages
         {
             // The text shown when no schedules are available is always re-read from settings,
             // whatever the refresh argument, before the list loads.
-            NoSchedulesText = await SettingService.GetSettingAsync<string>(DataConstants.Settings.Appointments_NoEmployeeSchedulesText, refresh: true);
+            NoSchedulesText = await SettingService.GetSettingAsync<string>(DataConstants.Settings.Appointments_NoEmployeeSchedulesText, allowCache: false);
 
             var result = await DataService.Employees.GetEmployeesWithAppointmentByDepartmentSection(SectionId, refresh);
 
@@ -245,7 +245,7 @@ namespace Bririvo.Mobile.GALDEVAN.Pages
                 if (action == "Online")
                 {
                     route = new RouteData("online");
-                    route.Relative = RouteDataRelative.FromRoot;
+                    route.Relative = RouteDataRelative.TwoSlashes;
                 }
             }
 

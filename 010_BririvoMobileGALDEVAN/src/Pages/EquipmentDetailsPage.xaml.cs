@@ -2,7 +2,7 @@ using Bririvo.Common.Mobile.Abstractions.Routing;
 using Bririvo.Mobile.GALDEVAN.Abstractions;
 using Bririvo.Mobile.GALDEVAN.Controls;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
-using Bririvo.Site.Api.Abstractions.Data.Equipments;
+using static Bririvo.Site.Api.Abstractions.Data.Equipments;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages;
 
@@ -27,7 +27,7 @@ public partial class EquipmentDetailsPage : AppDetailsWebPage
         // Url is set on every retrieval so that it follows the current EquipmentId, including on
         // refresh.
         Url = $"https://portal.example/MobileApp/Equipment/Details/{EquipmentId}";
-        GetEquipmentDetailsResponse? response = await DataService.Equipments.GetEquipmentDetails(EquipmentId, refresh);
+        var response = await DataService.Equipments.GetEquipmentDetails(EquipmentId, refresh);
         return response?.Data;
     }
 

@@ -1,6 +1,5 @@
-using Bririvo.Mobile.Services.Data.Abstractions;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions.Model;
-using Bririvo.Site.Api.Abstractions.Data.Equipments;
+using static Bririvo.Site.Api.Abstractions.Data.Equipments;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages
 {

@@ -3,10 +3,7 @@ using Plugin.Firebase.CloudMessaging;
 using Bririvo.Common.Mobile.Abstractions.Routing;
 using Bririvo.Mobile.GALDEVAN.Abstractions;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
-using Bririvo.Mobile.Services.Data.Abstractions;
 using Bririvo.Services.Net.Mobile.Abstractions;
-using Bririvo.Mobile.Services.Patients.Abstractions;
-using Bririvo.Mobile.Services.Subscribes.Abstractions;
 using Bririvo.Services.Patients.Mobile.GALDEVAN;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages;

@@ -1,6 +1,5 @@
 using Bririvo.Common;
 using Bririvo.Common.Services;
-using Bririvo.Mobile.GALDEVAN.Extensions;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
 using Bririvo.Services.Data.Mobile;
 using Bririvo.Services.Device.Mobile;

@@ -2,8 +2,7 @@ using Bririvo.Common.Mobile.Abstractions.Routing;
 using Bririvo.Mobile.GALDEVAN.Abstractions;
 using Bririvo.Mobile.GALDEVAN.Controls;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
-using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions.Parameters.Operations;
-using Bririvo.Site.Api.Abstractions.Data.Operations;
+using static Bririvo.Site.Api.Abstractions.Data.Operations;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages;
 

@@ -2,14 +2,14 @@ using Microsoft.Maui.Controls;
 using Bririvo.Mobile.GALDEVAN.Abstractions;
 using Bririvo.Mobile.GALDEVAN.Controls;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
-using Bririvo.Site.Api.Abstractions.Data.Operations.GetOperations;
-using Bririvo.Site.Api.Abstractions.Data.Operations.GetOperationsByArticle;
-using Bririvo.Site.Api.Abstractions.Data.Operations.GetOperationsByDepartment;
-using Bririvo.Site.Api.Abstractions.Data.Operations.GetOperationsByDepartmentSection;
-using Bririvo.Site.Api.Abstractions.Data.Operations.GetOperationsByDisease;
-using Bririvo.Site.Api.Abstractions.Data.Operations.GetOperationsByEmployee;
-using Bririvo.Site.Api.Abstractions.Data.Operations.GetOperationsByEquipment;
-using Bririvo.Site.Api.Abstractions.Data.Operations.GetOperationsByVideo;
+using static Bririvo.Site.Api.Abstractions.Data.Operations.GetOperations;
+using static Bririvo.Site.Api.Abstractions.Data.Operations.GetOperationsByArticle;
+using static Bririvo.Site.Api.Abstractions.Data.Operations.GetOperationsByDepartment;
+using static Bririvo.Site.Api.Abstractions.Data.Operations.GetOperationsByDepartmentSection;
+using static Bririvo.Site.Api.Abstractions.Data.Operations.GetOperationsByDisease;
+using static Bririvo.Site.Api.Abstractions.Data.Operations.GetOperationsByEmployee;
+using static Bririvo.Site.Api.Abstractions.Data.Operations.GetOperationsByEquipment;
+using static Bririvo.Site.Api.Abstractions.Data.Operations.GetOperationsByVideo;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages;
 

@@ -3,8 +3,8 @@ using Bririvo.Mobile.GALDEVAN.Controls;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions.Model;
 using Bririvo.Site.Api.Abstractions.Data.Base;
-using Bririvo.Site.Api.Abstractions.Data.Departments.GetDepartments;
-using Bririvo.Site.Api.Abstractions.Data.Operations;
+using static Bririvo.Site.Api.Abstractions.Data.Departments.GetDepartments;
+using static Bririvo.Site.Api.Abstractions.Data.Operations;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages;
 

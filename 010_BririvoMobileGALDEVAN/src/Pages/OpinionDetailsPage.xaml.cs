@@ -1,8 +1,7 @@
 using Bririvo.Mobile.GALDEVAN.Abstractions;
-using Bririvo.Mobile.GALDEVAN.Abstractions.Services.Data;
 using Bririvo.Mobile.GALDEVAN.Controls;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
-using Bririvo.Site.Api.Abstractions.Data.Opinions;
+using static Bririvo.Site.Api.Abstractions.Data.Opinions;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages;
 

@@ -17,9 +17,9 @@ using Bririvo.Services.Patients.Abstractions;
 using Bririvo.Services.Settings.Mobile.Abstractions;
 using Bririvo.Services.Users.Mobile.Abstractions;
 using Bririvo.Services.Visitors.Abstractions;
-using Bririvo.Site.Api.Abstractions.Data.Departments;
-using Bririvo.Site.Api.Abstractions.Data.Diagnostics;
-using Bririvo.Site.Api.Abstractions.Data.Employees;
+using static Bririvo.Site.Api.Abstractions.Data.Departments;
+using static Bririvo.Site.Api.Abstractions.Data.Diagnostics;
+using static Bririvo.Site.Api.Abstractions.Data.Employees;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages;
 

@@ -1,4 +1,4 @@
-using Bririvo.Site.Api.Abstractions.Data.Prices;
+using static Bririvo.Site.Api.Abstractions.Data.Prices;
 using Bririvo.Mobile.GALDEVAN.Controls;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
 

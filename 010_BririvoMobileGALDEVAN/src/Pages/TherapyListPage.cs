@@ -2,10 +2,9 @@ using Bririvo.Mobile.GALDEVAN.Abstractions;
 using Bririvo.Mobile.GALDEVAN.Controls;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions.Model;
-using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions.Services;
 using Bririvo.Site.Api.Abstractions.Data.Base;
-using Bririvo.Site.Api.Abstractions.Data.Departments;
-using Bririvo.Site.Api.Abstractions.Data.Therapies;
+using static Bririvo.Site.Api.Abstractions.Data.Departments;
+using static Bririvo.Site.Api.Abstractions.Data.Therapies;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages;
 

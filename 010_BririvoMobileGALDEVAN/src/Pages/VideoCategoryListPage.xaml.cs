@@ -1,13 +1,12 @@
 using CommunityToolkit.Maui.Core.Extensions;
 using Microsoft.Maui;
 using Microsoft.Maui.Graphics;
-using Bririvo.Common.Mobile.Abstractions.ExceptionHandler;
 using Bririvo.Common.Mobile.Abstractions.Routing;
 using Bririvo.Mobile.GALDEVAN.Abstractions;
 using Bririvo.Mobile.GALDEVAN.Controls;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
-using Bririvo.Site.Api.Abstractions.Data.Videos;
+using static Bririvo.Site.Api.Abstractions.Data.Videos;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages;
 
@@ -57,7 +56,7 @@ public partial class VideoCategoryListPage : AppDetailsPage
 
         // The returned list becomes Data, which shows the list of new videos and both group labels
         // when it is not null.
-        var newVideos = (await DataService.Videos.GetVideos(offset: 0, newVideoCount, refresh))?.Data;
+        var newVideos = (await DataService.Videos.GetVideos(skip: 0, newVideoCount, refresh))?.Data;
         return newVideos;
     }
 

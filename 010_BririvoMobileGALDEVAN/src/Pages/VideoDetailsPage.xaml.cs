@@ -5,12 +5,11 @@ using System.Threading.Tasks;
 using Abstractions;
 using Common;
 using Common.Mobile.Abstractions.Routing;
-using Common.Mobile.Helpers;
 using Controls;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Services.Data.Mobile.GALDEVAN.Abstractions;
-using Site.Api.Abstractions.Data.Videos;
+using static Site.Api.Abstractions.Data.Videos;
 
 [QueryProperty(nameof(VideoId), nameof(VideoId))]
 public partial class VideoDetailsPage

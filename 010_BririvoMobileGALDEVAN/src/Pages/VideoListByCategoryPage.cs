@@ -1,4 +1,4 @@
-using Bririvo.Site.Api.Abstractions.Data.Videos;
+using static Bririvo.Site.Api.Abstractions.Data.Videos;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages;
 

@@ -1,4 +1,4 @@
-using Bririvo.Site.Api.Abstractions.Data.Videos;
+using static Bririvo.Site.Api.Abstractions.Data.Videos;
 using Bririvo.Mobile.GALDEVAN.Abstractions;
 using Bririvo.Mobile.GALDEVAN.Controls;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;

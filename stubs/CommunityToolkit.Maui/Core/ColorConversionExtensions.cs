@@ -1,5 +1,5 @@
 // Stands in for CommunityToolkit.Maui.Core.Extensions.ColorConversionExtensions (package CommunityToolkit.Maui):
-// the colour with one of its CMYK parts replaced.
+// a colour's CMYK parts, and the colour with one of them replaced.
 namespace CommunityToolkit.Maui.Core.Extensions;
 
 public static class ColorConversionExtensions
@@ -21,6 +21,12 @@ public static class ColorConversionExtensions
         var (c, m, y, _) = ToCmyk(color);
         return FromCmyk(c, m, y, newBlackKey, color.Alpha);
     }
+
+    public static float GetPercentCyan(this Color color) => (float)ToCmyk(color).C;
+
+    public static float GetPercentMagenta(this Color color) => (float)ToCmyk(color).M;
+
+    public static float GetPercentBlackKey(this Color color) => (float)ToCmyk(color).K;
 
     private static (double C, double M, double Y, double K) ToCmyk(Color color)
     {

@@ -145,7 +145,7 @@ public partial class AppDataPageBase : AppPageBase
 	/// <inheritdoc />
 	protected override Task OnPatientEventAsync(PatientEventMessageType type)
 	{
-		if (type is PatientEventMessageType.PatientChanged)
+		if (type is PatientEventMessageType.PatientDemoModeEnabled or PatientEventMessageType.PatientDemoModeDisabled)
 		{
 			RaiseLoadDataBehavior();
 		}
@@ -156,7 +156,7 @@ public partial class AppDataPageBase : AppPageBase
 	/// <inheritdoc />
 	protected override Task OnUserEventAsync(UserEventMessageType type)
 	{
-		if (type is UserEventMessageType.UserChanged)
+		if (type is UserEventMessageType.UserSignedIn)
 		{
 			// Recorded here so the next appearance does not trigger a second load for the same
 			// user.

@@ -2,6 +2,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Text.Json;
 using System.Diagnostics.Metrics;
 using System.Windows.Input;
+using Maui.BindableProperty.Generator.Core;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Bririvo.Common.Mobile.Messages.Patients;

@@ -20,15 +20,6 @@ namespace Bririvo.Mobile.GALDEVAN.Pages.Base;
 /// </summary>
 public partial class AppDetailsPage
 {
-	#region Свойства, которые можно определить в MVVM.
-	/// <summary>
-	/// True - разрешить обрабатывать кнопку назад.
-	/// </summary>
-	[AutoBindable(DefaultValue = "false")]
-	private bool _backButtonEnabled;
-
-	#endregion
-
 	#region AppDetailsPageControlTemplate.axaml.
 	#region Контролы (свойство x:Name).
 	/// <summary>

@@ -136,7 +136,7 @@ public partial class AppPageBase : ContentPage
             SetVisualState(AppPageVisualState.Loading);
         }
 
-        SetBinding(BindingContextProperty, new Binding(source: this));
+        SetBinding(BindingContextProperty, new Binding(".", source: this));
 
         On<iOS>().SetLargeTitleDisplay(LargeTitleDisplayMode.Never);
 
@@ -273,7 +273,7 @@ public partial class AppPageBase : ContentPage
         {
             WeakReferenceMessenger.Default.Register<PatientEventMessage>(this, async (r, m) =>
             {
-                if (m.Value == PatientEventMessageType.LoginSucceeded || m.Value == PatientEventMessageType.LogOffSucceeded)
+                if (m.Value == PatientEventMessageType.PatientDemoModeEnabled || m.Value == PatientEventMessageType.PatientDemoModeDisabled)
                 {
                     await ResolveAuthorizationAsync();
                 }
@@ -286,7 +286,7 @@ public partial class AppPageBase : ContentPage
         {
             WeakReferenceMessenger.Default.Register<UserEventMessage>(this, async (r, m) =>
             {
-                if (m.Value == UserEventMessageType.LoginSucceeded || m.Value == UserEventMessageType.LogOffSucceeded)
+                if (m.Value == UserEventMessageType.UserSignedIn || m.Value == UserEventMessageType.UserSignedOut)
                 {
                     await ResolveAuthorizationAsync();
                 }
