@@ -111,6 +111,15 @@ public static class TextExtensions
         return text.Substring(0, length).TrimEnd() + suffix;
     }
 
+    /// <summary>
+    /// The items joined into a sentence: "A, B и C" for the separators ", " and " и ".
+    /// </summary>
+    public static string GetSentence(this IEnumerable<string> items, string separator, string lastSeparator)
+    {
+        var list = items.ToList();
+        return list.Count < 2 ? string.Concat(list) : string.Join(separator, list.Take(list.Count - 1)) + lastSeparator + list[^1];
+    }
+
     public static string RemoveRedundantText(this string text, RedundantTextCategoryName category)
     {
         if (text == null || !RedundantTexts.TryGetValue(category, out var redundantTexts))

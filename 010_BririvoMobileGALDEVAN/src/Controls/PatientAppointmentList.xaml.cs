@@ -1,5 +1,3 @@
-using Bririvo.Site.Api.Abstractions.Models;
-
 namespace Bririvo.Mobile.GALDEVAN.Controls
 {
     public partial class PatientAppointmentList : AppCollectionView

@@ -18,7 +18,7 @@ public class PatientAcquiringListPage : PatientListPage
     /// Demo mode reads sample acquirings from the data service and unwraps its Data; otherwise the
     /// patient service supplies the real list.
     /// </summary>
-    protected override async Task<PatientData?> RetrieveDataAsync(bool refresh) => PatientService.GetIsDemoMode()
+    protected override async Task<object?> RetrieveDataAsync(bool refresh) => PatientService.GetIsDemoMode()
         ? (await DataService.Patients.GetDemoPatientAcquirings(refresh))?.Data
         : await PatientService.GetAcquiringsAsync(refresh);
 

@@ -16,7 +16,7 @@ public class PatientAppointmentListPage : PatientListPage
         Content = new PatientAppointmentList();
     }
 
-    protected override async Task<PatientData?> RetrieveDataAsync(bool refresh) => PatientService.GetIsDemoMode()
+    protected override async Task<object?> RetrieveDataAsync(bool refresh) => PatientService.GetIsDemoMode()
         ? (await DataService.Patients.GetDemoPatientAppointments(refresh))?.Data
         : await PatientService.GetAppointmentsAsync(refresh);
 

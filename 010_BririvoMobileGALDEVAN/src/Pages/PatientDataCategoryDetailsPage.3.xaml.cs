@@ -1,34 +1,10 @@
-using Bririvo.Common.Mobile.Abstractions.Interfaces;
 using Bririvo.Common.Mobile.Messages.Patients;
-using Bririvo.Mobile.GALDEVAN.Abstractions.Services;
-using Bririvo.Mobile.GALDEVAN.Abstractions.ViewModels.Items;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages;
 
 public partial class PatientDataCategoryDetailsPage : AppDetailsPage, IQueryAttributable
 {
-    #region Fields
-
-    #endregion
-
-    #region Properties
-
-    private PatientDataCategoryViewModel PatientDataCategory { get; set; }
-
-    #endregion
-
-    #region Constructors
-
-    public PatientDataCategoryDetailsPage(IDatabaseNavigationService databaseNavigationService, IDialogService dialogService, ILoggerService loggerService, IMessageBox messageBox,
-        IMessageManager messageManager)
-        : base(loggerService, messageBox, messageManager, databaseNavigationService, dialogService)
-    {
-        InitializeComponent();
-    }
-
-    #endregion
-
     #region Templates
 
     /// <summary>

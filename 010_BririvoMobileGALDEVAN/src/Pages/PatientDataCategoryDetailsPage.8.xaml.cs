@@ -1,16 +1,10 @@
 using Microsoft.Maui.Controls;
-using Bririvo.Mobile.GALDEVAN.Common.Abstractions.Pages;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages;
 
 public partial class PatientDataCategoryDetailsPage : AppDetailsPage, IQueryAttributable
 {
-	public PatientDataCategoryDetailsPage()
-	{
-		InitializeComponent();
-	}
-
 	/// <summary>
 	/// Builds one entry: the name label turns to the "Danger" colour while IsDeviation is true, and
 	/// a muted norm line sits below it.
@@ -46,17 +40,5 @@ public partial class PatientDataCategoryDetailsPage : AppDetailsPage, IQueryAttr
 		layout.Children.Add(normLabel);
 
 		return layout;
-	}
-
-	/// <summary>
-	/// Looks in the page's resources first, then the application's; returns null when neither holds
-	/// the key.
-	/// </summary>
-	private object FindResource(string key)
-	{
-		if (Resources.TryGetValue(key, out var value))
-			return value;
-
-		return Application.Current?.Resources.TryGetValue(key, out value) == true ? value : null;
 	}
 }

@@ -14,9 +14,9 @@ namespace Bririvo.Mobile.GALDEVAN.Pages;
 
 public partial class PatientDataCategoryDetailsPage : AppDetailsPage, IQueryAttributable
 {
-    private const string DEFAULT_CONTROL_TEMPLATE = nameof(DefaultControlTemplate);
-    private const string HISTOLOGY_CONTROL_TEMPLATE = nameof(HistologyControlTemplate);
-    private const string LABORATORY_CONTROL_TEMPLATE = nameof(LaboratoryControlTemplate);
+    private const string DEFAULT_CONTROL_TEMPLATE = "DefaultControlTemplate";
+    private const string HISTOLOGY_CONTROL_TEMPLATE = "HistologyControlTemplate";
+    private const string LABORATORY_CONTROL_TEMPLATE = "LaboratoryControlTemplate";
 
     private PatientDataListItem _listItem;
     private PatientDataCategoryType _categoryType;
@@ -94,6 +94,12 @@ public partial class PatientDataCategoryDetailsPage : AppDetailsPage, IQueryAttr
         InitializeComponent();
     }
 
+    private void SetProperty<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string? propertyName = null)
+    {
+        field = value;
+        OnPropertyChanged(propertyName);
+    }
+
     /// <summary>
     /// SetDetailsControlTemplate runs before any await, so the layout matches the record type
     /// before the employee and settings requests finish.
@@ -108,7 +114,7 @@ public partial class PatientDataCategoryDetailsPage : AppDetailsPage, IQueryAttr
         // NavigateAsync then reads Employee.Id without checking it.
         if (ListItem.EmployeeId is not null)
         {
-            var employeeResult = await DataService.Employees.GetEmployeeDetails(ListItem.EmployeeId.Value);
+            var employeeResult = await DataService.Employees.GetEmployeeDetails(ListItem.EmployeeId.Value, refresh);
 
             Employee = employeeResult?.Data;
         }
@@ -255,7 +261,7 @@ public partial class PatientDataCategoryDetailsPage : AppDetailsPage, IQueryAttr
         // empty, and the name falls back to an all-zero Guid.
         switch (CategoryType)
         {
-            case PatientDataCategoryType.Consultations:
+            case PatientDataCategoryType.Consultation:
                 id = ((PatientConsultation)Data).Id;
                 file = DataService.Patients.GetPatientConsultationPdf(contract.Id, id);
                 break;
@@ -276,7 +282,7 @@ public partial class PatientDataCategoryDetailsPage : AppDetailsPage, IQueryAttr
                 custom = $"{labData.Name}_{labData.Date:d}";
                 file = DataService.Patients.GetPatientLabStudyPdf(contract.Id, labData.Name, labData.Date);
                 break;
-            case PatientDataCategoryType.Manipulations:
+            case PatientDataCategoryType.Manipulation:
                 var manData = (PatientManipulation)Data;
                 custom = $"{manData.Date:d}";
                 file = DataService.Patients.GetPatientManipulationPdf(contract.Id, manData.Id);

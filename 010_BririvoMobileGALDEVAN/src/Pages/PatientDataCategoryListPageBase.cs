@@ -30,7 +30,7 @@ public abstract class PatientDataCategoryListPageBase : PatientDataListPageBase
         {
             // The returned task is not awaited, so the list is returned without waiting for the
             // viewed mark.
-            PatientService.UpdateDataCategoryViewedAsync(_categoryType);
+            PatientService.UpdateDataCategoryViewedAsync(_categoryType, refresh);
         }
         return data;
     }

@@ -19,7 +19,7 @@ public class PatientEpicriseListPage : PatientListPage
         Content = new PatientEpicriseList();
     }
 
-    protected override async Task<PatientData?> RetrieveDataAsync(bool refresh) => (PatientService.GetIsDemoMode()
+    protected override async Task<object?> RetrieveDataAsync(bool refresh) => (PatientService.GetIsDemoMode()
             ? (await DataService.Patients.GetDemoPatientEpicrises(refresh))?.Data
             : await PatientService.GetEpicrisesAsync(refresh))
         ?.Select(o => new PatientEpicriseListItem(o));

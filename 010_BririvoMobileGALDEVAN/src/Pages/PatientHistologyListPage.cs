@@ -13,7 +13,7 @@ public class PatientHistologyListPage : PatientDataCategoryListPageBase
     }
 
     /// <summary>
-    /// A histology study with no EndDate is marked Wait, meaning its result is still pending; once
+    /// A histology study with no EndDate is marked Pending, meaning its result is still pending; once
     /// EndDate is set, the item shows no state marker.
     /// </summary>
     protected override async Task<object?> RetrieveResultsAsync(bool refresh) => (PatientService.GetIsDemoMode()
@@ -22,6 +22,6 @@ public class PatientHistologyListPage : PatientDataCategoryListPageBase
        ?.Select(o => new PatientDataListItem(o, o.Name, o.Date)
                      {
                          Comment = o.Date.ToShortDateString(),
-                         State = o.EndDate != null ? PatientDataListItemState.None : PatientDataListItemState.Wait
+                         State = o.EndDate != null ? PatientDataListItemState.Default : PatientDataListItemState.Pending
                      });
 }

@@ -54,7 +54,7 @@ public partial class PatientPage : AppDetailsPage
             var data = (PatientPageModel)Data;
             data.IsUnviewedPushExists = true;
         }
-        else if (Data != null && type == UserEventMessageType.UnviewViewedPushExists)
+        else if (Data != null && type == UserEventMessageType.UnviewedPushNotExists)
         {
             var data = (PatientPageModel)Data;
             data.IsUnviewedPushExists = false;
@@ -231,7 +231,7 @@ public partial class PatientPage : AppDetailsPage
                 else
                 {
                     if (await DisplayAlert("Выйти?", "Вы точно хотите выйти из личного кабинета? В следующий раз придется заново вводить логин и пароль.", "Выйти", "Остаться"))
-                        await UserService.SignOutAsync(force: true);
+                        await UserService.SignOutAsync();
                 }
                 break;
 

@@ -6,9 +6,9 @@ using Controls;
 using CommunityToolkit.Maui.Core;
 using Maui.BindableProperty.Generator.Core;
 using Services.Data.Mobile.GALDEVAN.Abstractions;
-using Services.Patients.Abstractions.PatientPrescription;
-using Site.Api.Abstractions.Data.Employees;
-using Site.Api.Abstractions.Data.Prices;
+using static Services.Patients.Abstractions.PatientPrescription;
+using static Site.Api.Abstractions.Data.Employees;
+using static Site.Api.Abstractions.Data.Prices;
 
 public partial class PatientPrescriptionDetailsPage : AppDetailsPage, IQueryAttributable
 {
@@ -46,13 +46,13 @@ public partial class PatientPrescriptionDetailsPage : AppDetailsPage, IQueryAttr
 
         if (ListItem.EmployeeId != null)
         {
-            var employee = await DataService.Employees.GetEmployeeDetails(ListItem.EmployeeId.Value);
+            var employee = await DataService.Employees.GetEmployeeDetails(ListItem.EmployeeId.Value, refresh);
             Employee = employee?.Data;
         }
 
         // Prices are loaded in full because the price column looks each service's code up in this
         // list through the converter.
-        var prices = await DataService.Prices.GetAllPrices();
+        var prices = await DataService.Prices.GetAllPrices(refresh);
         Prices = prices?.Data;
 
         // The alert is shown only once an outcome exists; the XAML keeps the pending message as

@@ -49,7 +49,7 @@ public class PatientPrescriptionsListPage : PatientDataListPageBase
                 var state = PatientDataListItemState.Default;
                 if (item.IsCompleted.HasValue)
                 {
-                    state = item.IsCompleted.Value ? PatientDataListItemState.Completed : PatientDataListItemState.InProgress;
+                    state = item.IsCompleted.Value ? PatientDataListItemState.Completed : PatientDataListItemState.Pending;
                 }
                 else if (item.IsDefect)
                 {
@@ -61,7 +61,7 @@ public class PatientPrescriptionsListPage : PatientDataListPageBase
                 data.Add(new PatientDataListItem(item, item.Name, typeName)
                 {
                     Comment = item.IsCito ? "cito!" : null,
-                    CommentType = item.IsCito ? PatientDataListItemCommentType.Cito : PatientDataListItemCommentType.Default,
+                    CommentType = item.IsCito ? PatientDataListItemCommentType.Important : PatientDataListItemCommentType.Default,
                     State = state,
                     EmployeeId = item.EmployeeId
                 });
