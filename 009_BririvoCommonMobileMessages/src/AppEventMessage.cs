@@ -22,4 +22,6 @@ public enum AppEventMessageType
     Destroying,
 
     ThemeChanged,
+
+    NavigatedToWebPayment,
 }

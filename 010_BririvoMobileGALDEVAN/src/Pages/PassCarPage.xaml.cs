@@ -2,7 +2,7 @@ using Bririvo.Common.Mobile.Abstractions.Routing;
 using Bririvo.Common.Mobile.Messages.Users;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
-using Bririvo.Site.Api.Abstractions.Data.Prices;
+using static Bririvo.Site.Api.Abstractions.Data.Prices;
 using Bririvo.Services.Device.Mobile.GALDEVAN;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages;
@@ -87,7 +87,7 @@ public partial class PassCarPage : AppDetailsPage
 	protected override async Task OnUserEventAsync(UserEventMessageType type)
 	{
 		// Once signed in from the "Patient" button, the user goes straight on to the order form.
-		if (type == UserEventMessageType.SignedIn)
+		if (type == UserEventMessageType.UserSignedIn)
 			this.NavigateCommand?.Execute("Order");
 
 		base.OnUserEventAsync(type);

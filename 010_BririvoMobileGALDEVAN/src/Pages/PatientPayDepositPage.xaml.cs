@@ -3,7 +3,7 @@ using Maui.BindableProperty.Generator.Core;
 using System.Net.Mail;
 using Bririvo.Common;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
-using Bririvo.Services.Acquiring.Abstractions.Models.Requests;
+using Bririvo.Services.Acquiring.Abstractions;
 using Bririvo.Services.Patients.Abstractions;
 using Bririvo.Services.Patients.Mobile.GALDEVAN;
 
