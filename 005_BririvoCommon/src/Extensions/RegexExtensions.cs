@@ -18,7 +18,7 @@ public static class RegexExtensions
     /// <summary>
     /// Wraps a pattern in ^ and $ unless it already has them, e.g. "\d{3}" becomes "^\d{3}$".
     /// </summary>
-    public static string GetSingleLineRegex(string regex)
+    public static string GetSingleLineRegex(this string regex)
     {
         if (!regex.StartsWith(@"^"))
             regex = @"^" + regex;

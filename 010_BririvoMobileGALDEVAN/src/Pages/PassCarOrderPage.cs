@@ -1,4 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
+using System.Text.RegularExpressions;
 
 using CommunityToolkit.Maui.Behaviors;
 
@@ -20,11 +21,6 @@ public partial class PassCarOrderPage : AppDetailsPage
 	private CheckAgreement carPassAgreement;
 	private ConfirmEntry phoneEntry;
 	private CheckAgreement personalDataAgreement;
-
-	public PassCarOrderPage()
-	{
-		InitializeComponent();
-	}
 
 	/// <summary>
 	/// Builds the whole page in code. The order block and the phone-confirmation block bind to
@@ -296,6 +292,106 @@ public partial class PassCarOrderPage : AppDetailsPage
 		});
 
 		Content = rootLayout;
+	}
+
+	/// <summary>
+	/// One of the phone's passes (the markup of PassCarOrderPage.xaml): date, car, the edit and receipt buttons,
+	/// the panel to change the car, the state and the pay button.
+	/// </summary>
+	private object CreateCarPassView()
+	{
+		var layout = new VerticalStackLayout { Spacing = GetResource<double>("Spacing_S") };
+
+		var grid = new Grid
+		{
+			ColumnDefinitions = new ColumnDefinitionCollection(
+				new ColumnDefinition(new GridLength(20)), new ColumnDefinition(GridLength.Star), new ColumnDefinition(GridLength.Auto)),
+			RowDefinitions = new RowDefinitionCollection(new RowDefinition(GridLength.Auto), new RowDefinition(GridLength.Auto)),
+			ColumnSpacing = GetResource<double>("Spacing_S")
+		};
+		grid.Add(new Label { Text = GetResource<string>("CalendarDaysIconGlyph"), Style = GetResource<Style>("IconLabel"), VerticalOptions = LayoutOptions.Center });
+		var dateLabel = new Label { VerticalOptions = LayoutOptions.Center };
+		dateLabel.SetBinding(Label.TextProperty, new Binding("Date", stringFormat: "{0:dd MMMM yyyy}"));
+		grid.Add(dateLabel, 1, 0);
+		grid.Add(new Label { Text = GetResource<string>("CarIconGlyph"), Style = GetResource<Style>("IconLabel"), VerticalOptions = LayoutOptions.Center }, 0, 1);
+		var carModelSpan = new Span { FontFamily = GetResource<string>("FontFamilyBold") };
+		carModelSpan.SetBinding(Span.TextProperty, "CarModel");
+		var carNumberSpan = new Span { FontFamily = GetResource<string>("FontFamilyBold") };
+		carNumberSpan.SetBinding(Span.TextProperty, "CarNumber");
+		grid.Add(new Label
+		{
+			LineBreakMode = LineBreakMode.TailTruncation,
+			VerticalOptions = LayoutOptions.Center,
+			FormattedText = new FormattedString { Spans = { carModelSpan, new Span { Text = " " }, carNumberSpan } }
+		}, 1, 1);
+
+		var edit = new Border { IsVisible = false, Style = GetResource<Style>("ContextEditBorder") };
+
+		var buttons = new HorizontalStackLayout { Spacing = GetResource<double>("Spacing_M") };
+		var editButton = new AppIconButton { Style = GetResource<Style>("AppIconButton_L"), Glyph = "\uF044", Color = GetResource<Color>("Link"), CommandParameter = edit };
+		editButton.SetBinding(ImageButton.CommandProperty, new Binding("ToggleEditCommand", source: this));
+		editButton.SetBinding(VisualElement.IsVisibleProperty, "IsEditAllowed");
+		buttons.Children.Add(editButton);
+		var receiptButton = new AppIconButton { Style = GetResource<Style>("AppIconButton_L"), Glyph = "\uF543", Color = GetResource<Color>("Link") };
+		receiptButton.SetBinding(ImageButton.CommandProperty, new Binding("ReceiptCommand", source: this));
+		receiptButton.SetBinding(ImageButton.CommandParameterProperty, ".");
+		receiptButton.SetBinding(VisualElement.IsVisibleProperty, "IsPaid");
+		buttons.Children.Add(receiptButton);
+		grid.Add(buttons, 2, 0);
+		layout.Children.Add(grid);
+
+		var editLayout = new VerticalStackLayout { Padding = GetResource<Thickness>("Thickness_M_S") };
+		editLayout.Children.Add(new Label { Text = "Приеду на другом автомобиле:", FontSize = GetResource<double>("Font_S"), TextColor = GetResource<Color>("Muted") });
+		var editGrid = new Grid
+		{
+			ColumnDefinitions = new ColumnDefinitionCollection(
+				new ColumnDefinition(GridLength.Star), new ColumnDefinition(GridLength.Star), new ColumnDefinition(GridLength.Auto)),
+			ColumnSpacing = GetResource<double>("Spacing_S")
+		};
+		var editModelEntry = new Entry { Placeholder = "Марка", VerticalOptions = LayoutOptions.Center };
+		editModelEntry.SetBinding(Entry.TextProperty, new Binding("CarModelText", source: this));
+		var editModelValidator = new TextValidationBehavior { Flags = ValidationFlags.ValidateOnAttaching | ValidationFlags.ValidateOnValueChanged, RegexOptions = RegexOptions.Singleline };
+		editModelValidator.SetBinding(TextValidationBehavior.RegexPatternProperty, new Binding("CarModelRegex", source: this));
+		editModelEntry.Behaviors.Add(editModelValidator);
+		editGrid.Add(editModelEntry);
+		var editNumberEntry = new Entry { Placeholder = "Госномер", Keyboard = Keyboard.Default, VerticalOptions = LayoutOptions.Center };
+		editNumberEntry.SetBinding(Entry.TextProperty, new Binding("CarNumberText", source: this));
+		var editNumberValidator = new TextValidationBehavior { Flags = ValidationFlags.ValidateOnAttaching | ValidationFlags.ValidateOnValueChanged, RegexOptions = RegexOptions.Singleline };
+		editNumberValidator.SetBinding(TextValidationBehavior.RegexPatternProperty, new Binding("CarNumberRegex", source: this));
+		editNumberEntry.Behaviors.Add(editNumberValidator);
+		editGrid.Add(editNumberEntry, 1);
+		var saveButton = new AppIconButton { Style = GetResource<Style>("AppIconButton_L"), Glyph = "\uF00C", VerticalOptions = LayoutOptions.Center };
+		saveButton.Clicked += EditButton_Clicked;
+		saveButton.SetBinding(ImageButton.CommandParameterProperty, ".");
+		saveButton.SetBinding(VisualElement.IsEnabledProperty, new MultiBinding
+		{
+			Converter = GetResource<IMultiValueConverter>("AllTrueConverter"),
+			Bindings = { new Binding("IsValid", source: editModelValidator), new Binding("IsValid", source: editNumberValidator) }
+		});
+		editGrid.Add(saveButton, 2);
+		editLayout.Children.Add(editGrid);
+		edit.Content = editLayout;
+		layout.Children.Add(edit);
+
+		var stateLabel = new Label { FontSize = GetResource<double>("Font_S"), TextColor = GetResource<Color>("Muted") };
+		stateLabel.SetBinding(Label.TextProperty, "StateDescription");
+		layout.Children.Add(stateLabel);
+
+		var payButton = new AppTextIconButton { Text = "Оплатить", IconGlyph = "\uF570" };
+		payButton.SetBinding(Button.CommandProperty, new Binding("PayCommand", source: this));
+		payButton.SetBinding(Button.CommandParameterProperty, ".");
+		payButton.SetBinding(VisualElement.IsVisibleProperty, new MultiBinding
+		{
+			Converter = GetResource<IMultiValueConverter>("AllTrueConverter"),
+			Bindings =
+			{
+				new Binding("IsPaid", converter: GetResource<IValueConverter>("InvertedBoolConverter")),
+				new Binding("PayToken", converter: GetResource<IValueConverter>("IsNotNullConverter"))
+			}
+		});
+		layout.Children.Add(payButton);
+
+		return new ContentBlock { Content = layout };
 	}
 
 	/// <summary>

@@ -5,12 +5,13 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using Microsoft.Extensions.DependencyInjection;
+using Maui.BindableProperty.Generator.Core;
 using Plugin.Firebase.Auth;
 using Bririvo.Common;
 using Bririvo.Common.Extensions;
 using Bririvo.Common.Mobile.Abstractions.Routing;
 using Bririvo.Common.Mobile.Controls;
-using Bririvo.Common.Mobile.Extensions;
+using Bririvo.Common.Mobile.Controls.Extensions;
 using Bririvo.Common.Mobile.Messages;
 using Bririvo.Common.Services;
 using Bririvo.Mobile.GALDEVAN.Abstractions;
@@ -27,14 +28,23 @@ namespace Bririvo.Mobile.GALDEVAN.Pages;
 
 public partial class PassCarOrderPage : AppDetailsPage
 {
+    [AutoBindable]
     private string? _carModelText;
+    [AutoBindable]
     private string? _carNumberText;
+    [AutoBindable]
     private DateTime _selectedDate;
+    [AutoBindable]
     private string? _phoneErrorMessage;
+    [AutoBindable]
     private IAsyncRelayCommand _confirmPhoneCommand = null!;
+    [AutoBindable]
     private IAsyncRelayCommand _changePhoneCommand = null!;
+    [AutoBindable]
     private ICommand _payCommand = null!;
+    [AutoBindable]
     private ICommand _receiptCommand = null!;
+    [AutoBindable]
     private ICommand _toggleEditCommand = null!;
     private readonly IPassService _passService;
 
