@@ -7,29 +7,19 @@ using Microsoft.Maui.Graphics;
 using System;
 using System.Text.RegularExpressions;
 using Bririvo.Common.Mobile.Controls;
-using Bririvo.Common.Pages;
 using Bririvo.Mobile.GALDEVAN.Controls;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
-using Bririvo.Mobile.GALDEVAN.ViewModels;
-using Bririvo.Mobile.GALDEVAN.ViewModels.Abstractions;
+using Bririvo.Services.Acquiring.Abstractions;
 
 namespace Bririvo.Mobile.GALDEVAN.Pages
 {
     public partial class PayPage : AppPayPageBase, IQueryAttributable
     {
-        /// <summary>
-        /// Same instance as this; kept only so GetPage can return it to the base class.
-        /// </summary>
         private PayPage page;
         private TextValidationBehavior nameValidator;
         private EmailValidationBehavior emailValidator;
         private CheckAgreement hospitalPrepayAgreement;
         private CheckAgreement personalDataAgreement;
-
-        public PayPage()
-        {
-            InitializeComponent();
-        }
 
         /// <summary>
         /// Builds the whole view in code. Page-level converters are added to Resources first,
@@ -178,6 +168,48 @@ namespace Bririvo.Mobile.GALDEVAN.Pages
         }
 
         /// <summary>
+        /// One group of orders: the groups' message above the first of several groups, its orders, and the
+        /// button that opens the group for payment with the amount of its selected orders.
+        /// </summary>
+        private object LoadGroupTemplate()
+        {
+            var layout = new VerticalStackLayout();
+
+            var messageLabel = new Label
+            {
+                Margin = (Thickness)GetResource("Thickness_M_S"),
+                FontSize = (double)GetResource("Font_S"),
+                TextColor = (Color)GetResource("Muted"),
+                HorizontalTextAlignment = TextAlignment.Center
+            };
+            messageLabel.SetBinding(Label.TextProperty, new Binding("AcquiringGroupsMessage", source: this));
+            messageLabel.SetBinding(VisualElement.IsVisibleProperty, new MultiBinding
+            {
+                Converter = (IMultiValueConverter)GetResource("PayPageGroupHeaderVisibleConverter"),
+                Bindings = { new Binding("Data", source: this), new Binding(".") }
+            });
+            layout.Children.Add(messageLabel);
+
+            var orders = new VerticalStackLayout();
+            orders.SetBinding(BindableLayout.ItemsSourceProperty, ".");
+            BindableLayout.SetItemTemplate(orders, new DataTemplate(CreatePaymentItemView));
+            layout.Children.Add(orders);
+
+            var selectButton = new AppTextIconButton
+            {
+                Margin = (Thickness)GetResource("Thickness_M_S"),
+                HorizontalOptions = LayoutOptions.Center
+            };
+            selectButton.SetBinding(Button.TextProperty, new Binding("SelectedAmount", stringFormat: "Оплатить {0}", converter: (IValueConverter)GetResource("AmountConverter")));
+            selectButton.SetBinding(Button.CommandProperty, new Binding("SelectGroupCommand", source: this));
+            selectButton.SetBinding(Button.CommandParameterProperty, ".");
+            selectButton.SetBinding(VisualElement.IsVisibleProperty, new Binding("SelectedAmount", converter: (IValueConverter)GetResource("PayPageGroupButtonVisibleConverter")));
+            layout.Children.Add(selectButton);
+
+            return layout;
+        }
+
+        /// <summary>
         /// Page resources win over application ones; a key missing from both throws from the
         /// application dictionary.
         /// </summary>
@@ -191,37 +223,5 @@ namespace Bririvo.Mobile.GALDEVAN.Pages
             return Application.Current!.Resources[key];
         }
 
-        protected override PayPageBase GetPage()
-        {
-            return page;
-        }
-
-        protected override void SetViewModel(IPayPageViewModel viewModel)
-        {
-            BindingContext = viewModel;
-        }
-
-        protected override IPayPageViewModel? GetViewModel()
-        {
-            return (IPayPageViewModel?)BindingContext;
-        }
-
-        /// <summary>
-        /// On leaving the page, any open toolkit popup found by its view tag under the Android
-        /// content view is closed.
-        /// </summary>
-        protected override void OnDisappearing()
-        {
-            base.OnDisappearing();
-
-            if (this.Handler?.PlatformView is Android.Views.View view)
-            {
-                var popUp = view.RootView.FindViewById(Android.Resource.Id.Content)?.FindViewByTag("CommunityToolkit.Maui.Views.Popup");
-                if (popUp is not null)
-                {
-                    ((CommunityToolkit.Maui.Core.IPopup?)popUp)?.Close();
-                }
-            }
-        }
     }
 }

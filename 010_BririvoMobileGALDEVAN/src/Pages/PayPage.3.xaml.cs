@@ -4,7 +4,6 @@ using Microsoft.Maui.Controls;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
 using Bririvo.Common;
-using Bririvo.Mobile.Abstractions;
 using Bririvo.Mobile.GALDEVAN.Abstractions;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
 using Bririvo.Services.Acquiring.Abstractions;

@@ -7,11 +7,6 @@ namespace Bririvo.Mobile.GALDEVAN.Pages;
 
 public partial class PayPage : AppPayPageBase, IQueryAttributable
 {
-    public PayPage()
-    {
-        InitializeComponent();
-    }
-
     /// <summary>
     /// Builds one payable-item card: a header row of checkbox, date and amount, then a details
     /// block that is shown only while the item's IsSelected is true. Bindings use the card's
@@ -69,7 +64,7 @@ public partial class PayPage : AppPayPageBase, IQueryAttributable
         var services = new VerticalStackLayout();
         services.SetBinding(BindableLayout.ItemsSourceProperty, new Binding("Services"));
         services.Spacing = (double)FindPageResource("Spacing_M");
-        BindableLayout.SetItemTemplate(services, new DataTemplate(CreateServiceItemView));
+        BindableLayout.SetItemTemplate(services, CreateItemTemplate());
         details.Children.Add(services);
 
         var content = new VerticalStackLayout

@@ -1,20 +1,10 @@
+using Bririvo.Mobile.GALDEVAN.Pages.Base;
+
 namespace Bririvo.Mobile.GALDEVAN.Pages;
 
 /// <summary>Страница оплаты</summary>
-[QueryProperty(nameof(QueryParameterId), nameof(QueryParameterId))]
-[QueryProperty(nameof(QueryParameterReturnPath), nameof(QueryParameterReturnPath))]
 public partial class PayPage : AppPayPageBase, IQueryAttributable
 {
-	/// <summary>Настройка страницы</summary>
-	partial void OnCreated() =>
-		InitializeComponent();
-
-	/// <summary>Код элемента оплаты</summary>
-	public string? QueryParameterId { get; set; }
-
-	/// <summary>Путь страницы возврата</summary>
-	public string? QueryParameterReturnPath { get; set; }
-
 	/// <summary>Шаблон строки элемента оплаты</summary>
 	private DataTemplate CreateItemTemplate() => new(() =>
 	{
@@ -84,9 +74,4 @@ public partial class PayPage : AppPayPageBase, IQueryAttributable
 
 		return grid;
 	});
-
-	/// <summary>Поиск ресурса страницы или приложения</summary>
-	private object? GetResource(string key) =>
-		Resources.TryGetValue(key, out var value) ? value
-		: Application.Current?.Resources.TryGetValue(key, out value) == true ? value : null;
 }

@@ -12,10 +12,6 @@ namespace Bririvo.Mobile.GALDEVAN.Pages;
 
 public partial class PayPage : AppPayPageBase, IQueryAttributable
 {
-    private string _acquiringGroupsMessage;
-    private PayOrderGroup _selectedGroup;
-    private ICommand _selectGroupCommand;
-
     private Guid? _patientId = null;
     private string _payToken = null;
 
