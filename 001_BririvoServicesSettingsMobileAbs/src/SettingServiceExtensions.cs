@@ -22,6 +22,16 @@ public static class SettingServiceExtensions
             await settings.GetSettingAsync<string>(settingId));
     }
 
+    /// <summary>
+    /// A setting the site may not hold: its value, or defaultValue when there is none.
+    /// </summary>
+    public static async Task<T> GetSettingAsync<T>(this ISettingService settings, Guid settingId, T defaultValue)
+    {
+        return await settings.GetSettingAsync<string>(settingId) is null
+            ? defaultValue
+            : (await settings.GetSettingAsync<T>(settingId))!;
+    }
+
     public static async Task<Dictionary<int, string>> GetAppointmentServicesAsync(this ISettingService settings,
         Guid settingId)
     {

@@ -13,6 +13,17 @@ namespace Bririvo.Mobile.GALDEVAN.Pages;
 
 public partial class CheckUpDetailsPage : AppDetailsPage
 {
+    private CheckUpDetailsPage page;
+    private SfCalendar calendar;
+    private ContentView formsScroll;
+    private VerticalStackLayout patientForm;
+    private ConfirmEntry phoneEntry;
+    private TextValidationBehavior lastNameValidator;
+    private TextValidationBehavior firstNameValidator;
+    private CheckAgreement personalDataAgreement;
+    private CheckAgreement appointmentMemoAgreement;
+    private CheckAgreement noCovidAgreement;
+
     /// <summary>
     /// Hard cast: a missing key or a resource of another type throws here, so every key used must
     /// exist with that type.
@@ -301,5 +312,71 @@ public partial class CheckUpDetailsPage : AppDetailsPage
         #endregion
 
         Content = root;
+    }
+
+    /// <summary>
+    /// A doctor of the check-up (the markup of CheckUpDetailsPage.xaml): photo, name and position, and the free
+    /// slots of the chosen date, each picking itself through SelectScheduleCommand.
+    /// </summary>
+    private object LoadEmployeeItemTemplate()
+    {
+        var grid = new Grid
+        {
+            ColumnDefinitions = new ColumnDefinitionCollection(new ColumnDefinition(new GridLength(5)), new ColumnDefinition(GridLength.Star))
+        };
+        grid.Add(new BoxView { Color = Resource<Color>("Brand") });
+
+        var layout = new VerticalStackLayout
+        {
+            Spacing = Resource<double>("Spacing_S"),
+            Padding = Resource<Thickness>("Thickness_M")
+        };
+
+        var imageSize = Resource<double>("ImageList_M");
+        var header = new Grid
+        {
+            ColumnDefinitions = new ColumnDefinitionCollection(new ColumnDefinition(new GridLength(imageSize)), new ColumnDefinition(GridLength.Star)),
+            ColumnSpacing = Resource<double>("Spacing_M")
+        };
+        var image = new Image { WidthRequest = imageSize, HeightRequest = imageSize, Aspect = Aspect.AspectFill };
+        image.SetBinding(Image.SourceProperty, new Binding("Employee.ImageUrl", converter: Resource<IValueConverter>("ListItemHeaderControlTemplate_ImageSourceConverter")));
+        header.Add(new ContentView
+        {
+            WidthRequest = imageSize,
+            HeightRequest = imageSize,
+            VerticalOptions = LayoutOptions.Start,
+            Content = new Frame { CornerRadius = 25, Content = image }
+        });
+        var names = new VerticalStackLayout { Spacing = 0, VerticalOptions = LayoutOptions.Center };
+        var nameLabel = new Label { FontFamily = Resource<string>("FontFamilyBold") };
+        nameLabel.SetBinding(Label.TextProperty, "Employee.FullName");
+        names.Children.Add(nameLabel);
+        var positionLabel = new Label { FontSize = Resource<double>("Font_S"), TextColor = Resource<Color>("Muted") };
+        positionLabel.SetBinding(Label.TextProperty, "Employee.Position");
+        names.Children.Add(positionLabel);
+        header.Add(names, 1);
+        layout.Children.Add(header);
+
+        var schedules = new FlexLayout { AlignItems = Microsoft.Maui.Layouts.FlexAlignItems.End, Wrap = Microsoft.Maui.Layouts.FlexWrap.Wrap };
+        schedules.SetBinding(BindableLayout.ItemsSourceProperty, "SelectedDateSchedules");
+        BindableLayout.SetItemTemplate(schedules, new DataTemplate(() =>
+        {
+            var button = new Button { Style = Resource<Style>("PrimaryOutlineButton"), HeightRequest = 30, Padding = 0 };
+            button.SetBinding(Button.TextProperty, new Binding("FromDate", stringFormat: "{0:HH:mm}"));
+            button.SetBinding(Button.CommandProperty, new Binding("SelectScheduleCommand", source: page));
+            button.SetBinding(Button.CommandParameterProperty, ".");
+            return button;
+        }));
+        BindableLayout.SetEmptyView(schedules, new Label
+        {
+            Text = "Расписание на выбранную дату отсутствует",
+            FontSize = Resource<double>("Font_S"),
+            TextColor = Resource<Color>("Muted")
+        });
+        layout.Children.Add(schedules);
+
+        grid.Add(layout, 1);
+
+        return new ContentBlock { ContentPadding = 0, Content = grid };
     }
 }

@@ -4,6 +4,7 @@ using Microsoft.Maui.Graphics;
 using Bririvo.Common.Mobile.Messages;
 using Bririvo.Common.Mobile.Messages.Patients;
 using Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions;
+using Bririvo.Services.Settings.Mobile.Abstractions;
 using static Bririvo.Site.Api.Abstractions.Data.CheckUps;
 using GetEmployeesBySpecializationForCheckUpResult = Bririvo.Site.Api.Abstractions.Data.Employees.GetEmployeesBySpecializationForCheckUp.Result;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
@@ -150,9 +151,9 @@ public partial class CheckUpDetailsPage : AppDetailsPage
             {
                 result = await DataService.Appointments.AddCheckUpAppointment(
                     checkUpId: CheckUpId,
-                    patientContractId: PatientContract.Id,
+                    patientId: PatientContract.Id,
                     employeeId: SelectedSchedule.EmployeeId,
-                    dateTime: SelectedSchedule.FromDate);
+                    time: SelectedSchedule.FromDate);
             }
             else
             {
@@ -166,7 +167,7 @@ public partial class CheckUpDetailsPage : AppDetailsPage
                     lastName: LastNameText,
                     phone: phoneNumber,
                     employeeId: SelectedSchedule.EmployeeId,
-                    dateTime: SelectedSchedule.FromDate);
+                    time: SelectedSchedule.FromDate);
             }
             // Only Data == true counts as success; null result or false shows the server message
             // or the default text.

@@ -24,36 +24,6 @@ public partial class CheckUpDetailsPage : AppDetailsPage
 
     private List<CheckUpDetailsPageModelEmployeeItem> _employees = new List<CheckUpDetailsPageModelEmployeeItem>();
 
-    private string? _currentState = default;
-    private PatientContract? _patientContract = default;
-    private DateTime _selectedDate = default;
-    private ObservableRangeCollection<CheckUpDetailsPageModelEmployeeItem> _selectedDateEmployees = default!;
-    /// <summary>
-    /// Выбранное на привязанную дату расписание.
-    /// </summary>
-    private CheckUpDetailsPageModelScheduleItem? _selectedSchedule = default;
-    /// <summary>
-    /// Фамилия покупателя.
-    /// </summary>
-    private string? _lastNameText = default;
-    /// <summary>
-    /// Имя покупателя.
-    /// </summary>
-    private string? _firstNameText = default;
-    /// <summary>
-    /// Отчество покупателя.
-    /// </summary>
-    private string? _middleNameText = default;
-    /// <summary>
-    /// Мобильный телефон покупателя.
-    /// </summary>
-    private string? _phoneText = default;
-    /// <summary>
-    /// Сообщение пользователю.
-    /// </summary>
-    private string? _warningMessage = default;
-    private string? _resultMessage = default;
-
     private Visitor? _visitor = default;
 
     private bool _isScrolled = false;
@@ -83,7 +53,9 @@ public partial class CheckUpDetailsPage : AppDetailsPage
     [RelayCommand]
     public async Task SendAsync()
     {
-        var textValid = firstNameValidator.IsValid &&
+        // A patient books by the contract: the guest's fields are hidden and not checked.
+        var textValid = PatientContract is not null ||
+                        firstNameValidator.IsValid &&
                         lastNameValidator.IsValid &&
                         phoneEntry.IsValid;
         var selectedValid = SelectedSchedule is not null;
@@ -105,7 +77,7 @@ public partial class CheckUpDetailsPage : AppDetailsPage
 
         WarningMessage = null;
 
-        await NavigateAsync("Contacts");
+        await ProceedAsync();
     }
 
     protected override void OnAppearing()
@@ -172,78 +144,7 @@ public partial class CheckUpDetailsPage : AppDetailsPage
 
     protected override async Task<object?> RetrieveDataAsync(bool refresh)
     {
-        var models = await GetMessenger().SendRequestAsync<CheckUpIndexPageModel,
-                                                           CheckUpIndexPageModelRequest>(new()
-        { });
-
-        // A null response is treated as having no employees, so later queries never run on null.
-        _employees = models?.Employees ?? new();
-
-        var visitorSettings = await GetSettingsService().GetVisitorSettingsAsync();
-
-        var (success, item) = await GetPatientsService().FindLastVisitAsync(useCache: !refresh);
-
-        // Values are filled here before the calendar is set up. The ??= further down fills only
-        // what is still null, such as a contract that came back null.
-        if (success && item is not null)
-        {
-            _visitor = visitorSettings.Visitor;
-
-            _patientContract =
-                (await GetPatientsService().CreatePatientContractAsync(item, CancellationToken.None))?
-                .Contract;
-        }
-
-        var dates = _employees?
-            .SelectMany(o => o.Schedules)
-            .Select(o => o.FromDate);
-
-        InitCalendar(dates ?? Enumerable.Empty<DateTime>());
-
-        if (success && item is not null)
-        {
-            _visitor ??= visitorSettings.Visitor;
-
-            _patientContract ??=
-                (await GetPatientsService().CreatePatientContractAsync(item, CancellationToken.None))?
-                .Contract;
-
-            // Записываем фамилию, имя и отчество пациента.
-            _lastNameText = item.LastName;
-            _firstNameText = item.FirstName;
-            _middleNameText = item.MiddleName;
-
-            if (item?.Phone is not null)
-            {
-                // A stored number is shown with a leading "+". For example, 79001234567 becomes
-                // +79001234567. A null number clears the field.
-                phoneEntry.Text = item.Phone?.Number is { } number ? $"+{number}" : null;
-            }
-        }
-        else
-        {
-            var metadata =
-                (await GetSettingsService().GetAuthenticationSettingsAsync())
-                .Metadata;
-
-            _visitor ??= visitorSettings.Visitor;
-
-            _patientContract ??=
-                (await GetPatientsService().CreatePatientContractAsync(metadata, CancellationToken.None))?
-                .Contract;
-
-            _lastNameText = metadata.LastName;
-            _firstNameText = metadata.FirstName;
-            _middleNameText = metadata.MiddleName;
-
-            if (metadata.Phone is not null)
-            {
-                // The number from the sign-in metadata is used as is, with no "+" added.
-                phoneEntry.Text = metadata.Phone.Number;
-            }
-        }
-
-        return models?.Items;
+        return await RefreshAsync(refresh);
     }
 
     protected override async Task NavigateAsync(object? obj)
@@ -256,7 +157,7 @@ public partial class CheckUpDetailsPage : AppDetailsPage
             {
                 route = new("contacts")
                 {
-                    Relative = Common.Mobile.Abstractions.Routing.RouteDataRelative.Absolute
+                    Relative = Common.Mobile.Abstractions.Routing.RouteDataRelative.TwoSlashes
                 };
             }
             else if (s == "Patient")
