@@ -9,6 +9,7 @@ using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Dispatching;
 using Microsoft.Maui.Hosting;
+using Plugin.Firebase.CloudMessaging;
 
 namespace Bririvo.Host;
 
@@ -77,7 +78,9 @@ public class AppHost
                 break;
             case "push":
                 var pair = argument.Split('=', 2);
-                Plugin.Firebase.CloudMessaging.CrossFirebaseCloudMessaging.HandIn(new Dictionary<string, string> { [pair[0]] = pair[1] }, tapped: true);
+                var notification = new FCMNotification(new Dictionary<string, string> { [pair[0]] = pair[1] });
+                CrossFirebaseCloudMessaging.Current.OnNotificationReceived(notification);
+                CrossFirebaseCloudMessaging.Current.OnNotificationTapped(notification);
                 break;
             default:
                 await Shell.GoToAsync(step);

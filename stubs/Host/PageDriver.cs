@@ -161,6 +161,6 @@ public static class PageDriver
     {
         var reader = Walk(page).Select(p => p.Element).OfType<ZXing.Net.Maui.Controls.CameraBarcodeReaderView>().FirstOrDefault()
             ?? throw new InvalidOperationException("No camera reader on the page");
-        reader.HandIn(text);
+        reader.Scan(text);
     }
 }
