@@ -18,7 +18,7 @@ public partial class PolyPage : AppDetailsPage, IQueryAttributable
     /// Submit flow order: save name, consent check, missing-time prompt, phone confirmation, then
     /// send. Any step that fails or is cancelled returns before the request is sent.
     /// </summary>
-    public async override Task OnSubmitCommand ()
+    public async Task OnSubmitCommand ()
     {
         PolyPageModel model = (PolyPageModel)Data;
 

@@ -50,8 +50,7 @@ public partial class PolyPage : AppDetailsPage, IQueryAttributable
 
             // Employees are requested without schedules; schedules come from a separate call that
             // honours the refresh flag.
-            var employees = (await DataService.Employees.GetEmployees(_visitor.Cart.EmployeeIds, showSchedules: false,
-                onlyMedical: true))
+            var employees = (await DataService.Employees.GetEmployees(_visitor.Cart.EmployeeIds, refresh: false))
                 .Data;
 
             var schedules = (await DataService.Employees.GetEmployeeSchedules(_visitor.Cart.EmployeeIds.ToArray(), refresh)).Data;
@@ -86,7 +85,7 @@ public partial class PolyPage : AppDetailsPage, IQueryAttributable
             }
 
             if (model.PatientContract == null ||
-                model.PatientContract.Type == PatientContractType.NoContract)
+                model.PatientContract.Type == PatientContractType.Unknown)
             {
                 // isProfessor can only become true when the patient has no contract or a
                 // NoContract type; patients with any other contract type never get the DMS
@@ -105,12 +104,12 @@ public partial class PolyPage : AppDetailsPage, IQueryAttributable
                 LoadingMessage = "Загружаем расписание исследований...";
             });
 
-            var diagnosticResult = await DataService.Diagnostics.GetDiagnosticsWithAppointment(showSchedule: false);
+            var diagnosticResult = await DataService.Diagnostics.GetDiagnosticsWithAppointment(refresh: false);
 
             // Only diagnostics from the appointment list that are also in the cart are shown; a
             // cart id missing from that list is silently dropped.
             var filteredDiagnostics = diagnosticResult.Data.Where(o => _visitor.Cart.DiagnosticIds.Contains(o.Id));
-            var departmentsResult = await DataService.Departments.GetDepartments(showSchedules: false);
+            var departmentsResult = await DataService.Departments.GetDepartments(refresh: false);
             var departments = departmentsResult?.Data;
             var schedules = (await DataService.Diagnostics.GetDiagnosticSchedules(_visitor.Cart.DiagnosticIds.ToArray(), refresh)).Data;
 
