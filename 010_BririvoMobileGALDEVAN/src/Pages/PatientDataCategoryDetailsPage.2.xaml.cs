@@ -1159,7 +1159,7 @@ public partial class PatientDataCategoryDetailsPage : Base.AppDetailsPage, IQuer
         if (Resources.TryGetValue(key, out var value))
             return value;
         if (Application.Current is not null && Application.Current.Resources.TryGetValue(key, out value))
-            return value;
+            return value is OnPlatform<double> onPlatform ? (double)onPlatform : value;
         throw new KeyNotFoundException($"StaticResource not found for key {key}");
     }
 }

@@ -172,7 +172,7 @@ public partial class PatientPage : AppDetailsPage
             // The breakdown line appears only when some passes are paid and some are not. With all
             // unpaid, the first line already says so, and with none unpaid there is nothing to
             // add. Example: 3 passes, 1 unpaid gives "3 passes ... of them 1 not paid".
-            if (carPasses.Count > nonPaidVoucherCount)
+            if (nonPaidVoucherCount > 0 && carPasses.Count > nonPaidVoucherCount)
                 data.CarPassText += $"\nИз них {nonPaidVoucherCount} {nonPaidVoucherCount.Case("пропуск", "пропуска", "пропусков")} {nonPaidVoucherCount.Case("не оплачен", "не оплачено", "не оплачены")}";
 
             data.CarPassButtonText = carPasses.Count == 1 ? "Мой пропуск" : "Мои пропуска";
