@@ -8,8 +8,8 @@ namespace Bririvo.Mobile.GALDEVAN.Controls;
 /// </summary>
 public partial class IconButtonCollectionItem : View
 {
-    public const string CheckBoxIconOn = "\uf14a";
-    public const string CheckBoxIconOff = "\uf0c8";
+    public const bool CheckBoxIconOn = true;
+    public const bool CheckBoxIconOff = false;
 
     [AutoBindable]
     private string _key;

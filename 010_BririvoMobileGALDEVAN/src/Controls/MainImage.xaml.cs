@@ -28,7 +28,7 @@ public partial class MainImage
 	/// inverting converter, so the logo is visible only while IsLoading is false.
 	/// </summary>
 	public static readonly BindableProperty SourceProperty = BindableProperty.Create(
-		nameof(Source), typeof(ImageSource), typeof(MainImage), defaultValue: default(ImageSource), defaultBindingMode: BindingMode.TwoWay, propertyChanged: (bindable, oldValue, newValue) => 
+		nameof(Source), typeof(ImageSource), typeof(MainImage), defaultValue: default(ImageSource), defaultBindingMode: BindingMode.OneWay, propertyChanged: (bindable, oldValue, newValue) => 
 		{  
 			var _ = (MainImage)bindable;
 		}, propertyChanging: (bindable, oldValue, newValue) =>

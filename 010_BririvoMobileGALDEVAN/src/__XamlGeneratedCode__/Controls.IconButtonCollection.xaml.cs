@@ -6,7 +6,7 @@ using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Controls.Xaml.Internals;
 using Bririvo.Mobile.GALDEVAN.Controls;
 #nullable disable
-[assembly: XamlResourceId("Bririvo.Mobile.GALDEVAN.Resources.Styles.Controls.IconButtonCollection.xaml", "Resources/Styles/Controls.IconButtonCollection.xaml", typeof(__XamlGeneratedCode__.__TypeC9C1E3B8090CA1DB))]
+[assembly: XamlResourceId("Bririvo.Mobile.GALDEVAN.Resources.Styles.Controls.IconButtonCollection.xaml", "src/Resources/Styles/Controls.IconButtonCollection.xaml", typeof(__XamlGeneratedCode__.__TypeC9C1E3B8090CA1DB))]
 namespace __XamlGeneratedCode__ {
     public partial class __TypeC9C1E3B8090CA1DB : ResourceDictionary {
 

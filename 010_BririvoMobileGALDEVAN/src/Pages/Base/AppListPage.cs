@@ -52,7 +52,7 @@ public partial class AppListPage : AppDataPageBase
 
     protected override Task<object> RetrieveDataAsync(bool refresh)
     {
-        return _loadedThreshold > 0 ? RetrieveDataAsync(0, _loadedThreshold, refresh) : base.RetrieveDataAsync(refresh);
+        return RetrieveDataAsync(0, _loadedThreshold, refresh);
     }
 
     /// <summary>
