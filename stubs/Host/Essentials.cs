@@ -151,5 +151,7 @@ public static class Essentials
             Record("sign in at " + options.Url);
             throw new TaskCanceledException();
         }
+
+        public Task<WebAuthenticatorResult> AuthenticateAsync(WebAuthenticatorOptions options, CancellationToken token) => AuthenticateAsync(options);
     }
 }

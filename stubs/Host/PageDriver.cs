@@ -142,7 +142,6 @@ public static class PageDriver
         switch (element)
         {
             case InputView input: input.Text = value; break;
-            case SearchBar search: search.Text = value; break;
             case CheckBox box: box.IsChecked = bool.Parse(value); break;
             case Switch toggle: toggle.IsToggled = bool.Parse(value); break;
             case DatePicker date: date.Date = DateTime.Parse(value); break;
@@ -159,7 +158,7 @@ public static class PageDriver
     /// <summary>Hands a scanned text to the camera reader on the page.</summary>
     public static void Scan(Page page, string text)
     {
-        var reader = Walk(page).Select(p => p.Element).OfType<ZXing.Net.Maui.Controls.CameraBarcodeReaderView>().FirstOrDefault()
+        var reader = ((IElementController)page).Descendants().OfType<ZXing.Net.Maui.Controls.CameraBarcodeReaderView>().FirstOrDefault()
             ?? throw new InvalidOperationException("No camera reader on the page");
         reader.Scan(text);
     }
