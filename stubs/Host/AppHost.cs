@@ -1,7 +1,7 @@
 // Stands in for the phone that hosts the app: it installs the Essentials stand-ins, a dispatcher
 // and a main thread, starts the app as the platform would (MauiProgram, the window and its life
 // cycle), drives the Shell with steps and prints the current page as text.
-using System.Collections;
+using System.Globalization;
 using System.Reflection;
 using HarmonyLib;
 using Microsoft.Maui;
@@ -19,6 +19,9 @@ public class AppHost
 
     public AppHost(Func<MauiApp> createMauiApp, string? dataDirectory = null)
     {
+        _ = HttpRequests.InFlight;
+        // The phone speaks Russian, as the app's texts and dates do.
+        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = CultureInfo.GetCultureInfo("ru-RU");
         Essentials.Install(dataDirectory ?? Path.Combine(Path.GetTempPath(), "galdevan-host"));
         DispatcherProvider.SetCurrent(new HostDispatcher());
         var harmony = new Harmony("Bririvo.Host");
@@ -89,19 +92,22 @@ public class AppHost
         await SettleAsync();
     }
 
-    /// <summary>Waits until the page has loaded: no page is loading and the text stays the same.</summary>
+    /// <summary>
+    /// Waits until the page has loaded: no request to the site is under way, the page is not
+    /// loading and its text stays the same for three looks in a row.
+    /// </summary>
     public async Task SettleAsync(int timeoutMilliseconds = 15000)
     {
         string? last = null;
+        var same = 0;
         var started = Environment.TickCount64;
-        while (Environment.TickCount64 - started < timeoutMilliseconds)
+        while (same < 3 && Environment.TickCount64 - started < timeoutMilliseconds)
         {
             await Task.Delay(150);
             var page = CurrentPage;
             var loading = page?.GetType().GetProperty("VisualState")?.GetValue(page)?.ToString() == "Loading";
             var text = Print();
-            if (!loading && text == last)
-                return;
+            same = !loading && HttpRequests.InFlight == 0 && text == last ? same + 1 : 0;
             last = text;
         }
     }

@@ -56,7 +56,9 @@ public static class PageDriver
         _ => null
     };
 
-    private static string? Text(string? text) => string.IsNullOrWhiteSpace(text) ? null : text.Trim().Replace("\n", " ");
+    /// <summary>The text as one line; an icon glyph (a private-use character) shows nothing.</summary>
+    private static string? Text(string? text)
+        => string.IsNullOrWhiteSpace(text) || text.Trim().All(c => c >= '\uE000' && c <= '\uF8FF') ? null : text.Trim().Replace("\n", " ");
 
     private static string Name(Element element) => element.StyleId ?? element.AutomationId ?? element.GetType().Name;
 
