@@ -32,8 +32,6 @@ public sealed class SignedInPatientApp : IAsyncLifetime
 	}
 }
 
-/// <summary>The app is one per process (the host installs the Essentials stand-ins and the dispatcher): tests that start it share the "App" collection, so they never run side by side.</summary>
-[Collection("App")]
 public class PatientScreensHostTests(SignedInPatientApp app) : IClassFixture<SignedInPatientApp>
 {
 	[Fact]
