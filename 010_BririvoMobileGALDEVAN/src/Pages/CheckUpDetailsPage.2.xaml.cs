@@ -28,7 +28,9 @@ public partial class CheckUpDetailsPage : AppDetailsPage
     /// Hard cast: a missing key or a resource of another type throws here, so every key used must
     /// exist with that type.
     /// </summary>
-    private static T Resource<T>(string key) => (T)Application.Current.Resources[key];
+    private static T Resource<T>(string key) => Application.Current.Resources[key] is OnPlatform<double> onPlatform && typeof(T) == typeof(double)
+        ? (T)(object)(double)onPlatform
+        : (T)Application.Current.Resources[key];
 
     /// <summary>
     /// Guests need both names, a valid phone and the personal-data consent; a signed-in patient
@@ -64,7 +66,7 @@ public partial class CheckUpDetailsPage : AppDetailsPage
         warningAlert.BackgroundColor = Resource<Color>("Warning");
         defaultState.Children.Add(warningAlert);
 
-        calendar = new SfCalendar();
+        calendar = new SfCalendar { StyleId = "calendar" };
         calendar.SetBinding(SfCalendar.SelectedDateProperty, new Binding("SelectedDate", BindingMode.TwoWay));
         calendar.Margin = Resource<Thickness>("Thickness_M_0");
         calendar.SetBinding(VisualElement.IsVisibleProperty,
@@ -157,7 +159,7 @@ public partial class CheckUpDetailsPage : AppDetailsPage
 
         guestForm.Children.Add(loginLayout);
 
-        var lastNameEntry = new Entry { Placeholder = "Фамилия" };
+        var lastNameEntry = new Entry { StyleId = "lastName", Placeholder = "Фамилия" };
         lastNameEntry.SetBinding(Entry.TextProperty, new Binding("LastNameText"));
         lastNameValidator = new TextValidationBehavior
         {
@@ -167,7 +169,7 @@ public partial class CheckUpDetailsPage : AppDetailsPage
         lastNameEntry.Behaviors.Add(lastNameValidator);
         guestForm.Children.Add(lastNameEntry);
 
-        var firstNameEntry = new Entry { Placeholder = "Имя" };
+        var firstNameEntry = new Entry { StyleId = "firstName", Placeholder = "Имя" };
         firstNameEntry.SetBinding(Entry.TextProperty, new Binding("FirstNameText"));
         firstNameValidator = new TextValidationBehavior
         {
@@ -177,11 +179,11 @@ public partial class CheckUpDetailsPage : AppDetailsPage
         firstNameEntry.Behaviors.Add(firstNameValidator);
         guestForm.Children.Add(firstNameEntry);
 
-        var middleNameEntry = new Entry { Placeholder = "Отчество" };
+        var middleNameEntry = new Entry { StyleId = "middleName", Placeholder = "Отчество" };
         middleNameEntry.SetBinding(Entry.TextProperty, new Binding("MiddleNameText"));
         guestForm.Children.Add(middleNameEntry);
 
-        phoneEntry = new ConfirmEntry();
+        phoneEntry = new ConfirmEntry { StyleId = "phone" };
         phoneEntry.SetValue(ConfirmEntry.TypeProperty, ConfirmEntryType.Phone);
         phoneEntry.SetBinding(Entry.TextProperty, new Binding("PhoneText"));
         phoneEntry.Placeholder = "Телефон (для СМС с кодом)";

@@ -82,6 +82,7 @@ public partial class PassCarOrderPage : AppDetailsPage
 
 		changePhoneEntry = new ConfirmEntry
 		{
+			StyleId = "changePhone",
 			Type = ConfirmEntryType.Phone,
 			Placeholder = "Сменить номер"
 		};
@@ -131,6 +132,7 @@ public partial class PassCarOrderPage : AppDetailsPage
 
 		var datePicker = new DatePicker
 		{
+			StyleId = "date",
 			FontSize = GetResource<double>("Font_L"),
 			HorizontalOptions = LayoutOptions.Center,
 			Format = "dd MMMM yyyy, dddd",
@@ -153,6 +155,7 @@ public partial class PassCarOrderPage : AppDetailsPage
 
 		var carModelEntry = new Entry
 		{
+			StyleId = "carModel",
 			Placeholder = "Марка автомобиля"
 		};
 		carModelEntry.SetBinding(Entry.TextProperty, "CarModelText");
@@ -167,6 +170,7 @@ public partial class PassCarOrderPage : AppDetailsPage
 
 		var carNumberEntry = new Entry
 		{
+			StyleId = "carNumber",
 			Placeholder = "Госномер",
 			Keyboard = Keyboard.Default
 		};
@@ -249,6 +253,7 @@ public partial class PassCarOrderPage : AppDetailsPage
 
 		phoneEntry = new ConfirmEntry
 		{
+			StyleId = "phone",
 			Type = ConfirmEntryType.Phone,
 			Placeholder = "Номер телефона"
 		};
@@ -402,6 +407,7 @@ public partial class PassCarOrderPage : AppDetailsPage
 		if (Resources.TryGetValue(key, out var value))
 			return (T)value;
 
-		return (T)Application.Current!.Resources[key];
+		value = Application.Current!.Resources[key];
+		return value is OnPlatform<double> onPlatform ? (T)(object)(double)onPlatform : (T)value;
 	}
 }

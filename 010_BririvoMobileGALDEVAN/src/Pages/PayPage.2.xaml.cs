@@ -99,7 +99,7 @@ namespace Bririvo.Mobile.GALDEVAN.Pages
             summary.Children.Add(descriptionsRow);
             selectedGroupContent.Children.Add(summary);
 
-            var payerEntry = new Entry { Placeholder = "ФИО плательщика" };
+            var payerEntry = new Entry { StyleId = "payer", Placeholder = "ФИО плательщика" };
             payerEntry.SetBinding(Entry.TextProperty, "PayerText");
             nameValidator = new TextValidationBehavior
             {
@@ -113,6 +113,7 @@ namespace Bririvo.Mobile.GALDEVAN.Pages
 
             var emailEntry = new Entry
             {
+                StyleId = "email",
                 Placeholder = "Email для отправки чека",
                 Keyboard = Keyboard.Email
             };
@@ -220,7 +221,8 @@ namespace Bririvo.Mobile.GALDEVAN.Pages
                 return value;
             }
 
-            return Application.Current!.Resources[key];
+            value = Application.Current!.Resources[key];
+            return value is OnPlatform<double> onPlatform ? (double)onPlatform : value;
         }
 
     }

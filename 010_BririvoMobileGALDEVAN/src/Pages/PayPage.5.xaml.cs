@@ -87,6 +87,7 @@ public partial class PayPage : AppPayPageBase, IQueryAttributable
         if (Resources.TryGetValue(key, out var value))
             return value;
 
-        return Application.Current!.Resources[key];
+        value = Application.Current!.Resources[key];
+        return value is OnPlatform<double> onPlatform ? (double)onPlatform : value;
     }
 }

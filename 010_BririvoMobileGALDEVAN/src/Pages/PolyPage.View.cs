@@ -129,7 +129,9 @@ public partial class PolyPage : AppDetailsPage, IQueryAttributable
         }
     }
 
-    private static T Resource<T>(string key) => (T)Application.Current!.Resources[key];
+    private static T Resource<T>(string key) => Application.Current!.Resources[key] is OnPlatform<double> onPlatform
+        ? (T)(object)(double)onPlatform
+        : (T)Application.Current.Resources[key];
 
     private void InitializeComponent()
     {
