@@ -20,7 +20,11 @@ public sealed class CatalogueApp : IAsyncLifetime
 		await Host.SettleAsync();
 	}
 
-	public async Task DisposeAsync() => await _site.DisposeAsync();
+	public async Task DisposeAsync()
+	{
+		Host.Stop();
+		await _site.DisposeAsync();
+	}
 
 	public async Task<string> OpenAsync(params string[] steps)
 	{

@@ -22,7 +22,11 @@ public sealed class SignedInPatientApp : IAsyncLifetime
 			await Host.RunAsync(step);
 	}
 
-	public async Task DisposeAsync() => await _site.DisposeAsync();
+	public async Task DisposeAsync()
+	{
+		Host.Stop();
+		await _site.DisposeAsync();
+	}
 
 	public async Task<string> OpenAsync(params string[] steps)
 	{

@@ -27,6 +27,11 @@ public class AppHost
         var harmony = new Harmony("Bririvo.Host");
         harmony.Patch(typeof(MainThread).GetProperty("PlatformIsMainThread", BindingFlags.Static | BindingFlags.NonPublic)!.GetMethod,
             prefix: new HarmonyMethod(typeof(AppHost).GetMethod(nameof(IsMainThread), BindingFlags.Static | BindingFlags.NonPublic)));
+        // No screen answers an alert or ends a scroll here: the host does, as a user would.
+        foreach (var method in typeof(Page).GetMethods().Where(m => m.Name.StartsWith("DisplayAlert")))
+            harmony.Patch(method, prefix: new HarmonyMethod(typeof(AppHost).GetMethod(method.ReturnType == typeof(Task) ? nameof(Alert) : nameof(Confirm), BindingFlags.Static | BindingFlags.NonPublic)));
+        foreach (var method in typeof(ScrollView).GetMethods().Where(m => m.Name == nameof(ScrollView.ScrollToAsync)))
+            harmony.Patch(method, prefix: new HarmonyMethod(typeof(AppHost).GetMethod(nameof(Scrolled), BindingFlags.Static | BindingFlags.NonPublic)));
 
         _mauiApp = createMauiApp();
         var context = new MauiContext(_mauiApp.Services);
@@ -61,6 +66,34 @@ public class AppHost
     {
         __result = true;
         return false;
+    }
+
+    private static bool Alert(string title, string message, ref Task __result)
+    {
+        Essentials.Record($"alert {title}: {message}");
+        __result = Task.CompletedTask;
+        return false;
+    }
+
+    /// <summary>An alert that asks: the host accepts it.</summary>
+    private static bool Confirm(string title, string message, ref Task<bool> __result)
+    {
+        Essentials.Record($"confirm {title}: {message}");
+        __result = Task.FromResult(true);
+        return false;
+    }
+
+    private static bool Scrolled(ref Task __result)
+    {
+        __result = Task.CompletedTask;
+        return false;
+    }
+
+    /// <summary>Closes the window and stops the app's pages from hearing the messages of a later app.</summary>
+    public void Stop()
+    {
+        ((IWindow)Window).Destroying();
+        CommunityToolkit.Mvvm.Messaging.WeakReferenceMessenger.Default.Reset();
     }
 
     /// <summary>Runs one step: a route, tap:TEXT, set:NAME=VALUE, scan:TEXT or push:KEY=VALUE.</summary>

@@ -26,8 +26,7 @@ public static class PageDriver
         if (root is VisualElement { IsVisible: false })
             yield break;
         var line = Describe(root);
-        if (line != null)
-            yield return (root, indent + line);
+        yield return (root, line == null ? null : indent + line);
 
         if (root is ItemsView or ListView)
         {
@@ -62,27 +61,36 @@ public static class PageDriver
 
     private static string Name(Element element) => element.StyleId ?? element.AutomationId ?? element.GetType().Name;
 
-    /// <summary>A list's items, each with the view its item template makes for it.</summary>
+    /// <summary>A list's items (and group headers), each with the view its template makes for it.</summary>
     private static IEnumerable<(object Item, Element? View)> Items(Element list)
     {
-        var (source, template, grouped) = list switch
+        var (source, template, header) = list switch
         {
-            ItemsView items => (items.ItemsSource, items.ItemTemplate, list is GroupableItemsView { IsGrouped: true }),
-            ListView view => (view.ItemsSource, view.ItemTemplate, view.IsGroupingEnabled),
-            _ => (null, null, false)
+            GroupableItemsView { IsGrouped: true } items => (items.ItemsSource, items.ItemTemplate, items.GroupHeaderTemplate ?? new DataTemplate()),
+            ItemsView items => (items.ItemsSource, items.ItemTemplate, null),
+            ListView { IsGroupingEnabled: true } view => (view.ItemsSource, view.ItemTemplate, view.GroupHeaderTemplate ?? new DataTemplate()),
+            ListView view => (view.ItemsSource, view.ItemTemplate, null),
+            _ => (null, null, null)
         };
         foreach (var entry in source?.Cast<object>() ?? [])
-            foreach (var item in grouped && entry is IEnumerable group and not string ? group.Cast<object>().Prepend(entry.ToString()!) : [entry])
+            foreach (var (item, chosen) in header != null && entry is IEnumerable group
+                ? group.Cast<object>().Select(o => (o, template)).Prepend((entry, header))
+                : [(entry, template)])
             {
-                var chosen = template is DataTemplateSelector selector ? selector.SelectTemplate(item, list) : template;
-                var view = chosen?.CreateContent() switch { ViewCell cell => cell.View, Element e => e, _ => null };
+                var view = (chosen is DataTemplateSelector selector ? selector.SelectTemplate(item, list) : chosen)?.CreateContent() switch
+                {
+                    ViewCell cell => cell.View,
+                    Element e => e,
+                    _ => null
+                };
                 if (view != null)
                 {
                     view.BindingContext = item;
                     view.Parent = list;
                     ItemOf.AddOrUpdate(view, item);
                 }
-                yield return (item, view);
+                if (view != null || chosen == template)
+                    yield return (item, view);
             }
     }
 
@@ -103,6 +111,11 @@ public static class PageDriver
             if (element is Button button && button.IsEnabled)
             {
                 ((IButtonController)button).SendClicked();
+                return;
+            }
+            if (element is CheckBox box)
+            {
+                box.IsChecked = !box.IsChecked;
                 return;
             }
             if (element is View view && TryGesture(view))
