@@ -31,3 +31,36 @@ public class BookingTests(SignedInPatientApp app) : IClassFixture<SignedInPatien
 			line => Assert.Contains(line, page));
 	}
 }
+
+/// <summary>Bookings and a car pass sent to the end; each shows in a later read of the patient's.</summary>
+public class BookingSentTests(SignedInPatientApp app) : IClassFixture<SignedInPatientApp>
+{
+	[Fact]
+	public async Task ADoctorBookedFromTheCartShowsInTheAppointments()
+	{
+		await app.OpenAsync("employeeDetails?EmployeeId=3", "tap:Записаться на приём", "tap:14:00", "tap:CheckBox [ ]", "tap:CheckBox [ ]", "tap:Отправить заявку");
+
+		Assert.Contains("- завтра\n- 14:00\n- Сидоров О.П.", await app.OpenAsync("tap:Запись на приём"));
+	}
+
+	[Fact]
+	public async Task AnOrderedCarPassGoesToItsBillAndShowsAmongThePasses()
+	{
+		var bill = await app.OpenAsync("passCarOrder", "set:carModel=Kia Rio", "set:carNumber=В456ОР99", "tap:CheckBox [ ]", "tap:Оформить пропуск");
+
+		Assert.StartsWith("== Оплата счетов", bill);
+		Assert.Contains("Kia Rio В456ОР99\nОжидает оплаты", await app.OpenAsync("passCarOrder"));
+	}
+}
+
+/// <summary>A check-up booked to the end, in an app of its own: its page leaves the cached appointment list as it was.</summary>
+public class CheckUpBookingTests(SignedInPatientApp app) : IClassFixture<SignedInPatientApp>
+{
+	[Fact]
+	public async Task ACheckUpBookedAtItsDoctorsSlotShowsInTheAppointments()
+	{
+		await app.OpenAsync("//checkUpList", "tap:Записаться", $"set:calendar={DateTime.Today.AddDays(2):yyyy-MM-dd}", "tap:11:00", "tap:CheckBox [ ]", "tap:CheckBox [ ]", "tap:Отправить заявку");
+
+		Assert.Contains("- послезавтра\n- 11:00\n- Петрова А.И.", await app.OpenAsync("tap:Запись на приём"));
+	}
+}
