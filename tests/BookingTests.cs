@@ -4,7 +4,7 @@ namespace Bririvo.Mobile.GALDEVAN.Tests;
 public class BookingTests(SignedInPatientApp app) : IClassFixture<SignedInPatientApp>
 {
 	[Theory]
-	[InlineData("tap:Оплатить счёт", "К оплате", "22 ₽", "Счёт за обследование", "payer: Смирнова Е. В.", "[Оплатить картой]")]
+	[InlineData("tap:Оплатить счёт", "К оплате", "2\u00a0200 ₽", "Счёт за обследование", "payer: Смирнова Е. В.", "[Оплатить картой]")]
 	[InlineData("tap:Пополнить депозит", "Пополнение депозита для Вашего договора A123-45 (Кассовый договор) недоступно.")]
 	[InlineData("passCarOrder", "8 (900) 123-45-67", "Lada Vesta А123ВС77", "Оплачен")]
 	public async Task PaymentAndPassPagesShowThePatientsBillsContractAndPasses(string step, params string[] lines)

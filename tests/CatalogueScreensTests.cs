@@ -39,7 +39,7 @@ public class CatalogueScreensTests(CatalogueApp app) : IClassFixture<CatalogueAp
 	[Theory]
 	[InlineData("centerList", "- Центр сердца", "- Малоинвазивная хирургия")]
 	[InlineData("opinionList", "Внимательный кардиолог", "Спасибо Петру Сергеевичу")]
-	[InlineData("priceList", "- Кардиоверсия", "- 3 ₽")]
+	[InlineData("priceList", "- Кардиоверсия", "- 300 ₽")]
 	[InlineData("diseaseListByDepartment?DepartmentId=1", "- Желчнокаменная болезнь", "- Паховая грыжа")]
 	public async Task ListsShowTheServersItems(string route, params string[] lines)
 	{
