@@ -1,3 +1,5 @@
+using Bririvo.Host;
+
 namespace Bririvo.Mobile.GALDEVAN.Tests;
 
 /// <summary>Booking, payments and car passes as the seed patient sees them, through the host.</summary>
@@ -29,6 +31,15 @@ public class BookingTests(SignedInPatientApp app) : IClassFixture<SignedInPatien
 
 		Assert.All(["== Запись на приём", "Сидоров Олег Павлович", "[14:00]", "Вы будете записаны как пациент:", "Смирнова Е. В."],
 			line => Assert.Contains(line, page));
+	}
+
+	[Fact]
+	public async Task ABookingSentWithoutTheAgreementIsStoppedWithAWarning()
+	{
+		var page = await app.OpenAsync("employeeDetails?EmployeeId=3", "tap:Записаться на приём", "tap:14:00", "tap:Отправить заявку");
+
+		Assert.StartsWith("alert Внимание: ", Essentials.Requests[^1]);
+		Assert.StartsWith("== Запись на приём", page);
 	}
 }
 

@@ -49,6 +49,16 @@ public class CatalogueScreensTests(CatalogueApp app) : IClassFixture<CatalogueAp
 	}
 
 	[Fact]
+	public async Task ADetailsPagesSheetOpensItsRelatedList()
+	{
+		var page = await app.OpenAsync("//diseaseList", "tap:Желчнокаменная болезнь", "tap:Связанная информация", "tap:Отделения");
+
+		Assert.StartsWith("== Диагностикой и лечением занимаются", page);
+		Assert.Contains("- Хирургическое отделение", page);
+		Assert.DoesNotContain("Кардиологическое отделение", page);
+	}
+
+	[Fact]
 	public async Task ADepartmentOpensFromTheListAndItsTileOpensItsPrices()
 	{
 		var page = await app.OpenAsync("tap:Кардиологическое отделение", "tap:Прейскурант");

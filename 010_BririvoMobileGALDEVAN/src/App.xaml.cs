@@ -192,6 +192,11 @@ public partial class App : Application
             }
         });
 
+        WeakReferenceMessenger.Default.Register<WarningMessage>(this, (r, m) =>
+        {
+            MainThread.BeginInvokeOnMainThread(async () => await Shell.Current.CurrentPage.DisplayAlert(m.Value.Title, m.Value.Message, m.Value.ButtonText));
+        });
+
         // Firebase пуш события
         CrossFirebaseCloudMessaging.Current.NotificationReceived += (sender, e) =>
         {
