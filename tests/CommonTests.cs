@@ -106,15 +106,13 @@ public class MethodResultTests
 
 public class ScheduleTests
 {
-    [Fact]
-    public void ParsesWeekdaysAndWeekend()
-    {
-        var schedule = new Schedule("пн-пт 8:00-20:00; сб 9:00-15:00");
-        Assert.Equal("8:00-20:00", schedule.Days[DayOfWeek.Monday].ToString());
-        Assert.Equal("8:00-20:00", schedule.Days[DayOfWeek.Friday].ToString());
-        Assert.Equal("9:00-15:00", schedule.Days[DayOfWeek.Saturday].ToString());
-        Assert.True(schedule.Days[DayOfWeek.Sunday] == Schedule.DaySchedule.Empty);
-    }
+    /// <summary>Days from Monday on, "-" where closed.</summary>
+    [Theory]
+    [InlineData("пн-пт 8:00-20:00; сб 9:00-15:00", "8:00-20:00 8:00-20:00 8:00-20:00 8:00-20:00 8:00-20:00 9:00-15:00 -")]
+    [InlineData("Ежедневно 8:00-9:00", "8:00-9:00 8:00-9:00 8:00-9:00 8:00-9:00 8:00-9:00 8:00-9:00 8:00-9:00")]
+    [InlineData("сб-пн 8:00-9:00", "8:00-9:00 - - - - 8:00-9:00 8:00-9:00")]
+    public void ExpandsDayRangesWrappingOnesToo(string text, string days)
+        => Assert.Equal(days, string.Join(" ", new Schedule(text).Days.Values.Select(d => d == Schedule.DaySchedule.Empty ? "-" : d!.ToString())));
 
     [Fact]
     public void DailyRoundTheClock()

@@ -155,11 +155,12 @@ namespace Bririvo.Common
                     if (match.Success)
                     {
                         var dayNames = match.Value.Split('-');
+                        var weeks = daysText + "," + daysText;
                         var startDay = daysText.IndexOf(dayNames[0]);
-                        var endDay = daysText.IndexOf(dayNames[1]);
+                        var endDay = weeks.IndexOf(dayNames[1], startDay);
                         // Expands a range into the list it covers, e.g. "пн-пт" into
-                        // "пн,вт,ср,чт,пт"; a range wrapping past Sunday is not expanded.
-                        daysPart = daysPart.Replace(match.Value, daysText.Substring(startDay, endDay - startDay + dayNames[1].Length));
+                        // "пн,вт,ср,чт,пт", wrapping past Sunday too, e.g. "сб-пн" into "сб,вс,пн".
+                        daysPart = daysPart.Replace(match.Value, weeks.Substring(startDay, endDay - startDay + dayNames[1].Length));
                     }
 
                     foreach (var day in Days)

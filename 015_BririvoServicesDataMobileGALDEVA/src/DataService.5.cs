@@ -209,14 +209,14 @@ public partial class DataService : IDataService
         }
 
         /// <summary>
-        /// Diagnostics open for appointment are cached for a day, so a change on the server may
-        /// show up only after that, unless refresh is requested.
+        /// Diagnostics open for appointment are cached five minutes, since the set open for
+        /// booking changes, unless refresh is requested.
         /// </summary>
         public async Task<MethodResult<Site.Api.Abstractions.Data.Diagnostics.GetDiagnosticsWithAppointment.Result>> GetDiagnosticsWithAppointment(bool refresh)
         {
             var result = await _dataService.GetDataAsync<Site.Api.Abstractions.Data.Diagnostics.GetDiagnosticsWithAppointment.ClientRequest, MethodResult<Site.Api.Abstractions.Data.Diagnostics.GetDiagnosticsWithAppointment.Result>>(
                 new Site.Api.Abstractions.Data.Diagnostics.GetDiagnosticsWithAppointment.ClientRequest(),
-                TimeSpan.FromDays(1),
+                TimeSpan.FromMinutes(5),
                 false, refresh).ConfigureAwait(continueOnCapturedContext: false);
 
             return result;

@@ -58,9 +58,8 @@ public partial class WebViewSourceConverter : BindableObject, IValueConverter
         var queryParamsString = string.Join('&', queryParams
             .Select(o => $"{o.Key}={WebUtility.UrlEncode(o.Value?.ToString())}"));
 
-        // The query is appended with "?" unconditionally, so a value that already carries a query
-        // string ends up with a second "?"; pass a bare page address.
-        return $"{value}?{queryParamsString}";
+        // The query is joined with "&" when the address already carries one, else with "?".
+        return $"{value}{(value.ToString().Contains('?') ? '&' : '?')}{queryParamsString}";
     }
 
     public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

@@ -36,9 +36,9 @@ public class NotificationListPage : AppListPage
         var res = await DataService.Push.GetPushMessageSendings(DeviceService.PushAppName, skip, take, refresh);
         var data = res?.Data;
 
-        // Max throws on an empty sequence, so the check guards it. This runs for every page
-        // loaded, recording the latest send time within that page.
-        if (data?.Any() == true)
+        // Max throws on an empty sequence, so the check guards it. Only the first page, the
+        // newest, records its latest send time.
+        if (skip == 0 && data?.Any() == true)
             await UserService.SetLastViewedPushDateAsync(data.Max(o => o.Sent), true);
 
         return data;

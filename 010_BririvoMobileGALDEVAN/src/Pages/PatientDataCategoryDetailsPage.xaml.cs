@@ -169,12 +169,9 @@ public partial class PatientDataCategoryDetailsPage : AppDetailsPage, IQueryAttr
                 DataConstants.Settings.Patients_LaboratoryWarningMessage, true);
         }
 
-        if (ListItem.Object is PatientManipulation manipulation)
-        {
-            // Sharing is enabled only for a manipulation that has at least one parameter. For any
-            // other record type, IsShareEnabled keeps its current value.
-            IsShareEnabled = manipulation.Parameters.Any();
-        }
+        // Sharing is enabled for every record type, and for a manipulation only when it has at
+        // least one parameter.
+        IsShareEnabled = ListItem.Object is not PatientManipulation manipulation || manipulation.Parameters.Any();
 
         return ListItem.Object;
     }

@@ -93,9 +93,9 @@ public class CheckUps
         public bool IsShowCrossedPrice => IsShowPrice && CrossedPrice > 0;
 
         /// <summary>
-        /// Here booking is always allowed, whatever IsAppointment or SpecializationId hold.
+        /// Booking is allowed only when a specialization is set and IsAppointment is true.
         /// </summary>
         [JsonIgnore]
-        public bool IsAppointmentAllowed => true;
+        public bool IsAppointmentAllowed => SpecializationId.HasValue && IsAppointment;
     }
 }
