@@ -4,6 +4,7 @@
 using System.Reflection;
 using System.Text.RegularExpressions;
 using Bririvo.Common;
+using Bririvo.Services.Patients.Abstractions;
 using Bririvo.Site.Api.Abstractions.Data.Base;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -20,8 +21,11 @@ public record Call(Op Op, JObject Req, string? User, HttpContext Http)
     public string Base => $"{Http.Request.Scheme}://{Http.Request.Host}";
 }
 
-/// <summary>An error answer: MethodResult with error and errorCode and no data.</summary>
+/// <summary>An error answer: MethodResult with error and errorCode, and no data (false for a call that answers a bool).</summary>
 public record Fail(string Error, string Code, object? Data = null);
+
+/// <summary>An answer with a message for the user: MethodResult with info and the data.</summary>
+public record Info(string Message, object Data);
 
 public static class Server
 {
@@ -31,7 +35,7 @@ public static class Server
         ("/Users/SignInWithPassword", false, (s, m) => s.SignIn),
         ("/Users/SignInWithSecurityStamp_v2", false, (s, m) => s.SignIn),
         ("/Users/SignOut", true, (s, m) => s.SignOut),
-        ("/Users/ChangePassword", true, (s, m) => s.ChangePassword),
+        ("/Users/ChangePassword", false, (s, m) => s.ChangePassword),
         ("/Users/GetSignInMobileTokenQr", true, (s, m) => c => s.QrToken(c, "Mobile")),
         ("/Users/GetSignInDesktopTokenQr", false, (s, m) => c => s.QrToken(c, "Desktop")),
         ("/Users/GetSignInMobileCredentials", false, (s, m) => s.MobileCredentials),
@@ -56,8 +60,8 @@ public static class Server
         ("/Acquiring/OperationCallback", false, (s, m) => s.BankCallback),
         ("/Acquiring/Get(Demo)?PayOrders(ByPatient|ByPayToken)?", false, (s, m) => c => s.PayOrders(c, m.Groups[1].Success)),
         ("/Patients/GetAvailableContracts", true, (s, m) => c => s.Find("Contracts", new JObject { ["UserId"] = c.User }, c.Op.Result)),
-        ("/Patients/GetDemoPatientContract", false, (s, m) => c => s.Find("Contracts", new JObject { ["Id"] = s.DemoPatientId }, typeof(object))),
-        ("/Patients/SwitchCard", true, (s, m) => c => s.Find("Contracts", new JObject { ["UserId"] = c.User, ["Card"] = c.Req["Card"] }, typeof(object)) is JObject),
+        ("/Patients/GetDemoPatientContract", false, (s, m) => c => s.Find("Contracts", new JObject { ["Id"] = s.DemoPatientId }, typeof(PatientContract))),
+        ("/Patients/SwitchCard", true, (s, m) => s.SwitchCard),
         ("/Patients/UpdateDataCategoryViewed", true, (s, m) => s.Viewed),
         ("/Patients/GetPatientDataCategories", true, (s, m) => s.DataCategories),
         ("/Patients/CancelPatientAppointment", true, (s, m) => s.CancelAppointment),
@@ -119,6 +123,7 @@ public static class Server
         app.Logger.LogInformation("{Count} endpoints of the site API", ops.Count);
         foreach (var op in ops)
             app.MapMethods(op.Path, [op.Method], http => Answer(store, op, http));
+        app.MapGet("/docs/{name}", (string name) => Results.Bytes(Store.PdfBytes(name), "application/pdf"));
         app.MapGet("/bank/{id}", (string id) => Results.Content(store.BankPage(id), "text/html; charset=utf-8"));
         return app;
     }
@@ -155,14 +160,18 @@ public static class Server
                 : op.User && req["PatientId"] is { } pid && !store.Owns(user!, pid) ? new Fail("Нет доступа к данным пациента", "Forbidden")
                 : op.Handle(new Call(op, req, user, http));
             if (data is byte[] bytes)
-                return (status, bytes.AsSpan().StartsWith("%PDF"u8) ? "application/pdf" : "text/plain", bytes);
+                return (status, bytes.AsSpan().StartsWith("%PDF"u8) ? "application/pdf" : "image/png", bytes);
             // Schedules travel packed: the operation's ConvertResult(Result) gives the CompressedResult the client reads.
             var pack = op.Result == null ? null : op.Request.DeclaringType!.GetMethod("ConvertResult", [op.Result]);
             var result = (MethodResult)Activator.CreateInstance(typeof(MethodResult<>).MakeGenericType(pack?.ReturnType ?? op.Result ?? typeof(JToken)))!;
-            if (data is Fail f) (result.UserErrorMessage, result.ErrorCode, data) = (f.Error, f.Code, f.Data);
+            // Calls without a Result type answer a bool, but for reads, PDFs and the orders and passes they create.
+            if (data is Fail f) (result.UserErrorMessage, result.ErrorCode, data) = (f.Error, f.Code, f.Data ?? (op.Result == null && !Regex.IsMatch(op.Path, "/(Get|From)|Order$|CarPass$") ? false : null));
+            if (data is Info i) (result.UserInfoMessage, data) = (i.Message, i.Data);
             var value = data == null ? null : JToken.FromObject(data).ToObject(op.Result ?? typeof(JToken), Clr);
             if (value != null) result.GetType().GetProperty("Data")!.SetValue(result, pack == null ? value : pack.Invoke(null, [value]));
-            return (status, "application/json; charset=utf-8", System.Text.Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(result)));
+            // A seed value "~/docs/..." is an address of this server.
+            var body = JsonConvert.SerializeObject(result).Replace("\"~/", $"\"{http.Request.Scheme}://{http.Request.Host}/");
+            return (status, "application/json; charset=utf-8", System.Text.Encoding.UTF8.GetBytes(body));
         }
     }
 }

@@ -1,11 +1,14 @@
 // Stands in for the hospital site's data behind its JSON API: the seed of data.json, kept in memory with
 // what the app writes, and the generic handlers (find a kind filtered by the ids a request carries, add
-// to a kind) plus the few that compute sign-in, codes, bookings and bank orders.
+// to a kind) plus the few that compute sign-in, codes, bookings, bank orders and the QR pass picture.
+using System.IO.Compression;
 using System.Text;
 using System.Text.RegularExpressions;
 using Bririvo.Common;
 using Bririvo.Services.Patients.Abstractions;
 using Newtonsoft.Json.Linq;
+using ZXing;
+using ZXing.QrCode;
 
 namespace SiteApi;
 
@@ -46,7 +49,7 @@ public class Store
     static readonly Dictionary<string, string> Aliases = new()
     {
         ["Author"] = "Employees", ["EmployeeAuthors"] = "Employees", ["DepartmentSection"] = "Sections", ["DepartmentSections"] = "Sections",
-        ["AvailableContracts"] = "Contracts", ["ActiveCarPasses"] = "CarPasses", ["AllPrices"] = "Prices", ["LaboratoryStudies"] = "LabStudies",
+        ["AvailableContracts"] = "Contracts", ["Bills"] = "Orders", ["ActiveCarPasses"] = "CarPasses", ["AllPrices"] = "Prices", ["LaboratoryStudies"] = "LabStudies",
     };
 
     /// <summary>The seed kind a noun of an endpoint or an id names: "Therapy" → "Therapies", "Section" → "Sections".</summary>
@@ -88,7 +91,7 @@ public class Store
 
     /// <summary>
     /// A list result gets the matching items paged by Skip/Take, any other result the first one or a not-found
-    /// error. Counts ("OpinionCount") and the nearest free slot that the result type asks for are computed.
+    /// error. Counts ("OpinionCount", a contract's "BillCount") and the nearest free slot that the result type asks for are computed.
     /// </summary>
     public object Find(string kind, JObject req, Type? result)
     {
@@ -108,7 +111,7 @@ public class Store
         var slots = Items(one + "Schedules").Where(s => Eq(s[one + "Id"], it["Id"]) && (bool)s["IsAvailable"]!).Select(s => (DateTime)s["FromDate"]!).ToList();
         foreach (var p in type.GetProperties().Where(p => x[p.Name] == null))
             if (p.Name.EndsWith("Count") && KindOf(p.Name[..^5]) is { } k)
-                x[p.Name] = Filter(k, new JObject { [one + "Id"] = it["Id"] }).Count();
+                x[p.Name] = Filter(k, new JObject { [kind == "Contracts" ? "PatientId" : one + "Id"] = it["Id"] }).Count();
             else if (p.Name == "NearestAvailableSchedule" && slots.Count > 0)
                 x[p.Name] = slots.Min();
             else if (p.Name == "TotalScheduleDays")
@@ -162,10 +165,12 @@ public class Store
         return true;
     }
 
+    /// <summary>The signed-in user's own password, or without a session that of a login whose code has been confirmed.</summary>
     public object ChangePassword(Call c)
     {
-        var user = User(c.User)!;
-        if (!Eq(user["Email"], c.Req["Login"]) && !Eq(user["Phone"], new PhoneNumber($"{c.Req["Login"]}").Raw))
+        var login = new PhoneNumber($"{c.Req["Login"]}").Raw;
+        var user = Items("Users").FirstOrDefault(u => Eq(u["Email"], login) || Eq(u["Phone"], login));
+        if (user == null || (c.User == null ? Code(login)?["IsConfirmed"]?.Value<bool>() != true : !Eq(user["Id"], c.User)))
             return new Fail("Можно сменить только свой пароль.", "Forbidden", false);
         user["Password"] = c.Req["NewPassword"];
         return true;
@@ -292,6 +297,15 @@ public class Store
         ["LastViewed"] = Filter("Viewed", new JObject { ["PatientId"] = c.Req["PatientId"], ["CategoryType"] = (int)k.Key }).FirstOrDefault()?["LastViewed"],
     }));
 
+    /// <summary>The user's contract of the card becomes the visitor's current patient.</summary>
+    public object SwitchCard(Call c)
+    {
+        if (Filter("Contracts", new JObject { ["UserId"] = c.User, ["Card"] = c.Req["Card"] }).FirstOrDefault() is not { } contract)
+            return new Fail("Карта не найдена.", "NotFound", false);
+        Visitor["Patient"] = new JObject { ["Id"] = contract["Id"] };
+        return true;
+    }
+
     public object Viewed(Call c)
     {
         Filter("Viewed", new JObject { ["PatientId"] = c.Req["PatientId"], ["CategoryType"] = c.Req["CategoryType"] }).FirstOrDefault()?.Remove();
@@ -299,13 +313,14 @@ public class Store
         return Add("Viewed", c.Req);
     }
 
-    /// <summary>One appointment per chosen employee or diagnostic time (or the check-up's); the slot is taken.</summary>
+    /// <summary>One appointment per chosen employee or diagnostic time (or the check-up's); the slot is taken and the answer tells what was booked.</summary>
     public object Book(Call c)
     {
         var times = new[] { "Employee", "Diagnostic" }.SelectMany(t => (c.Req[t + "Times"] as JObject)?.Properties()
             .Select(p => (Type: t, Id: int.Parse(p.Name), Time: (DateTime)p.Value, Title: (JToken?)null)) ?? []).ToList();
         if (c.Req["CheckUpId"] is { } checkUp)
             times.Add(("Employee", (int)c.Req["EmployeeId"]!, (DateTime)c.Req["Time"]!, Items("CheckUps").FirstOrDefault(x => Eq(x["Id"], checkUp))?["Name"]));
+        var booked = new List<string>();
         foreach (var (type, id, time, title) in times)
         {
             var item = Items(type + "s").FirstOrDefault(x => Eq(x["Id"], id));
@@ -314,14 +329,15 @@ public class Store
             if (slot != null) slot["IsAvailable"] = false;
             var who = (JObject)item.DeepClone();
             who["DepartmentName"] = Items("Departments").FirstOrDefault(d => Eq(d["Id"], item["DepartmentId"]))?["Name"];
+            var what = title ?? item["Name"] ?? (JToken)$"{item["LastName"]} {item["FirstName"]} {item["MiddleName"]}";
+            booked.Add($"{what}, {time:dd.MM.yyyy} в {time:HH:mm}");
             Add("Appointments", new JObject
             {
-                ["PatientId"] = c.Req["PatientId"], ["ScheduleId"] = Guid.NewGuid(), ["Type"] = type, [type] = who,
-                ["Title"] = title ?? item["Name"] ?? (JToken)$"{item["LastName"]} {item["FirstName"]} {item["MiddleName"]}",
+                ["PatientId"] = c.Req["PatientId"], ["ScheduleId"] = Guid.NewGuid(), ["Type"] = type, [type] = who, ["Title"] = what,
                 ["FromDate"] = time, ["ToDate"] = slot?["ToDate"] ?? time.AddMinutes(30), ["IsTele"] = slot?["IsTele"] ?? false,
             });
         }
-        return true;
+        return new Info($"Вы записаны: {string.Join("; ", booked)}.", true);
     }
 
     public object CancelAppointment(Call c)
@@ -333,8 +349,34 @@ public class Store
 
     public object QrPass(Call c) =>
         Items("Contracts").FirstOrDefault(x => Eq(x["Id"], c.Op.Path.Contains("Demo") ? DemoPatientId : c.Req["PatientId"])) is { } contract
-            ? Encoding.UTF8.GetBytes($"{contract["QrPassCode"]}")
+            ? QrPng($"{contract["QrPassCode"]}")
             : new Fail("Нет пропуска", "NotFound");
+
+    /// <summary>A PNG (8-bit grey, no filter) of the QR code of the text that ZXing lays out.</summary>
+    public static byte[] QrPng(string text)
+    {
+        var qr = new QRCodeWriter().encode(text, BarcodeFormat.QR_CODE, 200, 200);
+        var pixels = new MemoryStream();
+        using (var z = new ZLibStream(pixels, CompressionLevel.Optimal))
+            for (var y = 0; y < qr.Height; y++)
+                z.Write([0, .. Enumerable.Range(0, qr.Width).Select(x => qr[x, y] ? (byte)0 : (byte)255)]);
+        var png = new MemoryStream();
+        png.Write([137, 80, 78, 71, 13, 10, 26, 10]);
+        Chunk(png, "IHDR", [.. Int(qr.Width), .. Int(qr.Height), 8, 0, 0, 0, 0]);
+        Chunk(png, "IDAT", pixels.ToArray());
+        Chunk(png, "IEND", []);
+        return png.ToArray();
+    }
+
+    static byte[] Int(int v) => [(byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v];
+
+    /// <summary>A PNG chunk: length, type, data and the CRC-32 of type and data.</summary>
+    static void Chunk(Stream png, string type, byte[] data)
+    {
+        byte[] body = [.. Encoding.ASCII.GetBytes(type), .. data];
+        var crc = body.Aggregate(~0u, (c, b) => Enumerable.Range(0, 8).Aggregate(c ^ b, (k, _) => (k & 1) != 0 ? 0xEDB88320 ^ (k >> 1) : k >> 1));
+        png.Write([.. Int(data.Length), .. body, .. Int((int)~crc)]);
+    }
 
     /// <summary>The PDF of a result of the patient's: by its id, or a lab study by name and date.</summary>
     public object Pdf(Call c, string noun)
