@@ -40,7 +40,7 @@ public class BookingSentTests(SignedInPatientApp app) : IClassFixture<SignedInPa
 	{
 		await app.OpenAsync("employeeDetails?EmployeeId=3", "tap:Записаться на приём", "tap:14:00", "tap:CheckBox [ ]", "tap:CheckBox [ ]", "tap:Отправить заявку");
 
-		Assert.Contains("- завтра\n- 14:00\n- Сидоров О.П.", await app.OpenAsync("tap:Запись на приём"));
+		Assert.Contains("- завтра\n- [CircleXmarkIconGlyph]\n- 14:00\n- Сидоров О.П.", await app.OpenAsync("tap:Запись на приём"));
 	}
 
 	[Fact]
@@ -49,7 +49,7 @@ public class BookingSentTests(SignedInPatientApp app) : IClassFixture<SignedInPa
 		var bill = await app.OpenAsync("passCarOrder", "set:carModel=Kia Rio", "set:carNumber=В456ОР99", "tap:CheckBox [ ]", "tap:Оформить пропуск");
 
 		Assert.StartsWith("== Оплата счетов", bill);
-		Assert.Contains("Kia Rio В456ОР99\nОжидает оплаты", await app.OpenAsync("passCarOrder"));
+		Assert.Contains("Kia Rio В456ОР99\n[PenToSquareIconGlyph]\nОжидает оплаты", await app.OpenAsync("passCarOrder"));
 	}
 }
 
@@ -61,6 +61,6 @@ public class CheckUpBookingTests(SignedInPatientApp app) : IClassFixture<SignedI
 	{
 		await app.OpenAsync("//checkUpList", "tap:Записаться", $"set:calendar={DateTime.Today.AddDays(2):yyyy-MM-dd}", "tap:11:00", "tap:CheckBox [ ]", "tap:CheckBox [ ]", "tap:Отправить заявку");
 
-		Assert.Contains("- послезавтра\n- 11:00\n- Петрова А.И.", await app.OpenAsync("tap:Запись на приём"));
+		Assert.Contains("- послезавтра\n- [CircleXmarkIconGlyph]\n- 11:00\n- Петрова А.И.", await app.OpenAsync("tap:Запись на приём"));
 	}
 }

@@ -27,9 +27,11 @@ public class AppHost
         var harmony = new Harmony("Bririvo.Host");
         harmony.Patch(typeof(MainThread).GetProperty("PlatformIsMainThread", BindingFlags.Static | BindingFlags.NonPublic)!.GetMethod,
             prefix: new HarmonyMethod(typeof(AppHost).GetMethod(nameof(IsMainThread), BindingFlags.Static | BindingFlags.NonPublic)));
-        // No screen answers an alert or ends a scroll here: the host does, as a user would.
+        // No screen answers an alert or a sheet or ends a scroll here: the host does, as a user would.
         foreach (var method in typeof(Page).GetMethods().Where(m => m.Name.StartsWith("DisplayAlert")))
             harmony.Patch(method, prefix: new HarmonyMethod(typeof(AppHost).GetMethod(method.ReturnType == typeof(Task) ? nameof(Alert) : nameof(Confirm), BindingFlags.Static | BindingFlags.NonPublic)));
+        foreach (var method in typeof(Page).GetMethods().Where(m => m.Name.StartsWith("DisplayActionSheet")))
+            harmony.Patch(method, prefix: new HarmonyMethod(typeof(AppHost).GetMethod(nameof(Sheet), BindingFlags.Static | BindingFlags.NonPublic)));
         foreach (var method in typeof(ScrollView).GetMethods().Where(m => m.Name == nameof(ScrollView.ScrollToAsync)))
             harmony.Patch(method, prefix: new HarmonyMethod(typeof(AppHost).GetMethod(nameof(Scrolled), BindingFlags.Static | BindingFlags.NonPublic)));
 
@@ -83,6 +85,18 @@ public class AppHost
         return false;
     }
 
+    /// <summary>The action sheet on show: its buttons and the choice that the next tap makes.</summary>
+    private static (string[] Buttons, TaskCompletionSource<string> Choice)? _sheet;
+
+    private static bool Sheet(string title, string cancel, string destruction, string[] buttons, ref Task<string> __result)
+    {
+        string[] shown = [.. buttons.Prepend(destruction).Append(cancel).OfType<string>()];
+        Essentials.Record($"sheet {title}: " + string.Join(" ", shown.Select(b => $"[{b}]")));
+        _sheet = (shown, new TaskCompletionSource<string>());
+        __result = _sheet.Value.Choice.Task;
+        return false;
+    }
+
     private static bool Scrolled(ref Task __result)
     {
         __result = Task.CompletedTask;
@@ -93,15 +107,22 @@ public class AppHost
     public void Stop()
     {
         ((IWindow)Window).Destroying();
+        _sheet = null;
         CommunityToolkit.Mvvm.Messaging.WeakReferenceMessenger.Default.Reset();
     }
 
-    /// <summary>Runs one step: a route, tap:TEXT, set:NAME=VALUE, scan:TEXT or push:KEY=VALUE.</summary>
+    /// <summary>Runs one step: a route, tap:TEXT (a button of the sheet on show, if any), set:NAME=VALUE, scan:TEXT or push:KEY=VALUE.</summary>
     public async Task RunAsync(string step)
     {
         var (verb, argument) = step.IndexOf(':') is var i and > 0 && !step.StartsWith("/") ? (step[..i], step[(i + 1)..]) : ("", step);
         switch (verb)
         {
+            case "tap" when _sheet is var (buttons, choice):
+                var chosen = buttons.FirstOrDefault(b => b.Contains(argument, StringComparison.OrdinalIgnoreCase))
+                    ?? throw new InvalidOperationException($"The sheet has no \"{argument}\"");
+                _sheet = null;
+                choice.SetResult(chosen);
+                break;
             case "tap":
                 PageDriver.Tap(CurrentPage!, argument);
                 break;

@@ -44,8 +44,10 @@ public static class PageDriver
 
     private static string? Describe(Element element) => element switch
     {
-        Label label => Text(label.FormattedText?.ToString() ?? label.Text),
-        Button button => Text(button.Text) is { } t ? $"[{t}]" : null,
+        Label label => Text(label.FormattedText?.ToString() ?? label.Text) ?? (label.GestureRecognizers.Count > 0 ? Icon(label.Text) : null),
+        Button button => Text(button.Text) is { } t ? $"[{t}]" : Icon(button.Text),
+        ImageButton image => Icon((image.Source as FontImageSource)?.Glyph),
+        WebView web => web.Source is UrlWebViewSource url ? "web: " + url.Url : null,
         Entry entry => $"{Name(entry)}: {entry.Text ?? "(" + entry.Placeholder + ")"}",
         Editor editor => $"{Name(editor)}: {editor.Text ?? "(" + editor.Placeholder + ")"}",
         CheckBox box => $"{Name(box)} [{(box.IsChecked ? "x" : " ")}]",
@@ -55,9 +57,19 @@ public static class PageDriver
         _ => null
     };
 
-    /// <summary>The text as one line; an icon glyph (a private-use character) shows nothing.</summary>
+    /// <summary>The text as one line; an icon glyph (a private-use character) is no text (a tappable one is named by Icon).</summary>
     private static string? Text(string? text)
         => string.IsNullOrWhiteSpace(text) || text.Trim().All(c => c >= '\uE000' && c <= '\uF8FF') ? null : text.Trim().Replace("\n", " ");
+
+    /// <summary>An icon glyph as [KEY], KEY being the app's string resource that holds it (null if none does).</summary>
+    private static string? Icon(string? glyph)
+    {
+        var resources = Application.Current!.Resources;
+        return string.IsNullOrWhiteSpace(glyph) ? null
+            : Keys(resources).FirstOrDefault(k => resources.TryGetValue(k, out var value) && glyph.Equals(value)) is { } key ? $"[{key}]" : null;
+    }
+
+    private static IEnumerable<string> Keys(ResourceDictionary dictionary) => dictionary.Keys.Concat(dictionary.MergedDictionaries.SelectMany(Keys));
 
     private static string Name(Element element) => element.StyleId ?? element.AutomationId ?? element.GetType().Name;
 
@@ -108,9 +120,9 @@ public static class PageDriver
                 Select(element.Parent, item);
                 return;
             }
-            if (element is Button button && button.IsEnabled)
+            if (element is VisualElement { IsEnabled: true } and IButtonController button)
             {
-                ((IButtonController)button).SendClicked();
+                button.SendClicked();
                 return;
             }
             if (element is CheckBox box)
@@ -149,10 +161,14 @@ public static class PageDriver
         return false;
     }
 
-    /// <summary>Sets the main value of the element named name: text, check, toggle, date or selected date.</summary>
+    /// <summary>
+    /// Sets the main value of the element named name (or else of the input whose placeholder is name):
+    /// text, check, toggle, date or selected date.
+    /// </summary>
     public static void Set(Page page, string name, string value)
     {
         var element = Walk(page).Select(p => p.Element).Prepend(page).Select(e => Find(e, name)).FirstOrDefault(e => e != null)
+            ?? Walk(page).Select(p => p.Element).OfType<InputView>().FirstOrDefault(i => i.Placeholder == name)
             ?? throw new InvalidOperationException($"No element named {name}");
         switch (element)
         {
