@@ -147,8 +147,10 @@ public partial class PolyPage : AppDetailsPage, IQueryAttributable
         warningAlert.SetBinding(Alert.MessageProperty, new Binding("WarningMessage"));
         warningAlert.SetValue(Alert.IconGlyphProperty, Resource<object>("CircleExclamationIconGlyph"));
         warningAlert.BackgroundColor = Resource<Color>("Warning");
-        warningAlert.SetBinding(VisualElement.IsVisibleProperty, new Binding("Data.Items.Count", converter: Resource<IValueConverter>("IsEqualConverter"), converterParameter: 0));
-        defaultState.Children.Add(warningAlert);
+        // The alert sets its own IsVisible from its text, so the empty-cart rule shows or hides its holder.
+        var warningHolder = new ContentView { Content = warningAlert };
+        warningHolder.SetBinding(VisualElement.IsVisibleProperty, new Binding("Data.Items.Count", converter: Resource<IValueConverter>("IsEqualConverter"), converterParameter: 0));
+        defaultState.Children.Add(warningHolder);
 
         calendar = new SfCalendar { StyleId = "calendar", Margin = Resource<Thickness>("Thickness_M_0") };
         calendar.SetBinding(SfCalendar.SelectedDateProperty, new Binding("SelectedDate", BindingMode.TwoWay));
