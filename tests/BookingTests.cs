@@ -75,3 +75,28 @@ public class CheckUpBookingTests(SignedInPatientApp app) : IClassFixture<SignedI
 		Assert.Contains("- послезавтра\n- [CircleXmarkIconGlyph]\n- 11:00\n- Петрова А.И.", await app.OpenAsync("tap:Запись на приём"));
 	}
 }
+
+/// <summary>The seed appointment cancelled, in an app of its own.</summary>
+public class AppointmentCancelTests(SignedInPatientApp app) : IClassFixture<SignedInPatientApp>
+{
+	[Fact]
+	public async Task ACancelledAppointmentLeavesTheList()
+	{
+		var page = await app.OpenAsync("tap:Запись на приём", "tap:CircleXmarkIconGlyph");
+
+		Assert.StartsWith("confirm Вы уверены?", Essentials.Requests[^1]);
+		Assert.Contains("Вы не записаны на консультации и исследования.", page);
+	}
+}
+
+/// <summary>The deposit card chosen and its deposit paid, in an app of its own.</summary>
+public class DepositTests(SignedInPatientApp app) : IClassFixture<SignedInPatientApp>
+{
+	[Fact]
+	public async Task ADepositAmountOpensTheBankPageForThatAmount()
+	{
+		var page = await app.OpenAsync("tap:Сменить карту", "tap:ДС678", "tap:Пополнить депозит", "set:Сумма=1500", "set:ФИО плательщика=Смирнова Е. В.", "tap:Пополнить счёт картой");
+
+		Assert.Contains("Сумма: 150000<", await new HttpClient().GetStringAsync(page.Split("web: ")[1].Trim()));
+	}
+}

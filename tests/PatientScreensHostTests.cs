@@ -62,4 +62,59 @@ public class PatientScreensHostTests(SignedInPatientApp app) : IClassFixture<Sig
 
 		Assert.All(details.Prepend("== " + title), line => Assert.Contains(line, page));
 	}
+
+	[Fact]
+	public async Task ThePassIsTheServersQrPictureOfTheCardWithItsInstruction()
+	{
+		var page = await app.OpenAsync("tap:Показать пропуск");
+		var image = PageDriver.Walk(app.Host.CurrentPage!).Select(p => p.Element).OfType<Image>().Single();
+		var bytes = new MemoryStream();
+		await (await ((StreamImageSource)image.Source).Stream(default)).CopyToAsync(bytes);
+
+		Assert.Equal(SiteApi.Store.QrPng("PASS-12345"), bytes.ToArray());
+		Assert.Contains("Поднесите QR-код к считывателю турникета на входе в больницу.", page);
+	}
+
+	[Fact]
+	public async Task EpicrisesAreListedAndTheirPdfIsHandedToShare()
+	{
+		var page = await app.OpenAsync("tap:Стационар", "tap:Выписка");
+
+		Assert.All(["- Выписной эпикриз", "- Этапный эпикриз", "- Номер карты: A123-45"], line => Assert.Contains(line, page));
+		Assert.StartsWith("share file ", Essentials.Requests[^1]);
+		Assert.Contains("Epicrise 57000000-0000-0000-0000-000000000001", File.ReadAllText(Essentials.Requests[^1][11..]));
+	}
+
+	[Fact]
+	public async Task PrescriptionsGroupByTypeAndOpenTheirDetails()
+	{
+		Assert.Contains("- Лечение\n- Приём кардиолога\n- Кардиоверсия\n- cito!", await app.OpenAsync("tap:Направления"));
+
+		var page = await app.OpenAsync("tap:Направления", "tap:Кардиоверсия");
+
+		Assert.All(["== Кардиоверсия", "Назначение не может быть выполнено.", "cito!", "Петрова Анна Игоревна"], line => Assert.Contains(line, page));
+	}
+
+	[Theory]
+	[InlineData("tap:Движение средств", "- Всего пополнений на 4\u00a0000 ₽, списаний на 0 ₽", "- -2\u00a0500 ₽\n- 1\u00a0500 ₽\n- Код услуги: A01")]
+	[InlineData("tap:Онлайн платежи", "- Оплачено\n- 4\u00a0000 ₽")]
+	public async Task PaymentListsShowThePatientsOperations(string step, params string[] lines)
+	{
+		var page = await app.OpenAsync(step);
+
+		Assert.All(lines, line => Assert.Contains(line, page));
+	}
+}
+
+/// <summary>The second card chosen, in an app of its own: it stays the patient's current card.</summary>
+public class CardSwitchTests(SignedInPatientApp app) : IClassFixture<SignedInPatientApp>
+{
+	[Fact]
+	public async Task TheCardChosenInTheSheetShowsWithItsContract()
+	{
+		var page = await app.OpenAsync("tap:Сменить карту", "tap:ДС678");
+
+		Assert.Equal("sheet Сменить карту: [ДС678-90 - Смирнова Е. В.] [Отменить]", Essentials.Requests[^1]);
+		Assert.Contains("Карта ДС678-90\n[BellIconGlyph]\n[Сменить карту]\nДепозитный договор", page);
+	}
 }
