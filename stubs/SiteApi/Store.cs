@@ -233,6 +233,8 @@ public class Store
     {
         if (Code(address) is not { } x || (int?)x["Code"] != code) return new Fail("Неверный код.", "InvalidCode", false);
         x["IsConfirmed"] = true;
+        // The visitor keeps what it has confirmed, so a reload shows it (the app's LastConfirmedPhone).
+        ((JObject)(Visitor[address.Contains('@') ? "Emails" : "Phones"] ??= new JObject()))[address.ToLower()] = new JObject { ["IsConfirmed"] = true };
         return true;
     }
 
