@@ -176,7 +176,7 @@ public class Store
         return true;
     }
 
-    /// <summary>A QR token; its image data holds the token's text (no QR encoder here).</summary>
+    /// <summary>A QR token; its image data holds the token's text, which the desktop page that nothing here draws would show as a QR code.</summary>
     public object QrToken(Call c, string kind)
     {
         var token = Guid.NewGuid().ToString("N");
