@@ -99,7 +99,9 @@ public static class PageDriver
                 {
                     view.BindingContext = item;
                     view.Parent = list;
-                    ItemOf.AddOrUpdate(view, item);
+                    // A group header shows, but only an item can be selected.
+                    if (chosen == template)
+                        ItemOf.AddOrUpdate(view, item);
                 }
                 if (view != null || chosen == template)
                     yield return (item, view);
