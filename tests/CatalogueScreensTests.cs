@@ -2,6 +2,8 @@ using Bririvo.Host;
 using Bririvo.Mobile.GALDEVAN.Pages.Base;
 using Microsoft.AspNetCore.Builder;
 using Bririvo.Site.Api.Abstractions.Data;
+using Bririvo.Mobile.GALDEVAN.Controls;
+using Plugin.Firebase.CloudMessaging;
 
 namespace Bririvo.Mobile.GALDEVAN.Tests;
 
@@ -48,14 +50,70 @@ public class CatalogueScreensTests(CatalogueApp app) : IClassFixture<CatalogueAp
 		Assert.All(lines, line => Assert.Contains(line, page));
 	}
 
-	[Fact]
-	public async Task ADetailsPagesSheetOpensItsRelatedList()
+	[Theory]
+	[InlineData("diseaseDetails?DiseaseId=1", "Отделения", "Диагностикой и лечением занимаются ==\n- Хирургия\n- Хирургическое отделение", "Кардиологическое")]
+	[InlineData("diagnosticDetails?DiagnosticId=1", "Прейскурант", "Прейскурант ==\n- УЗИ органов брюшной полости", "Кардиоверсия")]
+	[InlineData("operationDetails?OperationId=1", "Оборудование", "Используемое оборудование и технологии ==\n- Ультразвуковой сканер", "Холтеровский")]
+	[InlineData("therapyDetails?TherapyId=1", "Заболевания", "Лечение выполняется при заболеваниях ==\n- Фибрилляция предсердий", "грыжа")]
+	[InlineData("equipmentDetails?EquipmentId=1", "Диагностика", "Исследования, выполняемые на этом оборудовании ==\n- УЗИ органов брюшной полости", "Холтеровское", "Используется в...")]
+	[InlineData("articleDetails?ArticleId=1", "Авторы статьи", "Авторы статьи ==\n- Иванов Пётр Сергеевич", "Петрова")]
+	[InlineData("videoDetails?VideoId=1", "Операции", "Это видео об операциях ==\n- Лапароскопическая холецистэктомия", "Герниопластика")]
+	[InlineData("opinionDetails?OpinionId=1", "Отделения", "Этот отзыв об отделениях ==\n- Хирургическое отделение", "Кардиологическое", "Этот отзыв об...")]
+	[InlineData("centerDetails?CenterKey=heart", "Отделения", "Отделения Центра ==\n- Кардиологическое отделение", "Хирургическое")]
+	public async Task ADetailsPagesSheetOpensItsRelatedList(string route, string tile, string list, string other, string sheet = "Связанная информация")
 	{
-		var page = await app.OpenAsync("//diseaseList", "tap:Желчнокаменная болезнь", "tap:Связанная информация", "tap:Отделения");
+		var page = await app.OpenAsync(route, "tap:" + sheet, "tap:" + tile);
 
-		Assert.StartsWith("== Диагностикой и лечением занимаются", page);
-		Assert.Contains("- Хирургическое отделение", page);
-		Assert.DoesNotContain("Кардиологическое отделение", page);
+		Assert.StartsWith("== " + list, page);
+		Assert.DoesNotContain(other, page);
+	}
+
+	[Fact]
+	public async Task ADoctorShowsHisNearestFreeTimeAndHisTileOpensItsList()
+	{
+		Assert.Contains("Ближайшая запись —\nпослезавтра в 09:00", await app.OpenAsync("employeeDetails?EmployeeId=1"));
+
+		var page = await app.OpenAsync("employeeDetails?EmployeeId=1", "tap:Отзывы");
+
+		Assert.StartsWith("== Отзывы об этом специалисте ==\n- Спасибо Петру Сергеевичу", page);
+		Assert.DoesNotContain("Внимательный кардиолог", page);
+	}
+
+	[Fact]
+	public async Task AGalleryShowsItsImages()
+	{
+		var page = await app.OpenAsync("imageGallery?GalleryId=a0000000-0000-0000-0000-000000000001");
+
+		var images = PageDriver.Walk(app.Host.CurrentPage!).Select(o => o.Element).OfType<LazyLoadImage>();
+		Assert.Equal(["i1.jpg", "i2.jpg"], images.Select(o => ((UriImageSource)o.Source).Uri.Segments[^1]));
+		Assert.Contains("- Операционная\n- Палата", page);
+	}
+
+	[Fact]
+	public async Task ContactsShowThePhoneGroupsAndDialTheirNumbers()
+	{
+		var page = await app.OpenAsync("//contacts", "tap:PhoneAltIconGlyph");
+
+		Assert.Contains("- Колл-центр\n- +7 (495) 100-00-01\n- ежедневно 8:00-20:00", page);
+		Assert.Contains("- Скорая медицинская помощь\n- +7 (495) 100-00-03\n- круглосуточно", page);
+		Assert.Equal("dial +74951000001", Essentials.Requests[^1]);
+	}
+
+	[Theory]
+	[InlineData("//about", "hospital.example/MobileApp/About")]
+	[InlineData("paidServices", "hospital.example/MobileApp/Services/Paid")]
+	[InlineData("articleDetails?ArticleId=1", "clinic.example/MobileApp/Articles/Text/1")]
+	public async Task WebPagesOpenTheirAddressWithTheAppsParameters(string route, string url)
+	{
+		Assert.Contains($"\nweb: https://{url}?AppPackageName=", await app.OpenAsync(route));
+	}
+
+	[Fact]
+	public async Task TheTestPageShowsThePushToken()
+	{
+		await app.OpenAsync("home", "tap:Получить токен");
+
+		Assert.Equal("alert FCM token: " + await CrossFirebaseCloudMessaging.Current.GetTokenAsync(), Essentials.Requests[^1]);
 	}
 
 	[Fact]
