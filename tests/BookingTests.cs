@@ -36,10 +36,24 @@ public class BookingTests(SignedInPatientApp app) : IClassFixture<SignedInPatien
 	[Fact]
 	public async Task ABookingSentWithoutTheAgreementIsStoppedWithAWarning()
 	{
-		var page = await app.OpenAsync("employeeDetails?EmployeeId=3", "tap:Записаться на приём", "tap:14:00", "tap:Отправить заявку");
+		var page = await app.OpenAsync("employeeDetails?EmployeeId=3", "tap:Записаться на приём", "tap:14:00", "tap:CheckBox [ ]", "tap:Отправить заявку");
 
 		Assert.StartsWith("alert Внимание: ", Essentials.Requests[^1]);
 		Assert.StartsWith("== Запись на приём", page);
+	}
+}
+
+/// <summary>A booking with the memo unticked, in an app of its own: its send button does nothing.</summary>
+public class BookingMemoTests(SignedInPatientApp app) : IClassFixture<SignedInPatientApp>
+{
+	[Fact]
+	public async Task ABookingIsNotSentWhileTheMemoIsUnticked()
+	{
+		var refused = await Assert.ThrowsAsync<InvalidOperationException>(() => app.OpenAsync("employeeDetails?EmployeeId=3", "tap:Записаться на приём", "tap:14:00",
+			"tap:CheckBox [ ]", "tap:CheckBox [ ]", "tap:CheckBox [x]", "tap:Отправить заявку"));
+
+		Assert.Contains("can't be tapped", refused.Message);
+		Assert.DoesNotContain("Сидоров О.П.", await app.OpenAsync("tap:Запись на приём"));
 	}
 }
 

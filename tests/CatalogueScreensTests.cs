@@ -69,6 +69,15 @@ public class CatalogueScreensTests(CatalogueApp app) : IClassFixture<CatalogueAp
 	}
 
 	[Fact]
+	public async Task ADiseasesSheetShowsOnlyTheTilesItsListsFill()
+	{
+		var page = await app.OpenAsync("diseaseDetails?DiseaseId=2", "tap:Связанная информация");
+
+		Assert.Contains("[XmarkLargeIconGlyph]\nОтделения\nОперации\n", page);
+		Assert.DoesNotContain("Отзывы", page);
+	}
+
+	[Fact]
 	public async Task ADoctorShowsHisNearestFreeTimeAndHisTileOpensItsList()
 	{
 		Assert.Contains("Ближайшая запись —\nпослезавтра в 09:00", await app.OpenAsync("employeeDetails?EmployeeId=1"));

@@ -35,8 +35,7 @@ public partial class CheckUpDetailsPage : AppDetailsPage
         // A missing check-up, a missing list, or IsAppointmentAllowed false all end here with
         // null.
         if (!(checkUp?.IsAppointmentAllowed ?? false)) return null;
-        // SpecializationId is forced with .Value; a bookable check-up without a specialization
-        // throws here.
+        // A bookable check-up has a specialization (IsAppointmentAllowed requires it).
         var employeesResult = await DataService.Employees.GetEmployeesBySpecializationForCheckUp(checkUp.SpecializationId!.Value, refresh: refresh);
         GetEmployeesBySpecializationForCheckUpResult? employees = employeesResult.Data;
         List<DateTime> employeesDates = new();

@@ -190,9 +190,13 @@ public partial class PolyPage : AppDetailsPage, IQueryAttributable
         guestForm.SetBinding(VisualElement.IsVisibleProperty, new Binding("Data.PatientContract", converter: Resource<IValueConverter>("IsNullConverter")));
         var lastNameEntry = new Entry { StyleId = "lastName", Placeholder = "Фамилия" };
         lastNameEntry.SetBinding(Entry.TextProperty, new Binding("LastNameText"));
+        var lastNameValidator = new TextValidationBehavior { Flags = ValidationFlags.ValidateOnAttaching | ValidationFlags.ValidateOnValueChanged, MinimumLength = 1 };
+        lastNameEntry.Behaviors.Add(lastNameValidator);
         guestForm.Children.Add(lastNameEntry);
         var firstNameEntry = new Entry { StyleId = "firstName", Placeholder = "Имя" };
         firstNameEntry.SetBinding(Entry.TextProperty, new Binding("FirstNameText"));
+        var firstNameValidator = new TextValidationBehavior { Flags = ValidationFlags.ValidateOnAttaching | ValidationFlags.ValidateOnValueChanged, MinimumLength = 1 };
+        firstNameEntry.Behaviors.Add(firstNameValidator);
         guestForm.Children.Add(firstNameEntry);
         var middleNameEntry = new Entry { StyleId = "middleName", Placeholder = "Отчество" };
         middleNameEntry.SetBinding(Entry.TextProperty, new Binding("MiddleNameText"));
@@ -212,6 +216,19 @@ public partial class PolyPage : AppDetailsPage, IQueryAttributable
         form.Children.Add(dmsAgreement);
 
         var submitButton = new AppTextIconButton { Text = "Отправить заявку", IconGlyph = "\uF00C", Command = new Command(async () => await OnSubmitCommand()) };
+        // Sent only for a known patient or a filled guest form, with the memo ticked, as on CheckUpDetailsPage.
+        var guestFormValid = new MultiBinding { Converter = Resource<IMultiValueConverter>("AllTrueConverter") };
+        guestFormValid.Bindings.Add(new Binding("IsValid", source: lastNameValidator));
+        guestFormValid.Bindings.Add(new Binding("IsValid", source: firstNameValidator));
+        guestFormValid.Bindings.Add(new Binding("IsValid", source: phoneEntry));
+        guestFormValid.Bindings.Add(new Binding("IsChecked", source: personalDataAgreement));
+        var patientReady = new MultiBinding { Converter = Resource<IMultiValueConverter>("AnyTrueConverter") };
+        patientReady.Bindings.Add(new Binding("Data.PatientContract", converter: Resource<IValueConverter>("IsNotNullConverter")));
+        patientReady.Bindings.Add(guestFormValid);
+        var sendEnabled = new MultiBinding { Converter = Resource<IMultiValueConverter>("AllTrueConverter") };
+        sendEnabled.Bindings.Add(patientReady);
+        sendEnabled.Bindings.Add(new Binding("IsChecked", source: appointmentMemoAgreement));
+        submitButton.SetBinding(VisualElement.IsEnabledProperty, sendEnabled);
         form.Children.Add(submitButton);
 
         defaultState.Children.Add(new ContentBlock { Content = form });

@@ -20,7 +20,7 @@ namespace Bririvo.Site.Api.Abstractions.Data
             }
 
             /// <summary>
-            /// Details add the gallery id to the list item's fields.
+            /// Details add the gallery id and the counts of the related lists to the list item's fields.
             /// </summary>
             public class Result : DiseaseItem, IApiEntityWithImageGallery
             {
@@ -28,6 +28,12 @@ namespace Bririvo.Site.Api.Abstractions.Data
                 /// Null when the disease has no image gallery.
                 /// </summary>
                 public  Guid? ImageGalleryId { get; set; }
+                public int DepartmentCount { get; set; }
+                public int DiagnosticCount { get; set; }
+                public int TherapyCount { get; set; }
+                public int OperationCount { get; set; }
+                public int ArticleCount { get; set; }
+                public int OpinionCount { get; set; }
             }
         }
 
