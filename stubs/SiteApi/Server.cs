@@ -71,7 +71,7 @@ public static class Server
         ("/Patients/GetDemoPatient(\\w+)", false, (s, m) => c => s.Find(m.Groups[1].Value, new JObject { ["PatientId"] = s.DemoPatientId }, c.Op.Result)),
         ("/Patients/GetPatient(\\w+)", true, (s, m) => c => s.Find(m.Groups[1].Value, c.Req, c.Op.Result)),
         ("/Appointments/AddPatient(CheckUp)?Appointment", true, (s, m) => s.Book),
-        ("/Appointments/Add\\w+", false, (s, m) => c => s.Add(m.Value.Contains("Manual") ? "ManualAppointments" : "AnonymousAppointments", c.Req)),
+        ("/Appointments/Add\\w+", false, (s, m) => c => s.Request(c, m.Value.Contains("Manual") ? "ManualAppointments" : "AnonymousAppointments")),
         ("/Pdf/From(Html|Url)", false, (s, m) => c => Store.PdfBytes($"{c.Req["FileName"]}")),
         ("/Prices/SearchPrices", false, (s, m) => c => new JArray(s.Items("Prices").Where(x => $"{x["Name"]} {x["Code"]}".Contains($"{c.Req["Text"]}", StringComparison.OrdinalIgnoreCase)))),
         ("/Employees/GetEmployeeIdsHavingSchedules", false, (s, m) => c => new JArray(s.Filter("EmployeeSchedules", c.Req).Select(x => (int)x["EmployeeId"]!).Distinct())),

@@ -90,14 +90,15 @@ public class Store
     }
 
     /// <summary>
-    /// A list result gets the matching items paged by Skip/Take, any other result the first one or a not-found
-    /// error. Counts ("OpinionCount", a contract's "BillCount") and the nearest free slot that the result type asks for are computed.
+    /// A list result gets the matching items paged by Skip/Take, newest first where they carry the date "Added" (articles,
+    /// videos, opinions), any other result the first one or a not-found error. Counts ("OpinionCount", a contract's
+    /// "BillCount") and the nearest free slot that the result type asks for are computed.
     /// </summary>
     public object Find(string kind, JObject req, Type? result)
     {
         var list = result?.BaseType is { IsGenericType: true } b && b.GetGenericTypeDefinition() == typeof(List<>);
         var type = list ? result!.BaseType!.GetGenericArguments()[0] : result;
-        var items = Filter(kind, req).Select(it => Shape(kind, type, it)).ToList();
+        var items = Filter(kind, req).OrderByDescending(it => (DateTime?)it["Added"]).Select(it => Shape(kind, type, it)).ToList();
         if (!list) return items.FirstOrDefault() is { } first ? first : new Fail("Не найдено", "NotFound");
         var take = (int?)req["Take"] ?? 0;
         return new JArray(items.Skip((int?)req["Skip"] ?? 0).Take(take > 0 ? take : int.MaxValue));
@@ -342,6 +343,14 @@ public class Store
         return new Info($"Вы записаны: {string.Join("; ", booked)}.", true);
     }
 
+    /// <summary>A request without times, or a visitor's: kept, and the answer tells that it is taken and the hospital will call back.</summary>
+    public object Request(Call c, string kind)
+    {
+        Add(kind, c.Req);
+        var comment = $"{c.Req["Comment"]}";
+        return new Info($"Заявка принята{(comment == "" ? "" : $": «{comment}»")}. Мы перезвоним Вам, чтобы подтвердить запись.", true);
+    }
+
     public object CancelAppointment(Call c)
     {
         if (Filter("Appointments", c.Req).FirstOrDefault() is not { } a) return new Fail("Запись не найдена.", "NotFound", false);
@@ -441,13 +450,14 @@ public class Store
         return true;
     }
 
-    /// <summary>Orders (bills) of a patient (with the token) or of a pay token; the payer and email are the patient's.</summary>
+    /// <summary>Orders (bills) of a patient (with the token) or of a pay token; the payer and email are the patient's, for a pay token alone those of its bill's patient.</summary>
     public object PayOrders(Call c, bool demo)
     {
         var filter = new JObject { ["PatientId"] = demo ? DemoPatientId : c.Req["PatientId"], ["PayToken"] = c.Req["PayToken"] };
         if (filter["PatientId"]!.Type != JTokenType.Null && !demo && (c.User == null || !Owns(c.User, filter["PatientId"]!)))
             return new Fail("Требуется вход в учетную запись", "Unauthorized");
-        var contract = Items("Contracts").FirstOrDefault(x => Eq(x["Id"], filter["PatientId"]));
+        var patient = filter["PatientId"]!.Type != JTokenType.Null ? filter["PatientId"] : Filter("Orders", filter).FirstOrDefault()?["PatientId"];
+        var contract = Items("Contracts").FirstOrDefault(x => Eq(x["Id"], patient));
         var user = User((string?)contract?["UserId"]);
         return new JObject
         {
