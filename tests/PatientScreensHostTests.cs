@@ -115,6 +115,6 @@ public class CardSwitchTests(SignedInPatientApp app) : IClassFixture<SignedInPat
 		var page = await app.OpenAsync("tap:Сменить карту", "tap:ДС678");
 
 		Assert.Equal("sheet Сменить карту: [ДС678-90 - Смирнова Е. В.] [Отменить]", Essentials.Requests[^1]);
-		Assert.Contains("Карта ДС678-90\n[BellIconGlyph]\n[Сменить карту]\nДепозитный договор", page);
+		Assert.Contains("Карта ДС678-90\n[BellIconGlyph] •\n[Сменить карту]\nДепозитный договор", page);
 	}
 }

@@ -5,6 +5,7 @@ using System.Text;
 using System.Windows.Input;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Shapes;
 
 namespace Bririvo.Host;
 
@@ -15,7 +16,10 @@ public static class PageDriver
         var text = new StringBuilder();
         text.AppendLine("== " + (page.Title ?? page.GetType().Name) + " ==");
         foreach (var (element, line) in Walk(page))
-            if (line != null)
+            // A badge's dot shows on the line of the button it marks.
+            if (element is Ellipse && line != null)
+                text.Insert(text.Length - 1, " •");
+            else if (line != null)
                 text.AppendLine(line);
         return text.ToString();
     }
@@ -30,9 +34,19 @@ public static class PageDriver
 
         if (root is ItemsView or ListView)
         {
+            var (header, headerTemplate, footer, footerTemplate) = root switch
+            {
+                StructuredItemsView items => (items.Header, items.HeaderTemplate, items.Footer, items.FooterTemplate),
+                ListView view => (view.Header, view.HeaderTemplate, view.Footer, view.FooterTemplate),
+                _ => (null, null, null, null)
+            };
+            foreach (var pair in End(root, header, headerTemplate) is { } top ? Walk(top, indent) : [])
+                yield return pair;
             foreach (var (item, view) in Items(root))
                 foreach (var pair in view == null ? [(root, indent + "- " + item)] : Walk(view, indent + "- "))
                     yield return pair;
+            foreach (var pair in End(root, footer, footerTemplate) is { } bottom ? Walk(bottom, indent) : [])
+                yield return pair;
             yield break;
         }
 
@@ -54,6 +68,7 @@ public static class PageDriver
         Switch toggle => $"{Name(toggle)} [{(toggle.IsToggled ? "on" : "off")}]",
         DatePicker date => $"{Name(date)}: {date.Date:dd.MM.yyyy}",
         SearchBar search => $"{Name(search)}: {search.Text ?? "(" + search.Placeholder + ")"}",
+        Ellipse => "•",
         _ => null
     };
 
@@ -108,18 +123,38 @@ public static class PageDriver
             }
     }
 
+    /// <summary>A list's header or footer: its template's view bound to it, or the view it is.</summary>
+    private static Element? End(Element list, object? end, DataTemplate? template)
+    {
+        if (template?.CreateContent() is View made)
+        {
+            made.BindingContext = end;
+            made.Parent = list;
+            return made;
+        }
+        if (end is View view)
+            view.Parent ??= list;
+        return end as View;
+    }
+
     private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Element, object> ItemOf = new();
 
-    /// <summary>Taps the first element showing the text: its command, click, tap gesture or list selection.</summary>
+    /// <summary>
+    /// Taps the first element whose whole text is the text (or else the first showing it): its command,
+    /// click, tap gesture or list selection. An item of a list that can't select takes only its own tap.
+    /// </summary>
     public static void Tap(Page page, string text)
     {
-        var found = Walk(page).FirstOrDefault(p => p.Line?.Contains(text, StringComparison.OrdinalIgnoreCase) == true).Element
+        var shown = Walk(page).Where(p => p.Line != null).ToList();
+        var found = shown.FirstOrDefault(p => Whole(p.Line!).Equals(text, StringComparison.OrdinalIgnoreCase)).Element
+            ?? shown.FirstOrDefault(p => p.Line!.Contains(text, StringComparison.OrdinalIgnoreCase)).Element
             ?? throw new InvalidOperationException($"Nothing on the page shows \"{text}\"");
         for (var element = found; element != null; element = element.Parent)
         {
-            if (ItemOf.TryGetValue(element, out var item))
+            var isItem = ItemOf.TryGetValue(element, out var item);
+            if (isItem && CanSelect(element.Parent))
             {
-                Select(element.Parent, item);
+                Select(element.Parent, item!);
                 return;
             }
             if (element is VisualElement { IsEnabled: true } and IButtonController button)
@@ -134,9 +169,22 @@ public static class PageDriver
             }
             if (element is View view && TryGesture(view))
                 return;
+            if (isItem)
+                throw new InvalidOperationException($"\"{text}\" is in a list that can't select, and its item takes no tap");
         }
         throw new InvalidOperationException($"\"{text}\" can't be tapped");
     }
+
+    /// <summary>A line's text without its list marks and button brackets.</summary>
+    private static string Whole(string line)
+    {
+        while (line.StartsWith("- "))
+            line = line[2..];
+        return line.StartsWith('[') && line.EndsWith(']') ? line[1..^1] : line;
+    }
+
+    private static bool CanSelect(Element list)
+        => list is SelectableItemsView { SelectionMode: not SelectionMode.None } or ListView { SelectionMode: not ListViewSelectionMode.None };
 
     private static void Select(Element list, object item)
     {
