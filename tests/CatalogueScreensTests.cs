@@ -78,6 +78,14 @@ public class CatalogueScreensTests(CatalogueApp app) : IClassFixture<CatalogueAp
 	}
 
 	[Fact]
+	public async Task ADetailsPageTheSiteDoesNotKnowShowsNoSheetButton()
+	{
+		var page = await app.OpenAsync("therapyDetails?TherapyId=99");
+
+		Assert.DoesNotContain("[Связанная информация]", page);
+	}
+
+	[Fact]
 	public async Task ADoctorShowsHisNearestFreeTimeAndHisTileOpensItsList()
 	{
 		Assert.Contains("Ближайшая запись —\nпослезавтра в 09:00", await app.OpenAsync("employeeDetails?EmployeeId=1"));

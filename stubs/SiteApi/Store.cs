@@ -351,9 +351,13 @@ public class Store
         return new Info($"Заявка принята{(comment == "" ? "" : $": «{comment}»")}. Мы перезвоним Вам, чтобы подтвердить запись.", true);
     }
 
+    /// <summary>The appointment is removed and its slot is free again.</summary>
     public object CancelAppointment(Call c)
     {
         if (Filter("Appointments", c.Req).FirstOrDefault() is not { } a) return new Fail("Запись не найдена.", "NotFound", false);
+        var type = $"{a["Type"]}";
+        var slot = Items(type + "Schedules").FirstOrDefault(s => Eq(s[type + "Id"], a[type]?["Id"]) && (DateTime)s["FromDate"]! == (DateTime)a["FromDate"]!);
+        if (slot != null) slot["IsAvailable"] = true;
         a.Remove();
         return true;
     }
@@ -450,13 +454,14 @@ public class Store
         return true;
     }
 
-    /// <summary>Orders (bills) of a patient (with the token) or of a pay token; the payer and email are the patient's, for a pay token alone those of its bill's patient.</summary>
+    /// <summary>Orders (bills) of a patient (with the token) or of a pay token; the payer and email are the patient's, for a pay token alone those of its bill's patient, and a pay token alone that names no bill is refused.</summary>
     public object PayOrders(Call c, bool demo)
     {
         var filter = new JObject { ["PatientId"] = demo ? DemoPatientId : c.Req["PatientId"], ["PayToken"] = c.Req["PayToken"] };
         if (filter["PatientId"]!.Type != JTokenType.Null && !demo && (c.User == null || !Owns(c.User, filter["PatientId"]!)))
             return new Fail("Требуется вход в учетную запись", "Unauthorized");
         var patient = filter["PatientId"]!.Type != JTokenType.Null ? filter["PatientId"] : Filter("Orders", filter).FirstOrDefault()?["PatientId"];
+        if (patient == null) return new Fail("Счёт не найден или ссылка на оплату недействительна.", "NotFound");
         var contract = Items("Contracts").FirstOrDefault(x => Eq(x["Id"], patient));
         var user = User((string?)contract?["UserId"]);
         return new JObject

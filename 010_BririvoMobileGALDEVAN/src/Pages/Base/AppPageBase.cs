@@ -192,7 +192,7 @@ public partial class AppPageBase : ContentPage
         PageEvent = EventName.Appearing;
         base.OnAppearing();
 
-        Task.Run(OnAppearingAsync);
+        _ = OnAppearingAsync();
     }
 
     protected override void OnDisappearing()
