@@ -328,7 +328,7 @@ public class Store
         {
             var item = Items(type + "s").FirstOrDefault(x => Eq(x["Id"], id));
             if (item == null) return new Fail("Не найдено", "NotFound", false);
-            var slot = Items(type + "Schedules").FirstOrDefault(s => Eq(s[type + "Id"], id) && (DateTime)s["FromDate"]! == time);
+            var slot = Slot(type, id, time);
             if (slot != null) slot["IsAvailable"] = false;
             var who = (JObject)item.DeepClone();
             who["DepartmentName"] = Items("Departments").FirstOrDefault(d => Eq(d["Id"], item["DepartmentId"]))?["Name"];
@@ -343,6 +343,10 @@ public class Store
         return new Info($"Вы записаны: {string.Join("; ", booked)}.", true);
     }
 
+    /// <summary>The employee's or diagnostic's schedule slot that starts at the time.</summary>
+    JToken? Slot(string type, JToken? id, DateTime time) =>
+        Items(type + "Schedules").FirstOrDefault(s => Eq(s[type + "Id"], id) && (DateTime)s["FromDate"]! == time);
+
     /// <summary>A request without times, or a visitor's: kept, and the answer tells that it is taken and the hospital will call back.</summary>
     public object Request(Call c, string kind)
     {
@@ -356,8 +360,7 @@ public class Store
     {
         if (Filter("Appointments", c.Req).FirstOrDefault() is not { } a) return new Fail("Запись не найдена.", "NotFound", false);
         var type = $"{a["Type"]}";
-        var slot = Items(type + "Schedules").FirstOrDefault(s => Eq(s[type + "Id"], a[type]?["Id"]) && (DateTime)s["FromDate"]! == (DateTime)a["FromDate"]!);
-        if (slot != null) slot["IsAvailable"] = true;
+        if (Slot(type, a[type]?["Id"], (DateTime)a["FromDate"]!) is { } slot) slot["IsAvailable"] = true;
         a.Remove();
         return true;
     }
