@@ -74,6 +74,8 @@ public class BookingSentTests(SignedInPatientApp app) : IClassFixture<SignedInPa
 		var bill = await app.OpenAsync("passCarOrder", "set:carModel=Kia Rio", "set:carNumber=В456ОР99", "tap:CheckBox [ ]", "tap:Оформить пропуск");
 
 		Assert.StartsWith("== Оплата счетов", bill);
+		Assert.Contains("К оплате", bill);
+		Assert.Contains("300 ₽", bill);
 		Assert.Contains("Kia Rio В456ОР99\n[PenToSquareIconGlyph]\nОжидает оплаты", await app.OpenAsync("passCarOrder"));
 	}
 }

@@ -464,7 +464,7 @@ public class Store
         if (filter["PatientId"]!.Type != JTokenType.Null && !demo && (c.User == null || !Owns(c.User, filter["PatientId"]!)))
             return new Fail("Требуется вход в учетную запись", "Unauthorized");
         var patient = filter["PatientId"]!.Type != JTokenType.Null ? filter["PatientId"] : Filter("Orders", filter).FirstOrDefault()?["PatientId"];
-        if (patient == null) return new Fail("Счёт не найден или ссылка на оплату недействительна.", "NotFound");
+        if (patient == null && !Filter("Orders", filter).Any()) return new Fail("Счёт не найден или ссылка на оплату недействительна.", "NotFound");
         var contract = Items("Contracts").FirstOrDefault(x => Eq(x["Id"], patient));
         var user = User((string?)contract?["UserId"]);
         return new JObject
