@@ -36,9 +36,9 @@ public static class CookieExtensions
             cookieAttributes.Add(key : cookieParts.First(), value : cookieParts.Last());
         }
 
-        // The first entry is the cookie value itself, because Dictionary keeps insertion order
-        // while nothing is removed; path and domain default to "/" and the request host.
-        Cookie cookie = new(name : name, value : cookieAttributes.First().Value, path : "/", domain : uri.Host);
+        // The first segment is the cookie value itself, taken whole; path and domain default to
+        // "/" and the request host.
+        Cookie cookie = new(name : name, value : cookieValues.First(), path : "/", domain : uri.Host);
         foreach (KeyValuePair<string, string> pair in cookieAttributes)
         {
             switch (pair.Key.ToLower())
@@ -63,7 +63,7 @@ public static class CookieExtensions
                 {
                     // Flag attributes carry their own name as value, so comparing with the name
                     // sets the flag.
-                    cookie.Secure = pair.Value == "secure";
+                    cookie.Secure = pair.Value.ToLower() == "secure";
                     break;
                 }
                 case "path":
@@ -94,8 +94,8 @@ public static class CookieExtensions
             }
         }
 
-        // A cookie without expires keeps DateTime.MinValue and is therefore marked expired here.
-        if (!cookie.Expired && cookie.Expires <= DateTime.UtcNow)
+        // A cookie without expires keeps DateTime.MinValue and stays a session cookie.
+        if (!cookie.Expired && cookie.Expires != DateTime.MinValue && cookie.Expires <= DateTime.UtcNow)
         {
             cookie.Expired = true;
         }
