@@ -311,11 +311,15 @@ public static class DateExtensions
                     string[] dayRange = daysMatch.Value.Split(separator : '-');
                     int from1 = daysOfWeek.IndexOf(value : dayRange[0]);
                     int to1 = daysOfWeek.IndexOf(value : dayRange[1]);
+                    if (to1 < from1)
+                    {
+                        to1 += daysOfWeek.Length + 1;
+                    }
                     // Expands a range like "пн-пт" into the matching slice of the list, for
-                    // example "пн,вт,ср,чт,пт"; the list starts with Sunday, so a range ending on
-                    // "вс" cannot be expanded forward.
+                    // example "пн,вт,ср,чт,пт"; the list starts with Sunday, so a range ending
+                    // before its start, such as one ending on "вс", continues into a repeated list.
                     daysPart = daysPart.Replace(oldValue : daysMatch.Value,
-                                                newValue : daysOfWeek.Substring(startIndex : from1,
+                                                newValue : (daysOfWeek + "," + daysOfWeek).Substring(startIndex : from1,
                                                                                 length : to1 - from1 +
                                                                                          dayRange[1].Length));
                 }
