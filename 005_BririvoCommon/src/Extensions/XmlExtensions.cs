@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
@@ -12,7 +13,9 @@ public static class XmlExtensions
     /// </summary>
     public static string XmlSerializeToString(this object obj, XmlAttributeOverrides? overrides = null, Type[]? extraTypes = null, XmlRootAttribute? root = null, string? defaultNamespace = null)
     {
-        XmlSerializer serializer = new XmlSerializer(obj.GetType(), overrides, extraTypes, root, defaultNamespace);
+        XmlSerializer serializer = overrides == null && extraTypes == null && root == null
+            ? new XmlSerializer(obj.GetType(), defaultNamespace)
+            : new XmlSerializer(obj.GetType(), overrides, extraTypes, root, defaultNamespace);
 
         StringBuilder sb = new StringBuilder();
 
@@ -24,7 +27,9 @@ public static class XmlExtensions
 
     public static T XmlDeserializeFromString<T>(this string data, XmlAttributeOverrides? overrides = null)
     {
-        XmlSerializer serializer = new XmlSerializer(typeof(T), overrides);
+        XmlSerializer serializer = overrides == null
+            ? new XmlSerializer(typeof(T))
+            : new XmlSerializer(typeof(T), overrides);
 
         using (TextReader reader = new StringReader(data))
             return (T)serializer.Deserialize(reader)!;
@@ -58,11 +63,11 @@ public static class XmlExtensions
                     if (property.PropertyType == typeof(string))
                         property.SetValue(obj, node.InnerText);
                     else if (property.PropertyType == typeof(int) || property.PropertyType == typeof(int?))
-                        property.SetValue(obj, int.Parse(node.InnerText));
+                        property.SetValue(obj, int.Parse(node.InnerText, CultureInfo.InvariantCulture));
                     else if (property.PropertyType == typeof(decimal) || property.PropertyType == typeof(decimal?))
-                        property.SetValue(obj, decimal.Parse(node.InnerText));
+                        property.SetValue(obj, decimal.Parse(node.InnerText, CultureInfo.InvariantCulture));
                     else if (property.PropertyType == typeof(float) || property.PropertyType == typeof(float?))
-                        property.SetValue(obj, float.Parse(node.InnerText));
+                        property.SetValue(obj, float.Parse(node.InnerText, CultureInfo.InvariantCulture));
                     else if (property.PropertyType == typeof(bool) || property.PropertyType == typeof(bool?))
                         property.SetValue(obj, bool.Parse(node.InnerText.Replace("1", "true").Replace("0", "false")));
                 }
