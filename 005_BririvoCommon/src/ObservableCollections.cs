@@ -133,6 +133,8 @@ public class ObservableRangeCollection<T> : ObservableCollection<T>
 
         CheckReentrancy();
 
+        var previousCount = Items.Count;
+
         // Union drops duplicates, both within the new items and against existing ones, so the
         // result can be shorter than the two inputs combined.
         var data = collection.Union(Items).ToList();
@@ -150,9 +152,16 @@ public class ObservableRangeCollection<T> : ObservableCollection<T>
             return;
         }
 
-        // The Add event lists the whole input at index 0 even if some items were deduplicated away
-        // by Union.
+        // The Add event lists the input at index 0 only when Union kept every new and existing
+        // item; otherwise the reordered contents are announced with a Reset.
         var changedItems = collection is List<T> items ? items : new List<T>(collection);
+        if (changedItems.Count + previousCount != data.Count)
+        {
+            RaiseChangeNotificationEvents(action: Specialized.NotifyCollectionChangedAction.Reset);
+            return;
+        }
+        if (changedItems.Count == 0)
+            return;
         RaiseChangeNotificationEvents(action: Specialized.NotifyCollectionChangedAction.Add, changedItems: changedItems, startingIndex: 0);
     }
 
@@ -302,6 +311,21 @@ public class ObservableRangeNotifyItemChangedCollection<T> : ObservableRangeColl
         : base(collection)
     {
         CollectionChanged += ObservableCollection_CollectionChanged;
+        ResubscribeAll();
+    }
+
+    private readonly HashSet<INotifyPropertyChanged> _subscribedItems = new(ReferenceEqualityComparer.Instance);
+
+    private void ResubscribeAll()
+    {
+        foreach (var inpc in _subscribedItems)
+            inpc.PropertyChanged -= Element_PropertyChanged;
+        _subscribedItems.Clear();
+        foreach (var item in Items)
+        {
+            if (item is INotifyPropertyChanged inpc && _subscribedItems.Add(inpc))
+                inpc.PropertyChanged += Element_PropertyChanged;
+        }
     }
 
     public delegate void ListedItemPropertyChangedEventHandler(Collections.IList list, object item, PropertyChangedEventArgs e);
@@ -324,6 +348,12 @@ public class ObservableRangeNotifyItemChangedCollection<T> : ObservableRangeColl
 
     private void ObservableCollection_CollectionChanged(object sender, Specialized.NotifyCollectionChangedEventArgs e)
     {
+        if (e.Action == Specialized.NotifyCollectionChangedAction.Reset)
+        {
+            ResubscribeAll();
+            return;
+        }
+
         var oldItems = e.OldItems;
         if (oldItems != null)
         {
@@ -331,7 +361,10 @@ public class ObservableRangeNotifyItemChangedCollection<T> : ObservableRangeColl
             {
                 if (value == null) continue;
                 if (value is INotifyPropertyChanged inpc)
+                {
                     inpc.PropertyChanged -= Element_PropertyChanged;
+                    _subscribedItems.Remove(inpc);
+                }
             }
         }
 
@@ -347,6 +380,7 @@ public class ObservableRangeNotifyItemChangedCollection<T> : ObservableRangeColl
                     // arrives twice.
                     inpc.PropertyChanged -= Element_PropertyChanged;
                     inpc.PropertyChanged += Element_PropertyChanged;
+                    _subscribedItems.Add(inpc);
                 }
             }
         }
