@@ -111,15 +111,27 @@ public partial class AppButton : ContentView
         IsPressed = false;
     }
 
+    private ICommand? _subscribedCommand;
+
     protected override void OnPropertyChanged([CallerMemberName] string? propertyName = null)
     {
         base.OnPropertyChanged(propertyName);
 
-        // Subscribes each newly assigned command; a replaced command keeps its subscription and
-        // can still change IsEnabled.
-        if (propertyName == nameof(Command) && Command is not null)
+        // Subscribes each newly assigned command; a replaced command is unsubscribed so it no
+        // longer changes IsEnabled.
+        if (propertyName == nameof(Command))
         {
-            Command.CanExecuteChanged += Command_CanExecuteChanged;
+            if (_subscribedCommand is not null)
+            {
+                _subscribedCommand.CanExecuteChanged -= Command_CanExecuteChanged;
+            }
+
+            _subscribedCommand = Command;
+
+            if (_subscribedCommand is not null)
+            {
+                _subscribedCommand.CanExecuteChanged += Command_CanExecuteChanged;
+            }
         }
     }
 
