@@ -56,6 +56,7 @@ public partial class AppControlWithBadge : ContentView
         }
         else
         {
+            this.AbortAnimation("Blink");
             _badge.CancelAnimations();
         }
     }
