@@ -177,6 +177,10 @@ public class AdjustableImageBehavior : PlatformBehavior<Image, ImageView>
                 bitmap = GetAdjustedBitmap(bitmap);
             }
         }
+        else if (OperatingSystem.IsAndroidVersionAtLeast(31))
+        {
+            ImageView.SetRenderEffect(null);
+        }
 
         // The bitmap is disposed right after being handed to the view; the view keeps its own
         // reference on the Java side.
