@@ -13,8 +13,8 @@ public class TextTransformConverter : IValueConverter
 
 	public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
 	{
-		// A null or non-string value makes the steps below throw or fail the cast.
-		string text = (string)value;
+		// A null value becomes empty text and a non-string value uses its string form.
+		string text = value?.ToString() ?? string.Empty;
 
 		// Shortening runs before cleanup, so removing redundant text can make the result shorter
 		// than ChunkLength.
