@@ -69,6 +69,7 @@ public partial class IconButtonWithBadge
         }
         else
         {
+            this.AbortAnimation("Blink");
             _badge.CancelAnimations();
         }
     }
