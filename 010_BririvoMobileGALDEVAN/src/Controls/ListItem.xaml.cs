@@ -55,7 +55,7 @@ public partial class ListItem : ContentView
     // once; the inequality checks stop it from recursing further.
     if (ImageUrl is not null && BulletType != ListItemBulletType.Image)
       BulletType = ListItemBulletType.Image;
-    else if (IconGlyph is not null && BulletType != ListItemBulletType.Icon)
+    else if (ImageUrl is null && IconGlyph is not null && BulletType != ListItemBulletType.Icon)
       BulletType = ListItemBulletType.Icon;
   }
 }
