@@ -566,15 +566,16 @@ public partial class UserLogin : ContentView, INotifyPropertyChanged
                 // when the app-link route has not already taken the token.
                 await WebAuthenticator.Default.AuthenticateAsync(options).ContinueWith(async task =>
                 {
-                    if (task.Result != null)
+                    var authResult = await task;
+                    if (authResult != null)
                     {
                         if (!isBusy)
                         {
                             isBusy = true;
-                            await SignInWithToken(task.Result.AccessToken);
+                            await SignInWithToken(authResult.AccessToken);
                         }
                     }
-                }, token);
+                }, token).Unwrap();
             }
             catch (TaskCanceledException)
             {
