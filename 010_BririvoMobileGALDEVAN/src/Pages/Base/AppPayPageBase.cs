@@ -119,7 +119,7 @@ namespace Bririvo.Mobile.GALDEVAN.Pages.Base
 
                     // Returns before prefilling payer and email, since the pay form is disabled
                     // anyway.
-                    return paymentData;
+                    return paymentData.Data;
                 }
             }
 
@@ -189,6 +189,10 @@ namespace Bririvo.Mobile.GALDEVAN.Pages.Base
                         // the UI context.
                         Navigation.PopAsync();
                     });
+                }
+                else
+                {
+                    this.SetVisualState(AppPageVisualState.Default);
                 }
             }
         }
