@@ -95,6 +95,7 @@ public partial class CheckUpDetailsPage : AppDetailsPage
         {
             // Changing the date always drops the selected slot, so a slot from another day can
             // never be sent.
+            if (SelectedSchedule is not null) SelectedSchedule.IsSelected = false;
             SelectedSchedule = null;
 
             if (_employees?.Any() != true)
