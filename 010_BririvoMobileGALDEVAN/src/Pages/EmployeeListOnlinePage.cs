@@ -192,7 +192,7 @@ namespace Bririvo.Mobile.GALDEVAN.Pages
                 }
                 finally
                 {
-                    SetVisualState(AppPageVisualState.Default);
+                    MainThread.BeginInvokeOnMainThread(() => SetVisualState(AppPageVisualState.Default));
                 }
             }, (item) =>
             {
