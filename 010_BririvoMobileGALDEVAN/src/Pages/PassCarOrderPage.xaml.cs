@@ -216,10 +216,11 @@ public partial class PassCarOrderPage : AppDetailsPage
         }
         catch
         {
+            WeakReferenceMessenger.Default.Send(new WarningMessage(new WarningMessageData(@"При сохранении данных возникла ошибка. Пожалуйста, попробуйте ещё раз.")));
         }
         finally
         {
-            // Runs on every path, including the early return and swallowed exceptions, so the page
+            // Runs on every path, including the early return and caught exceptions, so the page
             // never stays in the loading state.
             SetVisualState(AppPageVisualState.Default);
         }
