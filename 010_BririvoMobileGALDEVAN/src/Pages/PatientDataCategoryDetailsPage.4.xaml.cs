@@ -17,7 +17,7 @@ public partial class PatientDataCategoryDetailsPage : AppDetailsPage, IQueryAttr
 	[ObservableProperty] PatientDataItem? _currentData;
 	[ObservableProperty] PatientDataFolder? _parentDataFolder;
 	[ObservableProperty] TimeSpan _animationDuration = TimeSpan.FromMilliseconds(250);
-	[ObservableProperty] object? pendingMessage;
+	object? pendingMessage;
 
 	ObservableCollection<ParameterGroup>? _values;
 	TaskCompletionSource<bool>? _completionSource;
