@@ -25,6 +25,8 @@ public partial class QrScannerModalPage : ContentPage
 
     private readonly Action<string> _onDetected;
 
+    private int _detected;
+
     public QrScannerModalPage(QrScannerModalPageAuthType type, Action<string> onDetected)
     {
         _type = type;
@@ -68,10 +70,12 @@ public partial class QrScannerModalPage : ContentPage
         {
             try
             {
+                string text;
                 if (_type == QrScannerModalPageAuthType.Desktop)
-                    InstructionText = await _settingService.GetSettingAsync<string>(Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions.DataConstants.Settings.AuthQr_DesktopInstructionText, true);
+                    text = await _settingService.GetSettingAsync<string>(Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions.DataConstants.Settings.AuthQr_DesktopInstructionText, true);
                 else
-                    InstructionText = await _settingService.GetSettingAsync<string>(Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions.DataConstants.Settings.AuthQr_MobileInstructionText, true);
+                    text = await _settingService.GetSettingAsync<string>(Bririvo.Services.Data.Mobile.GALDEVAN.Abstractions.DataConstants.Settings.AuthQr_MobileInstructionText, true);
+                MainThread.BeginInvokeOnMainThread(() => InstructionText = text);
             }
             catch
             {
@@ -81,14 +85,14 @@ public partial class QrScannerModalPage : ContentPage
 
     /// <summary>
     /// Runs on each detection frame; the handler can fire again before IsDetecting takes effect, so
-    /// a token may be delivered more than once.
+    /// only the first matching frame delivers a token.
     /// </summary>
     protected async void BarcodesDetected(object sender, ZXing.Net.Maui.BarcodeDetectionEventArgs e)
     {
         // Codes without the expected prefix are ignored and scanning continues; a desktop scanner
         // never accepts a mobile token, or the reverse.
         ZXing.Net.Maui.BarcodeResult firstBarcode = e.Results.Where(o => o.Value.StartsWith(_scheme)).FirstOrDefault();
-        if (firstBarcode != null)
+        if (firstBarcode != null && Interlocked.Exchange(ref _detected, 1) == 0)
         {
             // Stop detecting before closing so no further frames raise this handler.
             cameraBarcodeReaderView.IsDetecting = false;
