@@ -1,5 +1,5 @@
-// Stands in for Android.Provider.ContactsContract of Mono.Android: the contacts provider's names (the MIME type
-// of a contact's photo row).
+// Stands in for Android.Provider.ContactsContract of Mono.Android: the contacts provider's names (the MIME types
+// of a contact's photo and phone rows).
 namespace Android.Provider;
 
 public sealed class ContactsContract
@@ -9,6 +9,11 @@ public sealed class ContactsContract
         public static class Photo
         {
             public const string ContentItemType = "vnd.android.cursor.item/photo";
+        }
+
+        public static class Phone
+        {
+            public const string ContentItemType = "vnd.android.cursor.item/phone_v2";
         }
     }
 }

@@ -227,11 +227,15 @@ public class DeviceService : IDeviceService
             // "Ivan". Inner double spaces remain.
             intent.PutExtra("name", $"{lastName} {firstName} {middleName}".Trim());
 
-            // Each PutExtra overwrites the same "phone" key, so only the last number reaches the
-            // intent.
+            // Each number goes in as its own phone data row, since the "phone" extra holds only one
+            // value.
+            var contentList = new List<Android.Content.ContentValues>();
             foreach (var phone in phones)
             {
-                intent.PutExtra("phone", phone.Raw);
+                var phoneContent = new Android.Content.ContentValues();
+                phoneContent.Put("mimetype", Android.Provider.ContactsContract.CommonDataKinds.Phone.ContentItemType);
+                phoneContent.Put("data1", phone.Raw);
+                contentList.Add(phoneContent);
             }
 
             if (companyName != null)
@@ -248,11 +252,14 @@ public class DeviceService : IDeviceService
             // photo row.
             if (imageBytes != null && imageBytes.Length > 0)
             {
-                var contentList = new List<Android.Content.ContentValues>();
                 Android.Content.ContentValues content = new Android.Content.ContentValues();
                 content.Put("mimetype", Android.Provider.ContactsContract.CommonDataKinds.Photo.ContentItemType);
                 content.Put("data15", imageBytes);
                 contentList.Add(content);
+            }
+
+            if (contentList.Count > 0)
+            {
                 intent.PutParcelableArrayListExtra("data", contentList.Select(o => (Android.OS.IParcelable)o).ToList());
             }
 
