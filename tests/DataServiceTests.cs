@@ -14,11 +14,12 @@ namespace Bririvo.Mobile.GALDEVAN.Tests;
 public class DataServiceTests : IDisposable
 {
     private readonly HttpListener _listener = new();
-    private readonly List<(string Method, string Path, string Query, string Body, string? Secret)> _requests = [];
+    private readonly List<(string Method, string Path, string Query, string Body, string? Secret, string? Cookie)> _requests = [];
     private readonly List<DataEventMessageData> _messages = [];
     private readonly IDataService _data;
     private HttpStatusCode _status = HttpStatusCode.OK;
     private string _answer = """{"data":[{"Id":1}]}""";
+    private string? _setCookie;
 
     public DataServiceTests()
     {
@@ -51,7 +52,9 @@ public class DataServiceTests : IDisposable
             HttpListenerContext context;
             try { context = await _listener.GetContextAsync(); } catch { return; }
             var body = await new StreamReader(context.Request.InputStream).ReadToEndAsync();
-            _requests.Add((context.Request.HttpMethod, context.Request.Url!.AbsolutePath, context.Request.Url.Query, body, context.Request.Headers["X-Api-Secret"]));
+            _requests.Add((context.Request.HttpMethod, context.Request.Url!.AbsolutePath, context.Request.Url.Query, body, context.Request.Headers["X-Api-Secret"], context.Request.Headers["Cookie"]));
+            if (_setCookie != null)
+                context.Response.Headers.Add("Set-Cookie", _setCookie);
             context.Response.StatusCode = (int)_status;
             await context.Response.OutputStream.WriteAsync(Encoding.UTF8.GetBytes(_answer));
             context.Response.Close();
@@ -71,6 +74,18 @@ public class DataServiceTests : IDisposable
             ? JObject.Parse(request.Body).Properties().ToDictionary(p => p.Name, p => p.Value.ToString())
             : query.AllKeys.ToDictionary(k => k!, k => query[k]!);
         Assert.Equal((method, path, value, "2", "s3cret"), (request.Method, request.Path, fields[field], fields["Context"], request.Secret));
+    }
+
+    [Fact]
+    public async Task ASessionCookieIsSentBackWholeEvenWithEqualsSigns()
+    {
+        (_answer, _setCookie) = ("""{"data":true}""", "session=c2Vzc2lvbg==; Path=/");
+        await _data.Visitors.SendEmailCode(new System.Net.Mail.MailAddress("test.patient@mail.example"));
+        _setCookie = null;
+
+        await _data.Visitors.SendEmailCode(new System.Net.Mail.MailAddress("test.patient@mail.example"));
+
+        Assert.Contains("session=c2Vzc2lvbg==;", _requests[1].Cookie);
     }
 
     [Fact]

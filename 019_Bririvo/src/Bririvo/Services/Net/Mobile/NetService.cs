@@ -121,8 +121,8 @@ public class NetService : INetService
                 foreach (var item in cookie.Split(' ').Where(o => o.Contains('=')))
                 {
                     // RemoveEmptyEntries drops an empty value, so "a=" gives one part and is
-                    // skipped. For "a=x=y" only "x" is kept as the value.
-                    var arr = item.Split('=', StringSplitOptions.RemoveEmptyEntries);
+                    // skipped. For "a=x=y" the whole "x=y" is kept as the value.
+                    var arr = item.Split('=', 2, StringSplitOptions.RemoveEmptyEntries);
                     if (arr.Length < 2)
                         continue;
                     arr[0] = arr[0].Contains(':') ? arr[0].Substring(0, arr[0].IndexOf(':')) : arr[0];
@@ -133,8 +133,8 @@ public class NetService : INetService
                         continue;
                     if (!_sendAuthCookies && _isAuthCookie(name))
                         continue;
-                    // Add throws if the same name appears twice in the store string.
-                    cookies.Add(name, value);
+                    // If the same name appears twice in the store string, the first one is kept.
+                    cookies.TryAdd(name, value);
                 }
             }
 
@@ -156,7 +156,7 @@ public class NetService : INetService
                 return;
             if (Android.Webkit.CookieManager.Instance == null)
                 return;
-            var cookies = new List<System.Net.Cookie>();
+            var cookies = new List<string>();
             foreach (var header in response.Headers)
             {
                 if (header.Key.Equals("set-cookie", StringComparison.OrdinalIgnoreCase))
@@ -168,14 +168,14 @@ public class NetService : INetService
                             continue;
                         if (!_receiveAuthCookies && _isAuthCookie(cookie.Name))
                             continue;
-                        cookies.Add(cookie);
+                        cookies.Add(value);
                     }
                 }
             }
             if (!cookies.Any())
                 return;
             foreach (var cookie in cookies)
-                Android.Webkit.CookieManager.Instance.SetCookie(GetRootUrl(uri), cookie.ToString());
+                Android.Webkit.CookieManager.Instance.SetCookie(GetRootUrl(uri), cookie);
             // Flushes once after all cookies are set, rather than after each one.
             Android.Webkit.CookieManager.Instance.Flush();
         }
