@@ -43,7 +43,7 @@ namespace Bririvo.Services.Patients.Abstractions
 					}
 					else if (NormMin != null && normMinIsValueNumber && NormMax == null)
 					{
-						_normString = NormMin;
+						_normString = "От " + NormMin;
 					}
 					else if (NormMin != null && normMinIsValueNumber)
 					{
