@@ -68,17 +68,16 @@ public static class UserClaimCollectionExtensions {
   }
 
   /// <summary>
-  /// GetValue&lt;Guid&gt; returns Guid.Empty, not null, when the claim is missing, so this nullable
-  /// result is never null.
+  /// Nullable target type here, so a missing claim gives null rather than Guid.Empty.
   /// </summary>
   public static Guid? GetDeviceId(this UserClaimCollection col)
-    => col.GetValue<Guid>(UserClaimType.DeviceId);
+    => col.GetValue<Guid?>(UserClaimType.DeviceId);
 
   public static Guid? GetSessionId(this UserClaimCollection col)
-    => col.GetValue<Guid>(UserClaimType.SessionId);
+    => col.GetValue<Guid?>(UserClaimType.SessionId);
 
   public static Guid? GetEmployeeId(this UserClaimCollection col)
-    => col.GetValue<Guid>(UserClaimType.EmployeeId);
+    => col.GetValue<Guid?>(UserClaimType.EmployeeId);
 
   /// <summary>
   /// Nullable target type here, so a missing claim gives null rather than TimeSpan.Zero.
