@@ -278,7 +278,7 @@ namespace Bririvo.Services.Users.Mobile
             {
                 // Writes only when the id changes; a different user's push stamp is then dropped
                 // so it isn't reused.
-                if (await SecureStorage.GetAsync(SECURE_STORAGE_USER_ID_KEY).ConfigureAwait(false) != userId)
+                if (await GetFromSecureStorageAsync(SECURE_STORAGE_USER_ID_KEY).ConfigureAwait(false) != userId)
                 {
                     await SaveToSecureStorageAsync(SECURE_STORAGE_USER_ID_KEY, userId).ConfigureAwait(false);
 
