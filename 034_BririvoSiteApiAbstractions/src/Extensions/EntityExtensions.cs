@@ -35,8 +35,8 @@ public static class EntityExtensions
             rawUrl = rawUrl + "?" + string.Join('&', resizeParams.Select(o => o.Key + "=" + o.Value));
         }
 
-        // The result is always a relative Uri, even when the input was absolute, and any existing
+        // The result is relative or absolute to match the input, and any existing
         // query is followed by a second '?'.
-        return new Uri(rawUrl, UriKind.Relative);
+        return new Uri(rawUrl, UriKind.RelativeOrAbsolute);
     }
 }
