@@ -5,9 +5,9 @@ using Bririvo.Mobile.GALDEVAN.Pages.Base;
 namespace Bririvo.Mobile.GALDEVAN.Pages;
 
 /// <summary>
-/// The template loaders that InitializeComponent (.2) registers: each builds the content of one
+/// The template loaders that InitializeComponent (.Templates) registers: each builds the content of one
 /// template of the page, from the page's template helpers or from the markup of the page's XAML
-/// files (PatientDataCategoryDetailsPage.xaml: histology, .2.xaml: a lab parameter's value).
+/// files (PatientDataCategoryDetailsPage.xaml: histology, .Templates.xaml: a lab parameter's value).
 /// </summary>
 public partial class PatientDataCategoryDetailsPage : AppDetailsPage, IQueryAttributable
 {
