@@ -4,7 +4,7 @@ using Bririvo.Common.Mobile.Controls;
 
 namespace Bririvo.Mobile.GALDEVAN.Tests;
 
-/// <summary>The [AutoBindable] generator's output, as 007's controls use it.</summary>
+/// <summary>The [AutoBindable] generator's output, as the common controls use it.</summary>
 public class BindableGeneratorTests
 {
 	// Bindings ask for a dispatcher when a bound value changes; plain net10.0 has none.

@@ -10,7 +10,7 @@ using Newtonsoft.Json.Linq;
 
 namespace Bririvo.Mobile.GALDEVAN.Tests;
 
-/// <summary>DataService (015) with the real cache (014) and NetService (019) against a plain listener on 127.0.0.1.</summary>
+/// <summary>DataService with the real cache (DataCacheService) and NetService against a plain listener on 127.0.0.1.</summary>
 public class DataServiceTests : IDisposable
 {
     private readonly HttpListener _listener = new();

@@ -7,7 +7,7 @@ using Microsoft.Extensions.DependencyInjection;
 
 namespace Bririvo.Mobile.GALDEVAN.Tests;
 
-/// <summary>Catalogue screens of issue 15: a check-up's booking rule and the tour's web address.</summary>
+/// <summary>Catalogue screens: a check-up's booking rule and the tour's web address.</summary>
 public class FaultsCatalogueTests(CatalogueApp app) : IClassFixture<CatalogueApp>
 {
 	[Fact]
@@ -30,7 +30,7 @@ public class FaultsCatalogueTests(CatalogueApp app) : IClassFixture<CatalogueApp
 	}
 }
 
-/// <summary>Patient screens of issue 15: a lab result's share button and the notifications' last-viewed stamp.</summary>
+/// <summary>Patient screens: a lab result's share button and the notifications' last-viewed stamp.</summary>
 public class FaultsPatientTests(SignedInPatientApp app) : IClassFixture<SignedInPatientApp>
 {
 	[Fact]

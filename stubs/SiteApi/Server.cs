@@ -1,4 +1,4 @@
-// Stands in for the hospital site's JSON API that DataService (015) calls: every ClientRequest of 034,
+// Stands in for the hospital site's JSON API that DataService calls: every ClientRequest of Bririvo.Site.Api.Abstractions,
 // found by reflection, is mapped by its endpoint and method to a generic handler of Store (Rules below),
 // read as its own type and answered as a MethodResult<Result> serialized with Newtonsoft.
 using System.Reflection;
@@ -84,7 +84,7 @@ public static class Server
         ("/\\w+/(\\w+)", false, (s, m) => c => s.Add(m.Groups[1].Value, c.Req) && c.Op.Result == null ? true : c.Req),
     ];
 
-    /// <summary>Every ClientRequest of 034 with its endpoint, method, Result type and handler.</summary>
+    /// <summary>Every ClientRequest of Bririvo.Site.Api.Abstractions with its endpoint, method, Result type and handler.</summary>
     public static List<Op> Ops(Store store) =>
         typeof(ClientRequestBase).Assembly.GetTypes()
             .Where(t => t.Name == "ClientRequest" && !t.IsAbstract && typeof(ClientRequestBase).IsAssignableFrom(t))

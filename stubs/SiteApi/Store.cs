@@ -263,7 +263,7 @@ public class Store
         if (pass == null)
         {
             var token = Guid.NewGuid().ToString("N");
-            // The setting Passes_CarPassPriceCode of 016's DataConstants names the price of a pass.
+            // The setting Passes_CarPassPriceCode of the data abstractions' DataConstants names the price of a pass.
             var priceCode = Items("Settings").FirstOrDefault(s => Eq(s["Id"], "0f7a3921-9187-4e53-a2ec-25a2f89bfc3b"))?["Value"];
             var price = Items("Prices").FirstOrDefault(p => Eq(p["Code"], priceCode));
             Add("CarPasses", pass = new JObject

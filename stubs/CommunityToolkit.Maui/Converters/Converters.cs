@@ -1,5 +1,5 @@
 // Stands in for the converters of CommunityToolkit.Maui.Converters (package CommunityToolkit.Maui) that
-// 010 uses. As with the package's option to keep converters quiet, a value of another type gives the
+// Bririvo.Mobile.GALDEVAN uses. As with the package's option to keep converters quiet, a value of another type gives the
 // converter's default answer.
 using System.Collections;
 using System.Globalization;
