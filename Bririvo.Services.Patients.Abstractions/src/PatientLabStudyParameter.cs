@@ -55,7 +55,7 @@ namespace Bririvo.Services.Patients.Abstractions
 					}
 					else if (NormMin != null || NormMax != null)
 					{
-						_normString = ((String)(NormMin ?? NormMax)).Capitalize(false).Replace("|", Environment.NewLine);
+						_normString = (NormMin ?? NormMax).Capitalize(false).Replace("|", Environment.NewLine);
 					}
 					// Cached after the first read; with no bounds the result stays null.
 					_normStringCreated = true;

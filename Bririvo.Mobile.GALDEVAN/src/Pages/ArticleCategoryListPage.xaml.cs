@@ -34,7 +34,7 @@ public partial class ArticleCategoryListPage : AppDetailsPage
 
         var result = await DataService.Articles.GetArticleCategories(refresh);
 
-        List<ArticleCategoryItem> list = result?.Data?.ToList() as List<ArticleCategoryItem>;
+        List<ArticleCategoryItem> list = result?.Data?.ToList();
 
         // Clear first so a refresh replaces the tiles instead of appending a second set.
         buttons.Items.Clear();
