@@ -120,5 +120,19 @@ public class ScheduleTests
         var schedule = new Schedule("Ежедневно, круглосуточно");
         Assert.True(schedule.IsDaily && schedule.Is24h);
         Assert.All(schedule.Days.Values, day => Assert.Equal("0:00-0:00", day.ToString()));
+        Assert.True(schedule.GetIsWorksNow());
+        Assert.Equal(DateTime.Now.DayOfWeek, schedule.GetNearestWorkingSchedule()?.Day);
+        Assert.True(new Schedule("пн-вс 0:00-24:00").GetIsWorksNow());
+    }
+
+    [Fact]
+    public void TodaysLaterOpeningIsTheNearest()
+    {
+        var now = DateTime.Now;
+        if (now.TimeOfDay >= new TimeSpan(23, 58, 0))
+            return;
+        var today = "вс,пн,вт,ср,чт,пт,сб".Split(',')[(int)now.DayOfWeek];
+
+        Assert.Equal(now.DayOfWeek, new Schedule($"{today} 23:59-23:59").GetNearestWorkingSchedule()?.Day);
     }
 }

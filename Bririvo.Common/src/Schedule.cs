@@ -42,13 +42,13 @@ namespace Bririvo.Common
                 }
             }
 
-            // Every day open from 0:00 to 0:00 means round the clock here, yet that value also
-            // equals DaySchedule.Empty.
+            // Every day open from 0:00 to the end of the day (24:00, shown as 0:00) means round the
+            // clock here, unlike DaySchedule.Empty, a closed day.
             if (IsDaily && Is24h)
             {
                 foreach (var pair in Days)
                 {
-                    Days[pair.Key] = new DaySchedule(TimeSpan.Parse("0:00"), TimeSpan.Parse("0:00"));
+                    Days[pair.Key] = new DaySchedule(TimeSpan.Parse("0:00"), TimeSpan.FromDays(1));
                 }
             }
             else
@@ -80,8 +80,14 @@ namespace Bririvo.Common
             }
             else
             {
-                // Checks the next six days; a day whose range equals Empty, including 0:00-0:00,
-                // counts as closed.
+                // Today's later opening comes first, then the next six days; a day whose range
+                // equals Empty, 0:00-0:00, counts as closed.
+                var today = GetTodaySchedule();
+                if (today != null && DateTime.Now.TimeOfDay < today.FromTime)
+                {
+                    return new DayOfWeekSchedule(DateTime.Now.DayOfWeek, today);
+                }
+
                 for (var i = 1; i < 7; i++)
                 {
                     var next = DateTime.Now.AddDays(i).DayOfWeek;
@@ -109,7 +115,7 @@ namespace Bririvo.Common
         private void ParseDays(string text)
         {
             // Normalizes synonyms into day ranges and lists, and midnight into 0:00, so the
-            // matching below sees one form.
+            // matching below sees one form; an ending 0:00 is then read as the day's end.
             text = text
                 .ToLower()
                 .Replace("ё", "е")
@@ -149,6 +155,9 @@ namespace Bririvo.Common
                 {
                     var from = TimeSpan.Parse(matches[0].Value, cultureInfo);
                     var to = TimeSpan.Parse(matches[1].Value, cultureInfo);
+                    // Hours ending at midnight end with the day, not at its start.
+                    if (to == TimeSpan.Zero)
+                        to = TimeSpan.FromDays(1);
 
                     var daysPart = schedule.Substring(0, schedule.IndexOf(matches[0].Value)).Trim();
                     var match = Regex.Match(daysPart, @"[а-я]{2}-[а-я]{2}");

@@ -83,15 +83,15 @@ public partial class PolyPage : AppDetailsPage, IQueryAttributable
 
         string errorMessage = "При отправке заявки возникла неизвестная ошибка. Пожалуйста, проверьте подключение к интернету и попробуйте отправить заявку еще раз.";
 
-        // ToDictionary throws on a duplicate ObjectId within one type. That exception lands in the
-        // catch below and shows the generic error.
-        var employeeSchedules = schedules?.Where(o => o.ObjectType == PolyPageModelItemType.Employee).ToDictionary(o => o.ObjectId, o => o.FromDate);
-        var diagnosticSchedules = schedules?.Where(o => o.ObjectType == PolyPageModelItemType.Diagnostic).ToDictionary(o => o.ObjectId, o => o.FromDate);
-
         MethodResult<bool> result = null;
 
         try
         {
+            // ToDictionary throws on a duplicate ObjectId within one type. That exception lands in the
+            // catch below and shows the generic error.
+            var employeeSchedules = schedules?.Where(o => o.ObjectType == PolyPageModelItemType.Employee).ToDictionary(o => o.ObjectId, o => o.FromDate);
+            var diagnosticSchedules = schedules?.Where(o => o.ObjectType == PolyPageModelItemType.Diagnostic).ToDictionary(o => o.ObjectId, o => o.FromDate);
+
             // Both dictionaries are null when the cart was empty, so the count falls back to 0 and
             // a manual request with the comment is sent.
             int schedulesCount = (employeeSchedules?.Count ?? 0) + (diagnosticSchedules?.Count ?? 0);
